@@ -394,4 +394,21 @@ public class ClientSocketData:MonoBehaviour {
                 break;
         }
     }
+    /// <summary>
+    /// 主协议号(与 MainCMD 相同)
+    /// </summary>
+    public enum MainType {
+        MAIL = 25,
+    }
+    /// <summary>
+    /// 子协议号, 按主协议分组
+    /// </summary>
+    public class SubType {
+        public enum MAIL {
+            MAIL_LIST_READ = 1,
+            MAIL_READ = 2,
+            MAIL_DELETE = 3,
+            MAIL_EXTRACT = 4,
+        }
+    }
 }

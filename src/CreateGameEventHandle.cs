@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pathfinding.Serialization.JsonFx;
 using CreateGame_Data;
 using Initial_Data;
 
@@ -421,7 +420,7 @@ public class CreateGameEventHandle : MonoBehaviour
         stopFuncitonName = string.Empty;
         if (ClientSocketData.createGameData.progressDetailHandle_Read.gameType < 2)
         {
-            MainScripts.GetAnchor.GetComponent<SaleGamePaneHandle>().OpenStaffSellPaneHandleHandle();
+            MainScripts.GetAnchor.GetComponent<SalesGameButtomHandle>().showSalesGameButtomHandle();
         }
         else
         {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Pathfinding;
-using LbsFrameWork;
-using LbsFrameWork.Protocol;
 
 /// <summary>
 /// Opens the tabbed friends window and switches between the friend list tab (0) and the invite code

@@ -183,7 +183,7 @@ public class MainScripts : MonoBehaviour {
         GetAnchor.AddComponent<PopularizeResultHandle>();
         GetAnchor.AddComponent<ResultSalesHandle>();
         GetAnchor.AddComponent<MakeGameTopBarHandle>();
-        GetAnchor.AddComponent<SaleGamePaneHandle>();
+        GetAnchor.AddComponent<SalesGameButtomHandle>();
         GetAnchor.AddComponent<PopularizeEvent>();
         GetAnchor.AddComponent<CameraShake>();
         GetAnchor.AddComponent<OutsideSelectPanelHandle>();

@@ -70,7 +70,7 @@ public class PopularizeResultHandle : MonoBehaviour
 	public void PopularizeResultOkBtnClick ()
 	{
 		//播放下一个游戏主题推广时长
-		MainScripts.GetAnchor.GetComponent<SaleGamePaneHandle> ().continueShowSales ();
+		MainScripts.GetAnchor.GetComponent<SalesGameButtomHandle> ().continueShowSales ();
 		
 		// The null check lets the OK button continue the sales flow even when the panel was never
 		// opened.

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 排位赛协议(主协议 26): 没有界面读它的回复, 只记一行日志。
+/// </summary>
+public class GameMatch_Data
+{
+    public void ReceiveGameShowData(int nCmd)
+    {
+        Debug.Log("ReceiveGameShowData" + nCmd);
+    }
+}

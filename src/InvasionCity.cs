@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 副本城市入侵
+/// </summary>
+public class InvasionCity : MonoBehaviour
+{
+	public List<int> winCityList = new List<int> ();	//  已攻下的城市 id
+
+	//  PVP 结束后记下城市的胜负，胜则记入已攻下的城市
+	public void InvasionCity_PVP_Return (int cityId, bool isWin)
+	{
+		if (isWin && !winCityList.Contains (cityId)) {
+			winCityList.Add (cityId);
+		}
+	}
+}

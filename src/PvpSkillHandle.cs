@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// PVP 技能（MainScripts 只把它挂在锚点上）
+/// </summary>
+public class PvpSkillHandle : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 商店（MainScripts 只把它挂在锚点上）
+/// </summary>
+public class ShopHandle : MonoBehaviour
+{
+}

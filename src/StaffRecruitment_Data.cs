@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 员工招募协议(主协议 20): 没有界面读它的回复, 只记一行日志。
+/// </summary>
+public class StaffRecruitment_Data
+{
+    public void ReceiveDStaffRecruitmentData(int nCmd)
+    {
+        Debug.Log("ReceiveDStaffRecruitmentData" + nCmd);
+    }
+}

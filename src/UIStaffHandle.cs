@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 员工界面
+/// </summary>
+public class UIStaffHandle : MonoBehaviour
+{
+	public bool isSurTimeCount;	//  培训时钟是否在走
+
+	//  停止培训时钟
+	public void StopStaffSurTimeCount ()
+	{
+		isSurTimeCount = false;
+	}
+
+	//  策划、美术、程序、市场四个部门里星级最高的员工（部门没人则缺）
+	public List<Staff> TopAbiltyStaffList ()
+	{
+		List<Staff> list = new List<Staff> ();
+		StaffType[] types = { StaffType.Designer, StaffType.Artist, StaffType.Programmer, StaffType.Market };
+		foreach (StaffType type in types) {
+			Staff top = null;
+			foreach (Staff staff in ToolSet.getSceneStaffList (type)) {
+				if (top == null || staff.grade > top.grade) {
+					top = staff;
+				}
+			}
+			if (top != null) {
+				list.Add (top);
+			}
+		}
+		return list;
+	}
+
+	//  员工名字，颜色按星级（老板和无星级用第 5 种颜色、无描边）
+	public void UpdateStaffName (Transform nameLabel, Staff staff)
+	{
+		UILabel label = nameLabel.GetComponent<UILabel> ();
+		if (staff.grade > 0 && staff.staffTemplate.m_type != 1) {
+			label.color = ConfigurationChange.STAFF_NAME_COLOR [staff.grade - 1];
+			label.effectColor = ConfigurationChange.STAFF_NAME_EFFECT_COLOR [staff.grade - 1];
+		} else {
+			label.color = ConfigurationChange.STAFF_NAME_COLOR [4];
+			label.effectStyle = UILabel.Effect.None;
+		}
+		label.text = staff.m_Name;
+	}
+}

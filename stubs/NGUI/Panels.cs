@@ -1,0 +1,44 @@
+// Stand-in for the NGUI plug-in's panels and controls: UIPanel, UIScrollView, UIDragScrollView,
+// UIToggle, UIInput, UICamera. They keep what the game sets on them.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	public int depth;
+}
+
+public class UIScrollView : MonoBehaviour
+{
+	Vector3 startPosition;
+
+	void Awake()
+	{
+		startPosition = transform.localPosition;
+	}
+
+	// moves the content back to where it started
+	public void ResetPosition()
+	{
+		transform.localPosition = startPosition;
+	}
+}
+
+public class UIDragScrollView : MonoBehaviour
+{
+}
+
+public class UIToggle : MonoBehaviour
+{
+	public bool isChecked;
+}
+
+public class UIInput : MonoBehaviour
+{
+	public string value = "";
+}
+
+public class UICamera : MonoBehaviour
+{
+	// what the last touch or click hit
+	public static RaycastHit lastHit;
+}
