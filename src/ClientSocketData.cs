@@ -398,7 +398,7 @@ public class ClientSocketData:MonoBehaviour {
     /// 主协议号(与 MainCMD 相同)
     /// </summary>
     public enum MainType {
-        MAIL = 25,
+        MAIL = (int)MainCMD.MailReceiveId,
     }
     /// <summary>
     /// 子协议号, 按主协议分组

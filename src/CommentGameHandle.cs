@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// 游戏完成后的评论面板：四位评论人的评分与评语，之后进入选择发行渠道
+/// 游戏完成后的评论面板：评论分数与四位评论人的评语，之后进入选择发行渠道
 /// </summary>
 public class CommentGameHandle : MonoBehaviour
 {
@@ -17,15 +17,14 @@ public class CommentGameHandle : MonoBehaviour
 		Transform contents = m_CommentGamePanel.transform.FindChild ("contents");
 		contents.FindChild ("gameNameTxt").GetComponent<UILabel> ().text = "— " + ClientSocketData.createGameData.newGameDataManager.curGameName + " —";
 		contents.FindChild ("commentValue").GetComponent<UILabel> ().text = ClientSocketData.createGameData.newGameDataManager.gamePoint + "分";
-		//  评论人：头像、名字、头衔、评分、评语（评分和评语由本局游戏填入）
+		//  评论人：头像、名字、头衔、评语
 		List<BaseCommentTemplate> comments = MainScripts.GetDataBase.commentsList;
 		for (int i = 0; i < COMMENT_NUM && i < comments.Count; i++) {
 			Transform item = contents.FindChild ("Comments/CommentItem" + i);
 			item.FindChild ("head").GetComponent<UISprite> ().spriteName = comments [i].m_head;
 			item.FindChild ("name").GetComponent<UILabel> ().text = comments [i].m_name;
 			item.FindChild ("title").GetComponent<UILabel> ().text = comments [i].m_title;
-			item.FindChild ("point").GetComponent<UILabel> ().text = comments [i].point.ToString ();
-			item.FindChild ("comment").GetComponent<UILabel> ().text = comments [i].commentDes;
+			item.FindChild ("comment").GetComponent<UILabel> ().text = comments [i].m_comment;
 		}
 	}
 

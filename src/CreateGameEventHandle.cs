@@ -1,6 +1,5 @@
 using UnityEngine;
-using CreateGame_Data;
-using Initial_Data;
+using static CreateGame_Data;
 
 public class CreateGameEventHandle : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Initial_Data;
-using CreateGame_Data;
+using static CreateGame_Data;
 
 /// <summary>
 /// Shows the finish-development panel with the new game's name, theme, style and three ratings,

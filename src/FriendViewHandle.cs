@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Pathfinding;
 
 /// <summary>
 /// Opens the tabbed friends window and switches between the friend list tab (0) and the invite code

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using TableTool;
 
 /// <summary>
 /// Help window for game features. The index chooses an entry in the functionExplain table.

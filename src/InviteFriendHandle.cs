@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using TableTool;
 
 /// <summary>
 /// Invite tab. It shows the player's own invite code, ten friend rows with five reward chests each,

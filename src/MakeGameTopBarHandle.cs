@@ -47,10 +47,8 @@ public class MakeGameTopBarHandle : MonoBehaviour
 
 	public void hideMakeGameTopBarHandle ()
 	{
-		if (m_MakeGameTopBar != null) {
-			LoadingResourceType.DestoryObject (m_MakeGameTopBar);
-			m_MakeGameTopBar = null;
-		}
+		LoadingResourceType.DestoryObject (m_MakeGameTopBar);
+		m_MakeGameTopBar = null;
 	}
 
 	//  停止制作游戏：取消制作中等待的步骤，关闭顶部栏，清除本局数据

@@ -12,7 +12,6 @@ public class PurchaseJewelHandle : MonoBehaviour
 	{
 		if (m_PurchaseJewelPanel == null) {
 			LoadingResourceType.GetResourceLoad (out m_PurchaseJewelPanel, "Windows/PurchaseJewel/PurchaseJewelPanel", MainScripts.GetAnchor.transform, true);
-			m_PurchaseJewelPanel.name = "PurchaseJewelPanel";
 		}
 		m_PurchaseJewelPanel.transform.FindChild ("jewelNum").GetComponent<UILabel> ().text = ToolSet.RegularizationValue (MainScripts.playDataManage.company.companyInfo.companyResource [CompanyResource.CompanyMasonry]);
 		int[] diamonds = { AppStore.APP_DIAMOND_1, AppStore.APP_DIAMOND_2, AppStore.APP_DIAMOND_3 };

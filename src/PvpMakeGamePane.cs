@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Data;
 
 /**
  * 制作游戏中PVP对战页面

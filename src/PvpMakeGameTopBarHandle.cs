@@ -78,9 +78,7 @@ public class PvpMakeGameTopBarHandle : MonoBehaviour
 
 	public void hideMakeGameTopBarHandle ()
 	{
-		if (m_PvpMakeGameTopBar != null) {
-			LoadingResourceType.DestoryObject (m_PvpMakeGameTopBar);
-			m_PvpMakeGameTopBar = null;
-		}
+		LoadingResourceType.DestoryObject (m_PvpMakeGameTopBar);
+		m_PvpMakeGameTopBar = null;
 	}
 }

@@ -37,7 +37,7 @@ public class ScencShow : MonoBehaviour
         fly.transform.localScale = obj.transform.localScale;
         Vector3 from = fly.transform.localPosition;
         Vector3 to = panel.transform.InverseTransformPoint(target.position);
-        Vector3 top = (from + to) / 2 + new Vector3(0, 200, 0); //弧线的控制点
+        Vector3 top = (from + to) * 0.5f + new Vector3(0, 200, 0); //弧线的控制点
         for (float t = 0; t < 1f; t += Time.deltaTime / 0.8f)
         {
             fly.transform.localPosition = (1 - t) * (1 - t) * from + 2 * t * (1 - t) * top + t * t * to;

@@ -53,9 +53,7 @@ public class UIGuideHandle : MonoBehaviour
 
 	private void CloseGuideClick ()
 	{
-		if (m_guidePanel != null) {
-			LoadingResourceType.DestoryObject (m_guidePanel);
-			m_guidePanel = null;
-		}
+		LoadingResourceType.DestoryObject (m_guidePanel);
+		m_guidePanel = null;
 	}
 }

@@ -29,11 +29,11 @@ namespace UnityEngine
 
     public class Animation : Behaviour { }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Loop = 2 }
 
     public struct RaycastHit
     {
-        public Collider collider { get; set; }
+        public Collider collider { get; }
 
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }

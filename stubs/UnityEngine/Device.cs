@@ -56,12 +56,12 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public Vector2 position { get; set; }
+        public Vector2 position { get; }
 
-        public TouchPhase phase { get; set; }
+        public TouchPhase phase { get; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Moved = 1 }
 
     public enum KeyCode { Escape = 27, Q = 113 }
 
@@ -87,5 +87,5 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 }

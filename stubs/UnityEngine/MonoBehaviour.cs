@@ -18,6 +18,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Messages.Find(GetType(), methodName, 0);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
             return StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
         }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -152,6 +153,9 @@ namespace UnityEngine
             return null;
         }
 
+        // The components the object has, none made (placeholders included).
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+
         public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false); }
 
         public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true); }
@@ -183,15 +187,9 @@ namespace UnityEngine
 
         public bool active { get { return m_go.active; } set { m_go.active = value; } }
 
-        public Camera camera { get { return m_go.camera; } }
-
         public T GetComponent<T>() { return m_go.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return m_go.GetComponent(type); }
-
-        public void SendMessage(string methodName) { m_go.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { m_go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
