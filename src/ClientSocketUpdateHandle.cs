@@ -10,16 +10,19 @@ using UnityEngine;
 ///   10/4      → UIGameLoginHandle.EnterGameHandle (→ EnterGameSuccessHandle)
 ///   10/7      → UIGameLoginHandle.AppChangeAccount
 ///   10/20     → UIGameLoginHandle.Register_Handle
+///   12/1      → UIStaffHandle.UpdateStaffList
 ///   12/2      → UIBossFosterHandle.FosterSuccessHandle
 ///   12/6      → UIBossFosterHandle.BossUpHandle
+///   12/8      → UIStaffHandle.UpdateAngelSurTime
 ///   13/1      → CompanyViewHanle.updateCompanyGames
-///   13/2      → VipHandle.UnlockVip, UpdateMainVipIcon
+///   13/2      → VipHandle.UnlockVip, UpdateMainVipIcon, SendUpdatePowerInfo
 ///   13/3      → PurchasePowerHandle.PowerInfoChangeReturn
 ///   13/4      → PurchasePowerHandle.BuyPowerReturn
 ///   13/5      → CompanyViewHanle.updateCompanyPanel
 ///   13/6      → ChangeAccountHandle.ChangeAccountEvent
 ///   14/1,2,8  → CreateGameEventHandle.MakeGameProgressDetailHandle
 ///   14/3,9    → SelectChannelHandle.initSelectPublishView
+///   14/6      → CreateGameEventHandle.OpenSalesGameHandle
 ///   14/17     → CreateGameEventHandle.ReturnShaloEffect
 ///   19/5      → DayRankHandle.UpdateDayRankPanel
 ///   24/8      → InviteFriendHandle.GetRewardCallback
@@ -68,8 +71,10 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
             case MainCMD.StaffReceiveId: {
                     UIBossFosterHandle boss = anchor.GetComponent<UIBossFosterHandle>();
                     switch(cmd) {
+                        case 1: anchor.GetComponent<UIStaffHandle>().UpdateStaffList(); break;
                         case 2: boss.FosterSuccessHandle(); break;
                         case 6: boss.StartCoroutine(boss.BossUpHandle()); break;
+                        case 8: anchor.GetComponent<UIStaffHandle>().UpdateAngelSurTime(); break;
                     }
                 }
                 break;
@@ -80,6 +85,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                                 VipHandle vip = anchor.GetComponent<VipHandle>();
                                 vip.StartCoroutine(vip.UnlockVip());
                                 vip.UpdateMainVipIcon();
+                                vip.SendUpdatePowerInfo();
                             }
                             break;
                         case 3: anchor.GetComponent<PurchasePowerHandle>().PowerInfoChangeReturn(); break;
@@ -96,6 +102,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                         case 8: anchor.GetComponent<CreateGameEventHandle>().MakeGameProgressDetailHandle(); break;
                         case 3:
                         case 9: anchor.GetComponent<SelectChannelHandle>().initSelectPublishView(); break;
+                        case 6: anchor.GetComponent<CreateGameEventHandle>().OpenSalesGameHandle(); break;
                         case 17: anchor.GetComponent<CreateGameEventHandle>().ReturnShaloEffect(); break;
                     }
                 }

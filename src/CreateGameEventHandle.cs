@@ -126,6 +126,8 @@ public class CreateGameEventHandle : MonoBehaviour
                         {
                             MainScripts.GetAnchor.GetComponent<PvpMakeGameTopBarHandle>().changeProgressValue(ConfigurationChange.CONST_NODE_6, false);
                         }
+                        // 渠道已选定, 接着推广
+                        MainScripts.GetAnchor.GetComponent<PopularizeSelectHandle>().OpenPopularizeSelectHandle();
                     }
                     else
                     {

@@ -251,7 +251,7 @@ public class Test91SDK : MonoBehaviour
     //登录账号失败(账号或密码不正确)
     void LoginResultFail()
     {
-        ShowResult("调：账号登陆失败");
+        ShowResult("回调：账号登陆失败");
     }
  
     //游戏从后台回到前台执行 暂停时候调用，在 Java 接口中新增了暂停页事件的消息监听，例如您的游戏中有自己的支付接口，
@@ -619,6 +619,8 @@ public class ChangeAccountHandle : MonoBehaviour
 		
 		PlayerPrefs.SetString(SaveName.PlayAccount, account);
 		PlayerPrefs.SetString(SaveName.PlayPassWord, passWord);
+		MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo.playAccount = account;
+		MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo.passWord = passWord;
 	}
 
     /// <summary>

@@ -38,5 +38,8 @@ public class MakeNewGameHandle : MonoBehaviour
 		ClientSocketData.createGameData.createGame_Write.Send (14, 1, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		LoadingResourceType.DestoryObject (m_MakeNewGamePanel);
 		m_MakeNewGamePanel = null;
+		//  对战开始：收起 VS 界面，显示对战顶部栏
+		MainScripts.GetAnchor.GetComponent<PvpMakeGamePane> ().hidePvpVsPanel ();
+		MainScripts.GetAnchor.GetComponent<PvpMakeGameTopBarHandle> ().showMakeGameTopBarHandle ();
 	}
 }

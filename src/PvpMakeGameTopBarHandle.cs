@@ -13,6 +13,7 @@ public class PvpMakeGameTopBarHandle : MonoBehaviour
 			LoadingResourceType.GetResourceLoad (out m_PvpMakeGameTopBar, "Windows/PvpMakeGame/PvpMakeGameTopBar", MainScripts.GetAnchor.transform, true);
 		}
 		m_PvpMakeGameTopBar.transform.FindChild ("gameNameTxt").GetComponent<UILabel> ().text = ClientSocketData.createGameData.newGameDataManager.curGameName;
+		initRoleList ();
 	}
 
 	//  双方玩家的头像和名字

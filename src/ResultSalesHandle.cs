@@ -178,6 +178,7 @@ public class ResultSalesHandle : MonoBehaviour
 	{
 		// Close the panel first, then hand off to match, guide and incident handling.
 		ResultSalesCloseViewHandle ();
+		ClientSocketData.createGameData.newGameDataManager.resetDataHandle ();
 		MainScripts.GetAnchor.GetComponent<UIGameMatchHandle> ().MakeGameFinishHandle ();
 		
 		MainScripts.GetAnchor.GetComponent<UIGuideHandle> ().PlayMakeGameGuide (4);

@@ -270,7 +270,7 @@ public class SelectChannelHandle : MonoBehaviour {
 					initOneItem(m_ChannelUIList.transform.FindChild("ChannelItem4"), 2);
 				}
 			}
-			initViewState(channelValueList[0]);
+			initViewState(channelValueList[curPanelIdx - 1]);
 		}
 	}
 

@@ -63,7 +63,7 @@ public class Staff
     {
         BaseStaffTemplate t = staffTemplate;
         int[] baseValues = { t.m_charm, t.m_temp, t.m_wisdom, t.m_story, t.m_math, t.m_system, t.m_role, t.m_action, t.m_effect, t.m_stabi, t.m_effic, t.m_engine, t.m_media, t.m_activity, t.m_represent };
-        return baseValues[(int)ability] * (1f + lv * 0.1f);
+        return baseValues[(int)ability] * (10 + lv) / 10f;
     }
 
     public static string GetStaffAbilityName(StaffAbility ability)

@@ -425,7 +425,7 @@ public class UIBossFosterHandle : MonoBehaviour {
 		
 		string state =themeTemp.m_type ==1 ? "类型" : "主题";
 		
-		unlockTheme.FindChild("info").GetComponent<UILabel>().text = "    "+bossStaff.m_Name+"灵光一闪，为公司解锁了新"+ state +"：" + themeTemp.m_name + "”";
+		unlockTheme.FindChild("info").GetComponent<UILabel>().text = "    "+bossStaff.m_Name+"灵光一闪，为公司解锁了新"+ state +"：“" + themeTemp.m_name + "”";
 		unlockTheme.FindChild("themeName").GetComponent<UILabel>().text = themeTemp.m_name;
 		
 		StartCoroutine(LightEffect(unlockTheme.FindChild("Show/light") , unlockTheme));

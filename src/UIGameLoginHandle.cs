@@ -650,6 +650,7 @@ public class UIGameLoginHandle : MonoBehaviour
         {
             GameObject.Destroy(tran.gameObject);
         }
+        yield return null; //旧按钮帧末才销毁, 之后再按名字找新按钮
         Login_Data.Read_Login_Data_GameServerList_List[] list = ClientSocketData.loginData.readLoginDataGameServerList.list;
         if (list == null || list.Length <= 0)
             yield break;

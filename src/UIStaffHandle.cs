@@ -14,6 +14,30 @@ public class UIStaffHandle : MonoBehaviour
 		isSurTimeCount = false;
 	}
 
+	//  员工列表回复(12/1): 按唯一id重建公司的员工和三项能力等级
+	public void UpdateStaffList ()
+	{
+		Dictionary<int, Staff> staffList = MainScripts.playDataManage.company.staffList;
+		staffList.Clear ();
+		foreach (StaffTemplate t in ClientSocketData.staffData.stafflist_Read.staffList) {
+			Staff staff = new Staff ();
+			staff.m_SerialId = t.m_serialId;
+			staff.SetBaseId (t.m_baseid);
+			staff.attributeList [staff.GetStaffAbilityOfNum (0)].lv = t.m_lvOne;
+			staff.attributeList [staff.GetStaffAbilityOfNum (1)].lv = t.m_lvTwo;
+			staff.attributeList [staff.GetStaffAbilityOfNum (2)].lv = t.m_lvThree;
+			staffList [t.m_serialId] = staff;
+		}
+	}
+
+	//  天使剩余时间回复(12/8)
+	public void UpdateAngelSurTime ()
+	{
+		foreach (Staff_Data.AngelSurType angel in ClientSocketData.staffData.staffAngelSurTime_Read.angelSurTypeList) {
+			MainScripts.playDataManage.company.staffList [angel.staffId].AngelSurTime = angel.surTime;
+		}
+	}
+
 	//  策划、美术、程序、市场四个部门里星级最高的员工（部门没人则缺）
 	public List<Staff> TopAbiltyStaffList ()
 	{

@@ -34,7 +34,22 @@ public class UIToggle : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public string value = "";
+	string mValue = "";
+
+	// what is typed also shows in the input's label (the label object under it)
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			mValue = value;
+			Transform shown = transform.FindChild("Label");	// the child "Label" in the prefabs, made under a blank input
+			if (shown != null) shown.GetComponent<UILabel>().text = value;
+			foreach (Transform child in transform)
+				foreach (UILabel label in child.gameObject.GetComponents<UILabel>())
+					label.text = value;
+		}
+	}
 }
 
 public class UICamera : MonoBehaviour

@@ -10,13 +10,13 @@ using UnityEngine;
 
 public static class Program {
     public static int Main(string[] args) {
-        string script = null;
+        string script = null, prefs = null;
         PlatformType platform = ClientSocketData.platform;
         for (int i = 0; i + 1 < args.Length; i += 2) {
             switch (args[i]) {
                 case "--server": script = args[i + 1]; break;
                 case "--platform": platform = (PlatformType)Enum.Parse(typeof(PlatformType), args[i + 1]); break;
-                case "--prefs": PlayerPrefs.FilePath = args[i + 1]; break;
+                case "--prefs": prefs = args[i + 1]; break;
                 case "--sdk-user": AndroidActivity.SdkUser = args[i + 1]; break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
@@ -30,6 +30,7 @@ public static class Program {
         }) { IsBackground = true }.Start();
 
         Scene.Build(platform);
+        PlayerPrefs.FilePath = prefs;
         Stopwatch clock = Stopwatch.StartNew();
         double last = 0, waitUntil = 0;
         while (true) {
@@ -50,7 +51,8 @@ public static class Program {
                 waitUntil = now + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                 continue;
             }
-            Console.Write(Scene.Run(line));
+            string shown = Scene.Run(line);
+            if (shown != "") Console.Write(shown.EndsWith("\n") ? shown : shown + "\n");
         }
         EngineLoop.Quit();
         if (server != null) server.Stop();

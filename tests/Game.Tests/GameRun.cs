@@ -20,14 +20,14 @@ public sealed class GameRun : IDisposable {
 
     public static Transform Anchor { get { return Scene.Anchor.transform; } }
 
-    /// <summary>Runs frames (real time passes for the sockets) until the condition holds.</summary>
+    /// <summary>Runs frames (real time passes for the sockets) until the condition holds, at least one.</summary>
     public void Until(Func<bool> condition, double seconds = 5) {
         DateTime end = DateTime.Now.AddSeconds(seconds);
-        while (!condition()) {
+        do {
             Assert.True(DateTime.Now < end, "timed out");
             EngineLoop.RunFrame(0.05f);
             Thread.Sleep(5);
-        }
+        } while (!condition());
     }
 
     /// <summary>Runs frames for the given game time.</summary>
@@ -36,6 +36,26 @@ public sealed class GameRun : IDisposable {
     }
 
     public string Do(string command) { return Scene.Run(command); }
+
+    /// <summary>Login replies of an APPSTORE start: a machine account, one server (1 "Studio One" on 4322,
+    /// role 1001 "Tom", account id 7 "acct"), entered with result 1.</summary>
+    public const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n10 1 -> 10 2 h:1 i:1 h:1 s:\"Studio One\""
+        + " s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
+
+    /// <summary>A run with Login and the replies given, entered as a player does (the server list, EnterServer)
+    /// until the main panel shows.</summary>
+    public static GameRun EnterGame(string replies) {
+        GameRun run = new GameRun(Login + replies);
+        try {
+            run.Until(() => run.Do("show").Contains("serverItem0"));
+            run.Do("send EnterServer");
+            run.Until(() => run.Do("show MainPane").Contains("Top-Bar"));
+        } catch {
+            run.Dispose();
+            throw;
+        }
+        return run;
+    }
 
     /// <summary>The requests the server got with that MAIN/CMD.</summary>
     public ScriptServer.Request[] Got(int main, int cmd) {

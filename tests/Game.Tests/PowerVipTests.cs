@@ -1,0 +1,112 @@
+using UnityEngine;
+using Xunit;
+
+public class PowerVipTests {
+    // log in with a machine account, one server with a role, entering answers 1
+    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
+        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
+
+    /// <summary>Into the game; the rules must bring a power info (13/3) in, which starts the refill timer.</summary>
+    static GameRun Enter(string rules) {
+        GameRun run = new GameRun(Login + rules);
+        try {
+            run.Until(() => GameRun.Anchor.GetComponent<UIGameLoginHandle>() != null && GameRun.Anchor.GetComponent<UIGameLoginHandle>().serverId == 1);
+            run.Do("send EnterServer");
+            run.Until(() => GameRun.Label("MainPane/Top-Bar/CompanyEnergy/time") != "");
+            return run;
+        } catch {
+            run.Dispose();
+            throw;
+        }
+    }
+
+    static string Slot(int i) {
+        return GameRun.Anchor.Find("PurchasePowerPanel/contents/items/体力" + i).GetComponent<UISprite>().spriteName;
+    }
+
+    static void Resource(CompanyResource res, long value) {
+        MainScripts.playDataManage.company.companyInfo.companyResource[res] = value;
+    }
+
+    [Fact]
+    public void BuyingTwoPointsSendsThePurchaseAndThePowerInfoReplyRedrawsTheSlots() {
+        using (GameRun run = Enter("10 4 -> 13 3 i:4 i:90\n13 4 -> 13 4 b:0\n13 4 -> 13 3 i:5 i:60")) {
+            run.Do("send OpenPurchasePowerHandle");
+            Assert.Equal(new[] { "t_Physical_not", "t_Physical_not", "t_Physical_not", "t_Physical_not", "t_lock", "t_lock" },
+                new[] { Slot(0), Slot(1), Slot(2), Slot(3), Slot(4), Slot(5) });
+            run.Do("send PurchasePowerBtnClick 2");
+            Assert.Equal("X10快速补充2点体力", GameRun.Label("IfBuyPowerPanel/contents/powerNum"));
+            Resource(CompanyResource.CompanyEnergy, 2);  // the server's resource update for the points bought
+            run.Do("send PurchasePowerOkBtnClick");
+            run.Until(() => Slot(4) == "t_Physical_not");
+            Assert.Null(GameRun.Anchor.Find("IfBuyPowerPanel"));
+            Read_Cache buy = GameRun.Payload(run.Got(13, 4)[0]);
+            Assert.Equal((byte)USE_ENERGY_TYPE.TYPE_Energy_BY_SELF, buy.ReadByte());
+            Assert.Equal(2, buy.ReadShort());
+            Assert.Equal(new[] { "z_Physical", "z_Physical", "t_Physical_not", "t_lock" }, new[] { Slot(0), Slot(1), Slot(2), Slot(5) });
+            Assert.Equal("01:00", GameRun.Label("MainPane/Top-Bar/CompanyEnergy/time"));
+            run.Do("send PurchasePowerPanelCloseClick");
+            run.Wait(0.1);
+            Assert.Null(GameRun.Anchor.Find("PurchasePowerPanel"));
+        }
+    }
+
+    [Fact]
+    public void AnUnlockCostsTwentyFiftyAHundredAndWithTooFewGemsSendsNothingAndOffersTheGemShop() {
+        using (GameRun run = Enter("10 4 -> 13 3 i:3 i:90")) {
+            run.Do("send OpenPurchasePowerHandle");
+            run.Do("send ClearLockBtnClick 6");
+            Assert.Equal("X 170解锁3个体力槽？", GameRun.Label("IfClearLockPowerPanel/contents/moneyTxt2"));
+            Resource(CompanyResource.CompanyMasonry, 169);
+            run.Do("send ClearLockBtnOkClick");
+            Assert.Equal(MainScripts.GetDataBase.cues[10070].m_text, GameRun.Label("TipWindow/text"));
+            run.Do("send TipOkClick");
+            Assert.Equal(13, GameRun.Anchor.Find("PurchaseJewelPanel").GetComponent<UIPanel>().depth);
+            Assert.NotNull(GameRun.Anchor.Find("IfClearLockPowerPanel"));
+            run.Wait(0.3);
+            Assert.Empty(run.Got(13, 4));
+
+            Resource(CompanyResource.CompanyMasonry, 170);
+            run.Do("send ClearLockBtnOkClick");
+            run.Until(() => run.Got(13, 4).Length == 1);
+            Assert.Null(GameRun.Anchor.Find("IfClearLockPowerPanel"));
+            Read_Cache unlock = GameRun.Payload(run.Got(13, 4)[0]);
+            Assert.Equal((byte)USE_ENERGY_TYPE.TYPE_Energy_RESTORE, unlock.ReadByte());
+            Assert.Equal(3, unlock.ReadShort());
+        }
+    }
+
+    [Fact]
+    public void VipShowsPerksAndLockBuyingUnlocksItAsksPowerInfoAndClosingShowsAWaitingLoginReward() {
+        // entering, the server tells the VIP days (none); each VIP reply asks for the power info
+        using (GameRun run = Enter("10 4 -> 13 2 i:0 i:0\n13 3 -> 13 3 i:4 i:90\n13 2 -> 13 2 i:30 i:30")) {
+            Transform vipIcon = GameRun.Anchor.Find("MainPane/Left-Btns/vip/bg");
+            Assert.Equal("icon9027_0", vipIcon.GetComponent<UISprite>().spriteName);
+            run.Do("send OpenVip");
+            Assert.Equal("描述1\n描述2\n描述3\n描述4\n描述5\n描述6\n描述7\n", GameRun.Label("VipBuyPanel/VipBuy/bg/text"));
+            Assert.True(GameRun.Anchor.Find("VipBuyPanel/VipBuy/info/Lock").gameObject.activeSelf);
+            Assert.False(GameRun.Anchor.Find("VipBuyPanel/VipBuy/info/surInfo").gameObject.activeSelf);
+            run.Do("send ShowVipTips 3");
+            Assert.Equal("前往开通", GameRun.Label("VipTips/button/Button/Label"));
+            Assert.True(GameRun.Anchor.Find("VipTips/InfoText/info3_1").gameObject.activeSelf);
+            run.Do("send VipTips_BtnClick 1");
+            run.Wait(0.1);
+            Assert.Null(GameRun.Anchor.Find("VipTips"));
+
+            run.Do("send BuyVipClick 1");
+            run.Until(() => run.Got(13, 3).Length == 2);
+            Assert.Equal(1, GameRun.Payload(run.Got(13, 2)[0]).ReadShort());
+            Assert.Equal("icon9027", vipIcon.GetComponent<UISprite>().spriteName);
+            run.Until(() => GameRun.Anchor.Find("VipBuyPanel/VipBuy/info/surInfo").gameObject.activeSelf);
+            Assert.Equal("30", GameRun.Label("VipBuyPanel/VipBuy/info/surInfo/surDay"));
+            Assert.False(GameRun.Anchor.Find("VipBuyPanel/VipBuy/info/Lock").gameObject.activeSelf);
+
+            run.Do("send VipLoginRewHandle");  // a login reward waits while the panel is open
+            Assert.Null(GameRun.Anchor.Find("VipLoginRewPanel"));
+            run.Do("send ExitVipPanle");
+            run.Wait(0.1);
+            Assert.Null(GameRun.Anchor.Find("VipBuyPanel"));
+            Assert.NotNull(GameRun.Anchor.Find("VipLoginRewPanel"));
+        }
+    }
+}
