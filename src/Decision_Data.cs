@@ -226,6 +226,7 @@ public class Decision_Data
         {
             int cmdLen = SocketFunction.GetLenght(0, 0, 0, 0);
             cache.BeginWrite(cmdLen, nMainCmd, nCmd);        
+            cache.EndWrite(cmdLen);
             ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
         }
     }
@@ -259,6 +260,7 @@ public class Decision_Data
             int cmdLen = SocketFunction.GetLenght(0, 0, 1, 0);
             cache.BeginWrite(cmdLen, nMainCmd, nCmd);
             cache.WriteInt(typeOrThemeId);
+            cache.EndWrite(cmdLen);
             ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
         }
     }

@@ -5,6 +5,17 @@ using UnityEngine;
 /// </summary>
 public class IntelligenceViewHandle : MonoBehaviour
 {
+	private GameObject m_intelligencePanel;
+
+	//  主界面消息按钮: 打开情报界面, 其邮件按钮再发 OpenMailHandle
+	public void OpenIntelligenceView ()
+	{
+		if (m_intelligencePanel == null) {
+			LoadingResourceType.GetResourceLoad (out m_intelligencePanel, "Windows/IntelligenceView/IntelligencePanel", MainScripts.GetAnchor.transform, true);
+		}
+		refreshNewsBtnNoSeeMailNum ();
+	}
+
 	//  刷新情报界面邮件按钮上的未读邮件数（界面没打开则不做事）
 	public void refreshNewsBtnNoSeeMailNum ()
 	{

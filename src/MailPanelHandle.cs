@@ -49,9 +49,6 @@ public class MailPanelHandle : MonoBehaviour
 		// call is ignored.
 		if (m_MailPanel == null) 
 		{
-			ClientSocketData.mail_Data.mailList_Write.Send ((short)ClientSocketData.MainType.MAIL,
-			                                                (short)ClientSocketData.SubType.MAIL.MAIL_LIST_READ,
-			                                                ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 			// In the editor the panel is loaded directly. Otherwise its asset bundle is downloaded
 			// first, and initViewData runs only after the instance exists.
 			if (MainScripts.isEditor) {
@@ -59,6 +56,10 @@ public class MailPanelHandle : MonoBehaviour
 			} else {
 				StartCoroutine (MailPanel_Ie ());
 			}
+			// 列表在 socket 线程读入, 先画完旧列表再请求
+			ClientSocketData.mail_Data.mailList_Write.Send ((short)ClientSocketData.MainType.MAIL,
+			                                                (short)ClientSocketData.SubType.MAIL.MAIL_LIST_READ,
+			                                                ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		}
 	}
 
@@ -752,6 +753,10 @@ public class MailPanelHandle : MonoBehaviour
 			m_MailPanel.transform.FindChild ("contents/getBtn").gameObject.SetActive(false);
 
 			m_MailPanel.transform.FindChild ("contents/RewardPanel").gameObject.SetActive(false);
+
+			m_MailPanel.transform.FindChild("contents/VipRenewBtn").gameObject.SetActive(false);
+
+			m_MailPanel.transform.FindChild("contents/VipOpenBtn").gameObject.SetActive(false);
 		}
 	}
 	

@@ -671,8 +671,6 @@ public class WelfareViewHandle : MonoBehaviour
         tr.to = new Vector3(0, 0, around);
         tr.ResetToBeginning();
         tr.Play(true);
-        // EventDelegate.Add on the same tween's onFinished is called on every spin, so the finish
-        // handler list grows with each spin.
         EventDelegate.Add(tr.onFinished, TurnAroundAfter);
     }
 
@@ -1076,8 +1074,8 @@ public class WelfareViewHandle : MonoBehaviour
 
     /// <summary>
     /// Draws each slot at the level the server reports. siginTypeList is read by position i for
-    /// grid i + 1, so it must hold 8 entries in grid order. A slot with no matching template is
-    /// skipped, which shifts every later template onto the wrong item.
+    /// grid i + 1, so it must list the grids in order (none before the first reply). A slot with no
+    /// matching template is skipped, which shifts every later template onto the wrong item.
     /// </summary>
     void UpdateDialRewInfo()
     {
@@ -1087,7 +1085,7 @@ public class WelfareViewHandle : MonoBehaviour
 
         List<BaseMarkTemplate> markList = new List<BaseMarkTemplate>();
 
-        for (int i = 0; i < DIAL_COUNT; i++)
+        for (int i = 0; i < getSiginInPanel_Read.siginTypeList.Count; i++)
         {
             foreach (BaseMarkTemplate markTempalte in MainScripts.GetDataBase.mark.Values)
             {

@@ -16,10 +16,11 @@ public class EventDelegate
 		this.callback = callback;
 	}
 
-	// adds the callback even when the list holds it already
+	// adds the callback unless the list holds it already, as the plug-in does
 	public static void Add(List<EventDelegate> list, Callback callback)
 	{
-		list.Add(new EventDelegate(callback));
+		if (!list.Exists(d => d.callback == callback))
+			list.Add(new EventDelegate(callback));
 	}
 }
 

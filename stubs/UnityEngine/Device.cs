@@ -1,5 +1,6 @@
 // The engine's stand-in (UnityEngine): Input, Screen, SystemInfo, Application, as a device with no
-// touch, nothing pressed and a working network. Input.PressKey is the stand-in's own hook.
+// touch, nothing pressed and a working network. Input.PressKey, Input.PutTouches and Input.SetAxis
+// are the stand-in's own hooks.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -12,11 +13,25 @@ namespace UnityEngine
         static readonly object gate = new object();
         static HashSet<KeyCode> pending = new HashSet<KeyCode>();
         static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+        static Touch[] pendingTouches = new Touch[0], touches = new Touch[0];
+        static Dictionary<string, float> pendingAxes = new Dictionary<string, float>(), axes = new Dictionary<string, float>();
 
         // Stand-in hook (not engine API): the key goes down and up during the next frame.
         public static void PressKey(KeyCode key)
         {
             lock (gate) pending.Add(key);
+        }
+
+        // Stand-in hook (not engine API): these fingers are on the screen during the next frame.
+        public static void PutTouches(params Touch[] fingers)
+        {
+            lock (gate) pendingTouches = fingers;
+        }
+
+        // Stand-in hook (not engine API): the axis (e.g. "Mouse ScrollWheel") has this value during the next frame.
+        public static void SetAxis(string axisName, float value)
+        {
+            lock (gate) pendingAxes[axisName] = value;
         }
 
         internal static void BeginFrame()
@@ -25,6 +40,10 @@ namespace UnityEngine
             {
                 pressed = pending;
                 pending = new HashSet<KeyCode>();
+                touches = pendingTouches;
+                pendingTouches = new Touch[0];
+                axes = pendingAxes;
+                pendingAxes = new Dictionary<string, float>();
             }
         }
 
@@ -34,6 +53,9 @@ namespace UnityEngine
             {
                 pending.Clear();
                 pressed = new HashSet<KeyCode>();
+                pendingTouches = touches = new Touch[0];
+                pendingAxes.Clear();
+                axes = new Dictionary<string, float>();
             }
         }
 
@@ -47,18 +69,22 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 
-        public static int touchCount { get { return 0; } }
+        public static int touchCount { get { return touches.Length; } }
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        public static Touch GetTouch(int index)
+        {
+            if (index >= touches.Length) throw new ArgumentException("Index out of bounds.");
+            return touches[index];
+        }
     }
 
     public struct Touch
     {
-        public Vector2 position { get; }
+        public Vector2 position { get; set; }
 
-        public TouchPhase phase { get; }
+        public TouchPhase phase { get; set; }
     }
 
     public enum TouchPhase { Moved = 1 }

@@ -22,7 +22,6 @@ public class MakeGameTests {
         run.Do("send ChooseServer 1");
         run.Do("send EnterServer");
         run.Until(() => run.Got(10, 4).Length == 1);
-        run.Wait(0.3);
         return run;
     }
 
@@ -38,6 +37,7 @@ public class MakeGameTests {
         using (GameRun run = Enter("10 4 -> " + Progress(1, "Space War", 0, 1) + "14 17 -> 14 17 i:0\n14 17 -> " + Channels
             + "14 17 -> " + Progress(1, "Space War", 0, 5) + "14 2 -> " + Progress(2, "Space War", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
             // the new game is rebuilt from the reply: its name and stage on the top bar, the bonus asked
+            // (the frame that shows it has only sent 14/17, so stage 5 comes later)
             run.Until(() => Shown("MakeGameTopBar"));
             Assert.Equal("Space War", GameRun.Label("MakeGameTopBar/gameNameTxt"));
             Assert.Equal("1/6", GameRun.Label("MakeGameTopBar/progress/numLabel"));
@@ -98,6 +98,7 @@ public class MakeGameTests {
             Assert.Equal(3, GameRun.Payload(run.Got(14, 9)[0]).ReadInt());
             Assert.Equal("5%", GameRun.Label("SelectChannelPanel/contents/isBuyPanel/portionNum"));
             run.Do("send SlectChannelOkBtnClick");
+            run.Until(() => run.Got(14, 2).Length == 1);
             run.Wait(0.1);
             Assert.Equal(3, GameRun.Payload(run.Got(14, 2)[0]).ReadInt());
             // closing resumes the making and opens the flag7 incident
