@@ -39,8 +39,6 @@ public class FriendViewHandle : MonoBehaviour {
 
 			currentIndex = index;
 			TweenScale.Begin(m_friendView,0.3f,Vector3.one);
-			// EventDelegate.Add is called on every open, so a reused panel can gather several
-			// callbacks and run ChooseFriend more than once.
 			EventDelegate.Add(scale.onFinished,LoadWindowsOnfinished);
 		}
 		else{

@@ -50,7 +50,11 @@ public static class Scene {
                     string[] a = rest.Split(' ');
                     Type type = typeof(MainScripts).Assembly.GetType(a[0]);
                     if (type == null) return "no component " + a[0];
-                    new GameObject(a.Length > 1 ? a[1] : a[0]).AddComponent(type);
+                    // the scene's object has no file: a blank placeholder stands in for it, as for prefabs
+                    string name = a.Length > 1 ? a[1] : a[0];
+                    GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Scene/" + name, typeof(GameObject)));
+                    go.name = name;
+                    go.AddComponent(type);
                     return "";
                 }
             default: return "unknown command " + parts[0];
@@ -78,12 +82,12 @@ public static class Scene {
     }
 
     /// <summary>
-    /// The active objects under the Anchor (or PATH) with their label texts, sprite names and input
+    /// The active objects under the Anchor (or PATH, or @OBJECT of the scene) with their label texts, sprite names and input
     /// values, then the GUI drawn last frame.
     /// </summary>
     public static string Show(string path) {
         StringBuilder sb = new StringBuilder();
-        Transform root = path == "" ? Anchor.transform : Anchor.transform.Find(path);
+        Transform root = path == "" ? Anchor.transform : path.StartsWith("@") ? GameObject.Find(path.Substring(1)).transform : Anchor.transform.Find(path);
         if (root == null) return "no object " + path;
         Print(root, 0, sb);
         foreach (string g in GUI.LastFrame) sb.Append("GUI ").Append(g).Append('\n');

@@ -8,8 +8,9 @@ using System.Text.Json;
 namespace UnityEngine
 {
     // Assets come from the folder Resources.Folder (default: Resources beside the build output).
-    // A text asset is <path>.txt. A prefab is <path>.prefab, listing its component types one a line;
-    // a GameObject with no file is a blank placeholder named after the last part of the path.
+    // A text asset is <path>.txt, a texture <path>.png (its content unread). A prefab is <path>.prefab,
+    // listing its component types one a line; a GameObject with no file is a blank placeholder named
+    // after the last part of the path.
     public static class Resources
     {
         // Stand-in setting (not engine API): where the assets are. Kept by EngineLoop.Reset.
@@ -25,6 +26,7 @@ namespace UnityEngine
             string last = path.Substring(path.LastIndexOf('/') + 1);
             if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == null && File.Exists(file + ".txt"))
                 return File.Exists(file + ".txt") ? new TextAsset(File.ReadAllBytes(file + ".txt")) { name = last } : null;
+            if (systemTypeInstance == null && File.Exists(file + ".png")) return new Texture { name = last };
             if (systemTypeInstance == null || systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object))
                 return Prefab(path, file, last);
             Object blank = (Object)Activator.CreateInstance(systemTypeInstance, true);

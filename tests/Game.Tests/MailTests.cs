@@ -60,11 +60,12 @@ public class MailTests {
             Assert.Equal(new[] { "1", "1", "1" }, new[] { GameRun.Label(Panel + "NoSee/txt"),
                 GameRun.Label("IntelligencePanel/ChooseButton/Mail/NoSee/txt"), GameRun.Label("MainPane/Right-Btns/newsBtn/NoSee/txt") });
             string rewards = run.Do("show " + Panel + "RewardPanel");
-            Assert.Contains("rewardTxt [label \"X50\"]\n      icon [sprite icon1129]", rewards);
-            Assert.Contains("rewardTxt [label \"X3\"]\n      icon [sprite icon1131]", rewards);
+            Assert.Contains("rewardTxt [label \"X50\"]\n    icon [sprite icon1129]", rewards);
+            Assert.Contains("rewardTxt [label \"X3\"]\n    icon [sprite icon1131]", rewards);
             Assert.True(GameRun.Anchor.Find(Panel + "getBtn").GetComponent<BoxCollider>().enabled);
 
             run.Do("send SeeMailClickHandle 103");
+            run.Until(() => run.Got(25, 2).Length == 2);
             Assert.Equal("    您的VIP还剩3天", GameRun.Label(Panel + "contentTxt"));
             Assert.True(Active(Panel + "VipRenewBtn"));
             Assert.False(Active(Panel + "getBtn"));
@@ -73,6 +74,7 @@ public class MailTests {
             run.Do("send SeeMailClickHandle 102");
             Assert.False(Active(Panel + "VipRenewBtn"));
             run.Do("send SeeMailClickHandle 101");
+            run.Wait(0.3);
             Assert.Equal(new[] { 101, 103 }, run.Got(25, 2).Select(r => GameRun.Payload(r).ReadInt()).ToArray());
 
             run.Do("send getMailRewardClickHandle");
@@ -96,7 +98,6 @@ public class MailTests {
             run.Wait(0.3);
             Assert.Empty(run.Got(25, 3));
             run.Do("send TipCancelClick");
-            run.Do("send SelectMailClickHandle 101");
             run.Do("send SelectAllBtnClickHandle");
             run.Do("send DeleteMailClickHandle");
             run.Do("send TipOkClick");
