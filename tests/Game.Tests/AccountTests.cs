@@ -3,13 +3,11 @@ using UnityEngine;
 using Xunit;
 
 public class AccountTests {
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
     const string Register = "ChangeAccountPanel/Register/registerInfo/";
 
     /// <summary>Logs in, enters the server and waits for the 10/4 reply.</summary>
     static GameRun EnterGame(string replies) {
-        GameRun run = new GameRun(Login + replies);
+        GameRun run = new GameRun(GameRun.Login + replies);
         run.Until(() => run.Got(10, 1).Length == 1 && GameRun.Anchor.GetComponent<UIGameLoginHandle>().serverId == 1);
         run.Do("send EnterServer");
         run.Until(() => run.Got(10, 4).Length == 1);

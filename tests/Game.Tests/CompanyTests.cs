@@ -3,13 +3,10 @@ using UnityEngine;
 using Xunit;
 
 public class CompanyTests {
-    // the login of login-example.txt, the role 1001 on server 1 entered
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
 
     // a lookup would make the placeholder's child early, so the list is awaited through show
     static void Enter(GameRun run) {
-        run.Until(() => run.Do("show").Contains("\"One\""));
+        run.Until(() => run.Do("show").Contains("serverItem0"));
         run.Do("send ChooseServer 1");
         run.Do("send EnterServer");
         run.Until(() => run.Got(10, 4).Length == 1);
@@ -22,7 +19,7 @@ public class CompanyTests {
 
     [Fact]
     public void TheDailyRankingShowsThreeEntriesAndTheOwnGameOutsideThemAsNotRanked() {
-        using (GameRun run = new GameRun(Login + "19 5 -> 19 5 h:3 s:GameA s:CoA l:900 b:1 i:11 s:GameB s:CoB l:500 b:0 i:12"
+        using (GameRun run = new GameRun(GameRun.Login + "19 5 -> 19 5 h:3 s:GameA s:CoA l:900 b:1 i:11 s:GameB s:CoB l:500 b:0 i:12"
             + " s:GameC s:CoC l:100 b:0 i:13 l:50 s:MyGame")) {
             Enter(run);
             run.Do("send OpenRankDay");
@@ -50,7 +47,7 @@ public class CompanyTests {
 
     [Fact]
     public void TheOwnRankedGameGetsItsRankAndRewardsNoSalesShowsDashesADetailComesBackAndCloseEnds() {
-        using (GameRun run = new GameRun(Login + "19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
+        using (GameRun run = new GameRun(GameRun.Login + "19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
             Enter(run);
             MainScripts.playDataManage.company.companyInfo.m_CompanyName = "MyCo";
             run.Do("send OpenRankDay");
@@ -88,7 +85,7 @@ public class CompanyTests {
 
     [Fact]
     public void TheCompanyViewShowsTotalsAndRankedGamesASummaryReturnsToItAndCloseRestoresTheRankPanel() {
-        using (GameRun run = new GameRun(Login + "13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
+        using (GameRun run = new GameRun(GameRun.Login + "13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
             Enter(run);
             // the company's own data (no reply here fills it)
             PlayDataManage.CompanyInfo info = MainScripts.playDataManage.company.companyInfo;

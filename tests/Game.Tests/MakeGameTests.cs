@@ -2,9 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class MakeGameTests {
-    // the role 1001 on server 1 is entered
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
     // three channels: 1 owned, 2 owned, 3 for sale
     const string Channels = "14 3 h:3 i:1 h:10 h:60 b:1 i:2 h:20 h:30 b:1 i:3 h:15 h:5 b:0 h:2\n";
 
@@ -17,8 +14,8 @@ public class MakeGameTests {
 
     static GameRun Enter(string replies) {
         ClientSocketData.createGameData = new CreateGame_Data();
-        GameRun run = new GameRun(Login + replies);
-        run.Until(() => run.Do("show").Contains("\"One\""));
+        GameRun run = new GameRun(GameRun.Login + replies);
+        run.Until(() => run.Do("show").Contains("serverItem0"));
         run.Do("send ChooseServer 1");
         run.Do("send EnterServer");
         run.Until(() => run.Got(10, 4).Length == 1);
@@ -156,8 +153,8 @@ public class MakeGameTests {
     [Fact]
     public void TheBonusRaisesTheValuesAnAdjustStepPausesAPausedTimerWaitsAndOutsideWorkComesBeforeTheFinish() {
         ClientSocketData.createGameData = new CreateGame_Data();
-        using (GameRun run = new GameRun(Login + "10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
-            run.Until(() => run.Do("show").Contains("\"One\""));
+        using (GameRun run = new GameRun(GameRun.Login + "10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
+            run.Until(() => run.Do("show").Contains("serverItem0"));
             Fund(0, 3);
             run.Do("send ChooseServer 1");
             run.Do("send EnterServer");

@@ -2,13 +2,10 @@ using UnityEngine;
 using Xunit;
 
 public class PowerVipTests {
-    // log in with a machine account, one server with a role, entering answers 1
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
 
     /// <summary>Into the game; the rules must bring a power info (13/3) in, which starts the refill timer.</summary>
     static GameRun Enter(string rules) {
-        GameRun run = new GameRun(Login + rules);
+        GameRun run = new GameRun(GameRun.Login + rules);
         try {
             run.Until(() => GameRun.Anchor.GetComponent<UIGameLoginHandle>() != null && GameRun.Anchor.GetComponent<UIGameLoginHandle>().serverId == 1);
             run.Do("send EnterServer");

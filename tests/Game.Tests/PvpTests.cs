@@ -3,9 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class PvpTests {
-    // the login of login-example.txt, the role 1001 on server 1 entered; 30/1 answers a city attack with PVE (2)
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
     const string Pve = "30 1 -> 30 1 b:2\n";
     // the game made in the match: its progress at stage 1
     const string Made = "14 1 -> 14 1 i:1 i:1 s:Rush b:2 i:0 b:1 i:10 i:12 i:14 i:0\n";
@@ -15,7 +12,7 @@ public class PvpTests {
     static GameRun Enter(string replies) {
         ClientSocketData.CopyCity_Data = new Copy_City_Data();
         ClientSocketData.createGameData = new CreateGame_Data();
-        GameRun run = new GameRun(Login + replies);
+        GameRun run = new GameRun(GameRun.Login + replies);
         try {
             run.Until(() => run.Got(10, 1).Length == 1);
             run.Wait(2);

@@ -3,10 +3,9 @@ using UnityEngine;
 using Xunit;
 
 public class StaffTests {
-    // the login of login-example.txt, the role 1001 on server 1 entered; then the roster: the boss 5001
+    // the login of GameRun, then the roster: the boss 5001
     // (base 101, grade 1, levels 3/2/1, one skill, no equip) and the designer 5002 (two skills, one equip)
-    const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-        + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n"
+    const string Login = GameRun.Login
         + "10 4 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
         + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:2 i:2 i:3 h:1 i:77\n10 4 -> 12 8 h:1 i:5002 b:1 i:900\n";
 
