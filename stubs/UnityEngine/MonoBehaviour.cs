@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Reflection;
 
 namespace UnityEngine
@@ -139,9 +138,6 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         internal static int frame;
 
-        // The root objects of the scene, in creation order.
-        public static ReadOnlyCollection<GameObject> Roots { get { return roots.AsReadOnly(); } }
-
         // One frame: Starts, Updates, coroutines, Invokes, LateUpdates, OnGUI, then the due destroys.
         public static void RunFrame(float deltaTime)
         {
@@ -184,11 +180,6 @@ namespace UnityEngine
             List<KeyValuePair<Object, double>> now = destroys.FindAll(d => d.Value <= Time.now);
             destroys.RemoveAll(d => d.Value <= Time.now);
             foreach (KeyValuePair<Object, double> d in now) DestroyNow(d.Key);
-        }
-
-        public static void RunFrames(int n, float deltaTime)
-        {
-            for (int i = 0; i < n; i++) RunFrame(deltaTime);
         }
 
         // Sends OnApplicationQuit to every script in the scene, as the engine does when the app ends.

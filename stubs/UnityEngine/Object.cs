@@ -56,18 +56,6 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             return copy;
         }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Instantiate(original);
-            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return copy;
-        }
     }
 
     public sealed class GameObject : Object

@@ -66,7 +66,7 @@ namespace UnityEngine
         // Setting the parent keeps the world position, rotation and scale, as the engine does.
         public Transform parent { get { return m_parent; } set { SetParent(value); } }
 
-        public void SetParent(Transform value)
+        void SetParent(Transform value)
         {
             if (value == m_parent) return;
             Vector3 pos = position, scale = lossyScale;
