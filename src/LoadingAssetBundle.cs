@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 资源包加载: 本工程没有资源包, 同名预制从 Resources 读出, 与编辑器下加载的是同一对象
+/// 资源包加载: 本工程没有资源包, 同名预制从 Resources 读出
 /// </summary>
 public class LoadingAssetBundle : MonoBehaviour
 {
@@ -52,7 +52,7 @@ public class LoadingAssetBundle : MonoBehaviour
     }
 
     /// <summary>
-    /// 下载并播放特效, isOnly 时先去掉 parent 下的同名特效
+    /// 下载并播放特效
     /// </summary>
     public IEnumerator LoadEffect(string path, string name, Transform parent, bool isZero, bool autoDestroy, bool isOnly)
     {
@@ -60,11 +60,6 @@ public class LoadingAssetBundle : MonoBehaviour
         if (parent == null)
         {
             yield break;
-        }
-        Transform old = parent.FindChild(name);
-        if (isOnly && old != null)
-        {
-            Destroy(old.gameObject);
         }
         GameObject effect = InstanceObject(name, parent, Resource_Type.Resource_Effect, isZero);
         effect.GetComponent<EffectHandle>().Auto_Destroy = autoDestroy;

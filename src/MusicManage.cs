@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 音乐管理: 这里没有声音, 只记录正在播放的音乐和最后一个音效
+/// 音乐管理: 这里没有声音, 只记录正在播放的背景音乐
 /// </summary>
 public class MusicManage : MonoBehaviour
 {
@@ -16,7 +16,6 @@ public class MusicManage : MonoBehaviour
     }
 
     public BackMusic playBackMusic = new BackMusic();
-    public string singleMusic = string.Empty; //最后播放的音效
 
     public void PlayBackMusic(eMusicState music, bool loop)
     {
@@ -27,7 +26,6 @@ public class MusicManage : MonoBehaviour
 
     public void PlaySingleMusic(string music)
     {
-        singleMusic = music;
         Debug.Log("PlaySingleMusic " + music);
     }
 

@@ -1,11 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// 按钮消息: 点击时把 functionName 连同 index 发给 target(为空时发给 Anchor)
+/// 按钮消息: 点击时把 functionName 连同 index 发给 Anchor
 /// </summary>
 public class UIGameButtonMessage : MonoBehaviour
 {
-    public GameObject target;
     public string functionName;
     public int index;
 
@@ -13,8 +12,7 @@ public class UIGameButtonMessage : MonoBehaviour
     {
         if (enabled)
         {
-            GameObject receiver = target != null ? target : MainScripts.GetAnchor;
-            receiver.SendMessage(functionName, index);
+            MainScripts.GetAnchor.SendMessage(functionName, index);
         }
     }
 }

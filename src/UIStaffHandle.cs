@@ -6,12 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 public class UIStaffHandle : MonoBehaviour
 {
-	public bool isSurTimeCount;	//  培训时钟是否在走
-
-	//  停止培训时钟
+	//  停止培训时钟（这里没有走着的时钟）
 	public void StopStaffSurTimeCount ()
 	{
-		isSurTimeCount = false;
 	}
 
 	//  员工列表回复(12/1): 按唯一id重建公司的员工和三项能力等级

@@ -38,16 +38,10 @@ public class Write_Cache {
         WriteShort((short)bytes.Length);
         Put(bytes);
     }
-    /// <summary>
-    /// 记下包体长度; 长度与写入的不符时, 帧按记下的长度被切分
-    /// </summary>
     public void EndWrite(int length) {
         Array.Copy(BitConverter.GetBytes(length), m_Buffer, 4);
     }
     private void Put(byte[] bytes) {
-        if(m_Pos + bytes.Length > m_Buffer.Length) {
-            Array.Resize(ref m_Buffer, m_Pos + bytes.Length);
-        }
         Array.Copy(bytes, 0, m_Buffer, m_Pos, bytes.Length);
         m_Pos += bytes.Length;
     }

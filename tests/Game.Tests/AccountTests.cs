@@ -5,14 +5,11 @@ using Xunit;
 public class AccountTests {
     const string Register = "ChangeAccountPanel/Register/registerInfo/";
 
-    /// <summary>Logs in, enters the server and waits for the 10/4 reply.</summary>
-    static GameRun EnterGame(string replies) {
-        GameRun run = new GameRun(GameRun.Login + replies);
-        run.Until(() => run.Got(10, 1).Length == 1 && GameRun.Anchor.GetComponent<UIGameLoginHandle>().serverId == 1);
-        run.Do("send EnterServer");
-        run.Until(() => run.Got(10, 4).Length == 1);
-        run.Wait(0.3);
-        return run;
+    // the replies and the making of a game are kept in statics; a run starts with none
+    public AccountTests() {
+        ClientSocketData.companyData = new Company_Data();
+        ClientSocketData.mail_Data = new Mail_Data();
+        ClientSocketData.createGameData = new CreateGame_Data();
     }
 
     static void Bind(GameRun run, string account, string password, string affirm) {
@@ -20,18 +17,18 @@ public class AccountTests {
         run.Do("type " + Register + "password/Input " + password);
         run.Do("type " + Register + "affirmPassword/Input " + affirm);
         run.Do("send ConfirmChangeAccount");
-        run.Wait(0.2);
     }
 
     static bool Gone(string path) { return GameRun.Anchor.Find(path) == null; }
 
     [Fact]
     public void BindingSendsOnlyMatchingPasswordsSavesTheAccountAndBackToLoginReconnects() {
-        using (GameRun run = EnterGame("13 6 -> 13 6 b:0")) {
+        using (GameRun run = GameRun.EnterGame("13 6 -> 13 6 b:0")) {
             run.Do("send OpenUserCenterPanel");
             run.Do("send OpenChangeAccount");
             Bind(run, "newacct1", "secret11", "secret12");
             Assert.Equal("密码不一致", GameRun.Label("TipWindow/text"));
+            run.Wait(0.3);
             Assert.Empty(run.Got(13, 6));
 
             Bind(run, "newacct1", "secret11", "secret11");
@@ -58,7 +55,7 @@ public class AccountTests {
 
     [Fact]
     public void BadBindingsGivePromptsAndSendNothingAFailedReplyKeepsThePanel() {
-        using (GameRun run = EnterGame("13 6 -> 13 6 b:1")) {
+        using (GameRun run = GameRun.EnterGame("13 6 -> 13 6 b:1")) {
             run.Do("send OpenChangeAccount");
             Bind(run, "", "secret11", "secret11");
             Assert.Equal("请填写完整账号信息", GameRun.Label("TipWindow/text"));
@@ -66,6 +63,7 @@ public class AccountTests {
             Assert.Equal("账号格式不对", GameRun.Label("TipWindow/text"));
             Bind(run, "newacct1", "short", "short");
             Assert.Equal("密码格式不对", GameRun.Label("TipWindow/text"));
+            run.Wait(0.3);
             Assert.Empty(run.Got(13, 6));
 
             run.Do("send RegisterJudge_Band 1");
@@ -88,8 +86,7 @@ public class AccountTests {
 
     [Fact]
     public void ContactUsTypingDrivesTheButtonAFailedSendKeepsTheDraftASentOneCloses() {
-        ClientSocketData.mail_Data = new Mail_Data();
-        using (GameRun run = EnterGame("25 5 -> 25 5 b:1")) {
+        using (GameRun run = GameRun.EnterGame("25 5 -> 25 5 b:1")) {
             const string Input = "ContactUsPanel/contents/Panel/InputTxt";
             run.Do("send ContactUsButtonClickHandle");
             run.Do("type " + Input + " hello");

@@ -4,26 +4,16 @@ using Xunit;
 
 public class CompanyTests {
 
-    // a lookup would make the placeholder's child early, so the list is awaited through show
-    static void Enter(GameRun run) {
-        run.Until(() => run.Do("show").Contains("serverItem0"));
-        run.Do("send ChooseServer 1");
-        run.Do("send EnterServer");
-        run.Until(() => run.Got(10, 4).Length == 1);
-        run.Wait(0.2);
-    }
-
     static bool Active(string path) { return GameRun.Anchor.Find(path).gameObject.activeSelf; }
 
     static string Row(Transform row, string path) { return row.Find(path).GetComponent<UILabel>().text; }
 
     [Fact]
     public void TheDailyRankingShowsThreeEntriesAndTheOwnGameOutsideThemAsNotRanked() {
-        using (GameRun run = new GameRun(GameRun.Login + "19 5 -> 19 5 h:3 s:GameA s:CoA l:900 b:1 i:11 s:GameB s:CoB l:500 b:0 i:12"
+        using (GameRun run = GameRun.EnterGame("19 5 -> 19 5 h:3 s:GameA s:CoA l:900 b:1 i:11 s:GameB s:CoB l:500 b:0 i:12"
             + " s:GameC s:CoC l:100 b:0 i:13 l:50 s:MyGame")) {
-            Enter(run);
             run.Do("send OpenRankDay");
-            run.Until(() => GameRun.Anchor.Find("DayRankPanel/rankList") != null && GameRun.Anchor.Find("DayRankPanel/rankList").childCount == 3);
+            run.Until(() => GameRun.Anchor.Find("DayRankPanel/rankList").childCount == 3);
             Assert.Single(run.Got(19, 5));
             Assert.True(Active("MainPane/maskBg"));
             Transform list = GameRun.Anchor.Find("DayRankPanel/rankList");
@@ -47,11 +37,10 @@ public class CompanyTests {
 
     [Fact]
     public void TheOwnRankedGameGetsItsRankAndRewardsNoSalesShowsDashesADetailComesBackAndCloseEnds() {
-        using (GameRun run = new GameRun(GameRun.Login + "19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
-            Enter(run);
+        using (GameRun run = GameRun.EnterGame("19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
             MainScripts.playDataManage.company.companyInfo.m_CompanyName = "MyCo";
             run.Do("send OpenRankDay");
-            run.Until(() => GameRun.Anchor.Find("DayRankPanel/rankList") != null && GameRun.Anchor.Find("DayRankPanel/rankList").childCount == 2);
+            run.Until(() => GameRun.Anchor.Find("DayRankPanel/rankList").childCount == 2);
             Transform mine = GameRun.Anchor.Find("DayRankPanel/rankList").GetChild(1);
             Assert.Equal("y_frame_title3", mine.Find("bg").GetComponent<UISprite>().spriteName);
             Assert.Equal("02", GameRun.Label("DayRankPanel/mySale/rank/rank"));
@@ -85,8 +74,7 @@ public class CompanyTests {
 
     [Fact]
     public void TheCompanyViewShowsTotalsAndRankedGamesASummaryReturnsToItAndCloseRestoresTheRankPanel() {
-        using (GameRun run = new GameRun(GameRun.Login + "13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
-            Enter(run);
+        using (GameRun run = GameRun.EnterGame("13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
             // the company's own data (no reply here fills it)
             PlayDataManage.CompanyInfo info = MainScripts.playDataManage.company.companyInfo;
             info.m_CompanyLevel = 2;

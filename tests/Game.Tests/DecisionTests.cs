@@ -4,6 +4,12 @@ using UnityEngine;
 using Xunit;
 
 public class DecisionTests {
+    // the replies are kept in statics; a run starts with none
+    public DecisionTests() {
+        ClientSocketData.decisionData = new Decision_Data();
+        ClientSocketData.achieveData = new Achieve_Data();
+    }
+
     static Decision_Data Decision { get { return ClientSocketData.decisionData; } }
 
     static Write_Cache Cache { get { return ClientSocketData.clientTcp_Game.clientTcp.writeCache; } }
@@ -33,7 +39,7 @@ public class DecisionTests {
     public void EngineAndResearchRequestsReachTheServerAsWholeFramesAndTheirRepliesAreRead() {
         using (GameRun run = GameRun.EnterGame("16 2 -> 16 2 i:4\n16 3 -> 16 3 b:3\n16 4 -> 16 4 b:2\n"
             + "21 1 -> 21 1 b:5 i:3 l:7 b:1\n21 1 -> 21 2 i:9\n")) {
-            // opening the channel choice asks the engine info
+            // opening the promotion choice asks the engine info
             run.Do("send OpenPopularizeSelectHandle");
             run.Until(() => Decision.engineInfo_Read.CurrentEnergyId == 4);
             Decision.engineyUpgrade_Write.Send(16, 3, Cache);

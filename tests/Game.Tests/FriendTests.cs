@@ -13,11 +13,11 @@ public class FriendTests {
     /// <summary>Into the game with the replies given, then the friend window opened at that tab.</summary>
     static GameRun Open(string replies, int tab) {
         ClientSocketData.friend_Data = new Friend_Data();
-        GameRun run = GameRun.EnterGame(replies);
-        run.Until(() => ClientSocketData.friend_Data.inviteCode_Read.len > 0);
-        run.Do("send OpenFriendView " + tab);
-        run.Until(() => run.Do("show FriendPanel").Contains(tab == 0 ? "FriendInfoPanel" : "inviteCode"));
-        return run;
+        return GameRun.EnterGame(replies, run => {
+            run.Until(() => ClientSocketData.friend_Data.inviteCode_Read.len > 0);
+            run.Do("send OpenFriendView " + tab);
+            run.Until(() => run.Do("show FriendPanel").Contains(tab == 0 ? "FriendInfoPanel" : "inviteCode"));
+        });
     }
 
     static Transform Chest(int row, int chest) {

@@ -43,13 +43,14 @@ public sealed class GameRun : IDisposable {
         + " s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
 
     /// <summary>A run with Login and the replies given, entered as a player does (the server list, EnterServer)
-    /// until the main panel shows.</summary>
-    public static GameRun EnterGame(string replies) {
+    /// until the main panel shows, then the steps given; a failing start or step disposes the run.</summary>
+    public static GameRun EnterGame(string replies, Action<GameRun> then = null) {
         GameRun run = new GameRun(Login + replies);
         try {
             run.Until(() => run.Do("show").Contains("serverItem0"));
             run.Do("send EnterServer");
             run.Until(() => run.Do("show MainPane").Contains("Top-Bar"));
+            if (then != null) then(run);
         } catch {
             run.Dispose();
             throw;

@@ -14,11 +14,11 @@ public class MailTests {
     /// <summary>Into the game, the intelligence view and the mail panel, until the list has come.</summary>
     static GameRun OpenMail(string replies) {
         ClientSocketData.mail_Data = new Mail_Data();
-        GameRun run = GameRun.EnterGame(replies);
-        run.Do("send OpenIntelligenceView");
-        run.Do("send OpenMailHandle");
-        run.Until(() => run.Do("show " + Panel + "MailListPanel").Contains("titleStyle"));
-        return run;
+        return GameRun.EnterGame(replies, run => {
+            run.Do("send OpenIntelligenceView");
+            run.Do("send OpenMailHandle");
+            run.Until(() => Rows(run).Contains("titleStyle"));
+        });
     }
 
     static string Rows(GameRun run) { return run.Do("show " + Panel + "MailListPanel"); }
@@ -101,10 +101,9 @@ public class MailTests {
             run.Do("send SelectAllBtnClickHandle");
             run.Do("send DeleteMailClickHandle");
             run.Do("send TipOkClick");
-            run.Until(() => run.Got(25, 3).Length == 1);
-            Read_Cache sent = GameRun.Payload(run.Got(25, 3)[0]);
+            run.Until(() => ClientSocketData.mail_Data.mailDelete_Read.result == 1);
+            Read_Cache sent = GameRun.Payload(run.Got(25, 3).Single());
             Assert.Equal(new[] { 2, 101, 102 }, new[] { sent.ReadShort(), sent.ReadInt(), sent.ReadInt() });
-            run.Wait(0.3);
             Assert.Equal(2, ClientSocketData.mail_Data.mailList_Read.mailDic.Count);
             Assert.Contains("描述2", Rows(run));
             Assert.True(Active(Panel + "MailListPanel/102/SelectItem/selectIcon"));

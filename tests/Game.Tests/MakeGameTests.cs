@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +13,17 @@ public class MakeGameTests {
 
     static NewGameDataManager Game { get { return ClientSocketData.createGameData.newGameDataManager; } }
 
+    /// <summary>Logs in and asks to enter; the replies come in the frames the test runs.</summary>
     static GameRun Enter(string replies) {
         ClientSocketData.createGameData = new CreateGame_Data();
         GameRun run = new GameRun(GameRun.Login + replies);
-        run.Until(() => run.Do("show").Contains("serverItem0"));
-        run.Do("send ChooseServer 1");
+        try {
+            run.Until(() => run.Do("show").Contains("serverItem0"));
+        } catch {
+            run.Dispose();
+            throw;
+        }
         run.Do("send EnterServer");
-        run.Until(() => run.Got(10, 4).Length == 1);
         return run;
     }
 
@@ -133,8 +138,7 @@ public class MakeGameTests {
             Assert.False(Shown("ResultPopularizePanel"));
             SalesGameButtomHandle sales = GameRun.Anchor.GetComponent<SalesGameButtomHandle>();
             Assert.Equal(10, sales.saleList.Count);
-            Assert.Equal(1000, sales.saleList[0] + sales.saleList[1] + sales.saleList[2] + sales.saleList[3] + sales.saleList[4]
-                + sales.saleList[5] + sales.saleList[6] + sales.saleList[7] + sales.saleList[8] + sales.saleList[9]);
+            Assert.Equal(1000, sales.saleList.Sum());
             Assert.Equal(5001, MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund]);
             run.Do("send ResultSalesOkBtnClick");
             run.Wait(0.1);
@@ -152,12 +156,8 @@ public class MakeGameTests {
 
     [Fact]
     public void TheBonusRaisesTheValuesAnAdjustStepPausesAPausedTimerWaitsAndOutsideWorkComesBeforeTheFinish() {
-        ClientSocketData.createGameData = new CreateGame_Data();
-        using (GameRun run = new GameRun(GameRun.Login + "10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
-            run.Until(() => run.Do("show").Contains("serverItem0"));
+        using (GameRun run = Enter("10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
             Fund(0, 3);
-            run.Do("send ChooseServer 1");
-            run.Do("send EnterServer");
             // bonus 2 × level 3 × incident 58's 5 on each value
             run.Until(() => ClientSocketData.createGameData.progressDetailHandle_Read.funNum == 40);
             Assert.Equal(50, ClientSocketData.createGameData.progressDetailHandle_Read.artNum);

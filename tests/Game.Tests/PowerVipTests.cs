@@ -5,16 +5,7 @@ public class PowerVipTests {
 
     /// <summary>Into the game; the rules must bring a power info (13/3) in, which starts the refill timer.</summary>
     static GameRun Enter(string rules) {
-        GameRun run = new GameRun(GameRun.Login + rules);
-        try {
-            run.Until(() => GameRun.Anchor.GetComponent<UIGameLoginHandle>() != null && GameRun.Anchor.GetComponent<UIGameLoginHandle>().serverId == 1);
-            run.Do("send EnterServer");
-            run.Until(() => GameRun.Label("MainPane/Top-Bar/CompanyEnergy/time") != "");
-            return run;
-        } catch {
-            run.Dispose();
-            throw;
-        }
+        return GameRun.EnterGame(rules, run => run.Until(() => GameRun.Label("MainPane/Top-Bar/CompanyEnergy/time") != ""));
     }
 
     static string Slot(int i) {

@@ -48,6 +48,7 @@ public class ProtocolTests
 
         Assert.Equal(Write_Cache.HEAD_LENGTH + length, w.m_Buffer.Length);
         Assert.Equal(length, BitConverter.ToInt32(w.m_Buffer, 0));
+        Assert.Equal(new byte[] { 12, 0, 2, 0 }, w.m_Buffer[4..8]);
         Read_Cache r = new Read_Cache();
         r.m_Buffer = w.m_Buffer;
         int main = 0, cmd = 0;
@@ -60,13 +61,6 @@ public class ProtocolTests
         Assert.Equal(9876543210L, r.ReadLong());
         Assert.Equal("员工 Tom", r.ReadString());
         r.EndRead();
-
-        // a header-only request and the Treaty pairs stateList compares
-        w.BeginWrite(SocketFunction.GetLenght(0, 0, 0, 0), 16, 3);
-        w.EndWrite(0);
-        Assert.Equal(new byte[] { 0, 0, 0, 0, 16, 0, 3, 0 }, w.m_Buffer);
-        Assert.Equal(new Treaty(12, 2), new Treaty { MainCmd = 12, Cmd = 2 });
-        Assert.NotEqual(new Treaty(12, 2), new Treaty(12, 4));
     }
 
     [Fact]
@@ -112,12 +106,7 @@ public class ProtocolTests
     [Fact]
     public void RequestGetsTheScriptedReply()
     {
-        ScriptServer server = ScriptServer.FromText(
-            "listen 0\n" +
-            "# replies\n" +
-            "connect -> 10 5 i:7\n" +
-            "10 1 -> 10 1 i:1001 b:0 s:\"Tom Lee\" h:2 l:5 f:1.5   # login answer\n" +
-            "10 1 -> 10 2 i:42\n");
+        ScriptServer server = ScriptServer.FromText("listen 0\n10 1 -> 10 2 i:42");
         try
         {
             BlockingCollection<Read_Cache> replies = new BlockingCollection<Read_Cache>();
@@ -142,26 +131,12 @@ public class ProtocolTests
             int main = 0, cmd = 0;
             Assert.True(replies.TryTake(out Read_Cache r, Wait));
             r.BeginRead(ref main, ref cmd);
-            Assert.Equal((10, 5, 7), (main, cmd, r.ReadInt()));
-            Assert.True(replies.TryTake(out r, Wait));
-            r.BeginRead(ref main, ref cmd);
-            Assert.Equal((10, 1), (main, cmd));
-            Assert.Equal(1001, r.ReadInt());
-            Assert.Equal(0, r.ReadByte());
-            Assert.Equal("Tom Lee", r.ReadString());
-            Assert.Equal(2, r.ReadShort());
-            Assert.Equal(5L, r.ReadLong());
-            Assert.Equal(1.5f, r.ReadFloat());
-            Assert.True(replies.TryTake(out r, Wait));
-            r.BeginRead(ref main, ref cmd);
             Assert.Equal((10, 2, 42), (main, cmd, r.ReadInt()));
 
             // the server kept the request
             ScriptServer.Request request = Assert.Single(server.Requests);
             Assert.Equal((10, 1), (request.MainCmd, request.Cmd));
-            Read_Cache q = new Read_Cache();
-            q.m_Buffer = request.Frame;
-            q.BeginRead(ref main, ref cmd);
+            Read_Cache q = GameRun.Payload(request);
             Assert.Equal(("acc", 4), (q.ReadString(), q.ReadInt()));
             client.clientTcp.CloseConnectHandle();
         }

@@ -12,19 +12,7 @@ public class PvpTests {
     static GameRun Enter(string replies) {
         ClientSocketData.CopyCity_Data = new Copy_City_Data();
         ClientSocketData.createGameData = new CreateGame_Data();
-        GameRun run = new GameRun(GameRun.Login + replies);
-        try {
-            run.Until(() => run.Got(10, 1).Length == 1);
-            run.Wait(2);
-            run.Do("send ChooseServer 1");
-            run.Do("send EnterServer");
-            run.Until(() => run.Got(10, 4).Length == 1);
-            run.Wait(0.2);
-            return run;
-        } catch {
-            run.Dispose();
-            throw;
-        }
+        return GameRun.EnterGame(replies);
     }
 
     // the company with its energy and one staff a department standing in the office, then the city map's attack on city 601
@@ -104,9 +92,8 @@ public class PvpTests {
         using (GameRun run = Enter(Pve + Made + Sold)) {
             AttackCity(5);
             MakeGameInMatch(run, "Rush");
-            // the sales end in the result 13.2s after the sales reply; the reveal takes about 5s
-            run.Until(() => GameRun.Anchor.Find("PvpResultSellGamePanel") != null, 20);
-            run.Wait(6);
+            // the sales end in the result 13.2s after the sales reply; its OK shows last, when the reveal ends
+            run.Until(() => run.Do("show PvpResultSellGamePanel/ResultReward/info").Contains("okBtn"), 20);
             Assert.Equal("g-sl", GameRun.Anchor.Find("PvpResultSellGamePanel/myResultIcon").GetComponent<UISprite>().spriteName);
             Assert.Equal("6000", GameRun.Label("PvpResultSellGamePanel/ButtomBar/info/myInfo/sellNum"));
             Assert.Equal("5000", GameRun.Label("PvpResultSellGamePanel/ButtomBar/info/pvpInfo/sellNum"));

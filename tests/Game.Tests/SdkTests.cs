@@ -50,10 +50,8 @@ public class SdkTests : IDisposable {
 
     [Fact]
     public void TheStoresSuccessCallbackSendsTheReceiptOnTheGameSocketAndTheKeychainKeyRegisters() {
-        string script = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n"
-            + "10 1 -> 10 2 h:1 i:1 h:1 s:One s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct";
-        using (GameRun run = new GameRun(script)) {
-            run.Until(() => run.Got(10, 1).Length == 1 && run.Do("show").Contains("serverItem0"));
+        using (GameRun run = new GameRun(GameRun.Login)) {
+            run.Until(() => run.Do("show").Contains("serverItem0"));
             run.Do("send @AppStore GetResult N:key1");
             run.Until(() => run.Got(10, 20).Length == 2);
             Assert.Equal("key1", GameRun.Payload(run.Got(10, 20)[1]).ReadString());

@@ -3,29 +3,21 @@ using UnityEngine;
 using Xunit;
 
 public class StaffTests {
-    // the login of GameRun, then the roster: the boss 5001
+    // on entering, the roster: the boss 5001
     // (base 101, grade 1, levels 3/2/1, one skill, no equip) and the designer 5002 (two skills, one equip)
-    const string Login = GameRun.Login
-        + "10 4 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
+    const string Roster = "10 4 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
         + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:2 i:2 i:3 h:1 i:77\n10 4 -> 12 8 h:1 i:5002 b:1 i:900\n";
 
     const string Foster = "BossFosterPanel/BossFoster/";
 
     static GameRun Enter(string replies, int companyLevel) {
-        GameRun run = new GameRun(Login + replies);
-        try {
-            run.Until(() => GameRun.Anchor.Find("LoginPanel") != null && GameRun.Anchor.Find("LoginPanel/Server/serverList").childCount > 0);
-            run.Do("send EnterServer");
+        return GameRun.EnterGame(Roster + replies, run => {
             run.Until(() => MainScripts.playDataManage.company.staffList.Count == 2);
-        } catch {
-            run.Dispose();
-            throw;
-        }
-        // no reply of this client carries the company's level and fund
-        MainScripts.playDataManage.company.companyInfo.m_CompanyLevel = companyLevel;
-        MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund] = 50000;
-        run.Do("send OpenBossFoster");
-        return run;
+            // no reply of this client carries the company's level and fund
+            MainScripts.playDataManage.company.companyInfo.m_CompanyLevel = companyLevel;
+            MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund] = 50000;
+            run.Do("send OpenBossFoster");
+        });
     }
 
     static string Item(int i, string path) { return GameRun.Label(Foster + "FosterPanel/FosterList/FosterItem" + i + "/" + path); }

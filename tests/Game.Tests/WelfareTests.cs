@@ -19,21 +19,13 @@ public class WelfareTests {
     static int Angle(string path) { return (int)System.Math.Round(GameRun.Anchor.Find("WelfarePanel/bg/" + path).localEulerAngles.z); }
 
     // the replies are kept in a static; a run starts with none
-    static GameRun Enter(string replies) {
-        ClientSocketData.welfare_Data = new Welfare_Data();
-        return GameRun.EnterGame(replies);
-    }
+    public WelfareTests() { ClientSocketData.welfare_Data = new Welfare_Data(); }
 
     static GameRun OpenWheel(string replies) {
-        GameRun run = Enter(Panel + replies);
-        try {
+        return GameRun.EnterGame(Panel + replies, run => {
             run.Do("send OpenWelfareViewHandle 2");
             run.Until(() => run.Do("show WelfarePanel").Contains("DayNum [label \"3\"]"));
-        } catch {
-            run.Dispose();
-            throw;
-        }
-        return run;
+        });
     }
 
     [Fact]
@@ -109,7 +101,7 @@ public class WelfareTests {
     [Fact]
     public void TheSevenDayListOpensTheFirstTabEachDayShowsItsStateAndOnlyAGrantedClaimIsMarkedTaken() {
         // the server sends the list on entering: day 1 taken, days 2 and 3 to take, the rest not yet
-        using (GameRun run = Enter("10 4 -> 28 1 h:7 b:2 b:1 b:1 b:0 b:0 b:0 b:0\n28 2 -> 28 2 b:0 h:2\n" + Panel)) {
+        using (GameRun run = GameRun.EnterGame("10 4 -> 28 1 h:7 b:2 b:1 b:1 b:0 b:0 b:0 b:0\n28 2 -> 28 2 b:0 h:2\n" + Panel)) {
             run.Until(() => run.Do("show WelfarePanel").Contains("Rewards7"));
             Assert.True(Active("Welfare1"));
             Assert.False(Active("Welfare2"));
@@ -139,7 +131,7 @@ public class WelfareTests {
 
     [Fact]
     public void FirstPayClaimsWhenPaidThenShowsTakenAndWhenNotPaidOpensTheGemShopInstead() {
-        using (GameRun run = Enter("28 3 -> 28 3 b:1\n28 4 -> 28 4 b:0\n" + Panel)) {
+        using (GameRun run = GameRun.EnterGame("28 3 -> 28 3 b:1\n28 4 -> 28 4 b:0\n" + Panel)) {
             run.Do("send OpenWelfareViewHandle 0");
             run.Until(() => run.Do("show WelfarePanel").Contains("领取奖励"));
             Assert.True(Active("Welfare0"));
@@ -164,7 +156,7 @@ public class WelfareTests {
 
     [Fact]
     public void TheVipLoginRewardIsRefusedWithAFullPackUnlessItem210008IsHeldAndItsReplyShowsTheReward() {
-        using (GameRun run = Enter("28 8 -> 28 8 b:0")) {
+        using (GameRun run = GameRun.EnterGame("28 8 -> 28 8 b:0")) {
             EquipHandle equip = GameRun.Anchor.GetComponent<EquipHandle>();
             for (int i = 0; i < 100; i++) equip.packItems[300000 + i] = 1;
             run.Do("send VipLoginRewHandle");
