@@ -16,7 +16,7 @@ public class PlayDataManage
         public int m_CompanyIcon;
         public int m_CompanyLevel;
         public int m_CompanyExp;
-        public int vipSurDay;   //VIP剩余天数
+        public int vipSurDay { get { return ClientSocketData.companyData.vipDay_Read.vipSurDay; } }   //VIP剩余天数(13/2 回复)
         public int isBand;      //1:已绑定账号
         public Dictionary<CompanyResource, long> companyResource = new Dictionary<CompanyResource, long>();
 
@@ -34,7 +34,6 @@ public class PlayDataManage
             m_CompanyIcon = 0;
             m_CompanyLevel = 0;
             m_CompanyExp = 0;
-            vipSurDay = 0;
             isBand = 0;
             foreach (CompanyResource res in Enum.GetValues(typeof(CompanyResource)))
             {

@@ -74,12 +74,12 @@ public class CompanyTests {
 
     [Fact]
     public void TheCompanyViewShowsTotalsAndRankedGamesASummaryReturnsToItAndCloseRestoresTheRankPanel() {
-        using (GameRun run = GameRun.EnterGame("13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
-            // the company's own data (no reply here fills it)
+        using (GameRun run = GameRun.EnterGame("10 4 -> 13 2 i:3 i:30\n13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
+            // the company's own data (no reply here fills it; the VIP days come with 13/2)
             PlayDataManage.CompanyInfo info = MainScripts.playDataManage.company.companyInfo;
             info.m_CompanyLevel = 2;
             info.m_CompanyExp = 1;
-            info.vipSurDay = 3;
+            run.Until(() => ClientSocketData.companyData.vipDay_Read.vipSurDay == 3);
             info.companyResource[CompanyResource.CompanyFund] = 12345;
             run.Do("send OpenCompanyViewHandle -1");
             run.Until(() => GameRun.Anchor.Find("CompanyPanel/Record/ItemListPanel").childCount == 3);
