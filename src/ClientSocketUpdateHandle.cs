@@ -20,6 +20,7 @@ using UnityEngine;
 ///   13/4      → PurchasePowerHandle.BuyPowerReturn
 ///   13/5      → CompanyViewHanle.updateCompanyPanel
 ///   13/6      → ChangeAccountHandle.ChangeAccountEvent
+///   13/8      → MainViewHandle.UpdateResourceInfo
 ///   14/1,2,8  → CreateGameEventHandle.MakeGameProgressDetailHandle
 ///   14/3,9    → SelectChannelHandle.initSelectPublishView
 ///   14/6      → CreateGameEventHandle.OpenSalesGameHandle
@@ -92,6 +93,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                         case 4: anchor.GetComponent<PurchasePowerHandle>().BuyPowerReturn(); break;
                         case 5: anchor.GetComponent<CompanyViewHanle>().updateCompanyPanel(); break;
                         case 6: anchor.GetComponent<ChangeAccountHandle>().ChangeAccountEvent(); break;
+                        case 8: anchor.GetComponent<MainViewHandle>().UpdateResourceInfo(); break;
                     }
                 }
                 break;

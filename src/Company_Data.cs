@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 公司协议(主协议 13, 游戏socket): 1 公司游戏列表, 2 vip天数(开通vip的回复), 3 体力信息, 4 购买体力,
-/// 5 公司附加信息, 6 绑定账号, 7 AppStore充值。
+/// 5 公司附加信息, 6 绑定账号, 7 AppStore充值, 8 公司信息(进游戏时和数值变化时推送)。
 /// </summary>
 public class Company_Data
 {
@@ -18,6 +18,7 @@ public class Company_Data
     public ChangePlayAccount_Read changePlayAccount_Read = new ChangePlayAccount_Read();
     public ChangePlayAccount_Write changePlayAccount_Write = new ChangePlayAccount_Write();
     public AppstreBuy_Write appstreBuy_Write = new AppstreBuy_Write();
+    public CompanyInfo_Read companyInfo_Read = new CompanyInfo_Read();
 
     public void ReceiveCompanyData(int nCmd)
     {
@@ -42,6 +43,9 @@ public class Company_Data
                 break;
             case 6:
                 changePlayAccount_Read.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
+                break;
+            case 8:
+                companyInfo_Read.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
                 break;
         }
     }
@@ -247,6 +251,28 @@ public class Company_Data
             cache.WriteInt(wingNum);
             cache.EndWrite(lenght);
             ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
+        }
+    }
+    #endregion
+
+    #region 公司信息 13/8
+    /// <summary>
+    /// 公司的名字、头像、等级、经验、资金、体力、钻石和是否已绑定账号, 直接写进 PlayDataManage
+    /// </summary>
+    public class CompanyInfo_Read : ReadMessage
+    {
+        public void Read(Read_Cache cache)
+        {
+            PlayDataManage.CompanyInfo info = MainScripts.playDataManage.company.companyInfo;
+            info.m_CompanyName = cache.ReadString();
+            info.m_CompanyIcon = cache.ReadInt();
+            info.m_CompanyLevel = cache.ReadInt();
+            info.m_CompanyExp = cache.ReadInt();
+            info.companyResource[CompanyResource.CompanyFund] = cache.ReadLong();
+            info.companyResource[CompanyResource.CompanyEnergy] = cache.ReadInt();
+            info.companyResource[CompanyResource.CompanyMasonry] = cache.ReadInt();
+            info.isBand = cache.ReadByte();
+            Debug.Log("m_CompanyName" + info.m_CompanyName + " m_CompanyLevel" + info.m_CompanyLevel);
         }
     }
     #endregion

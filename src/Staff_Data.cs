@@ -346,6 +346,7 @@ public class Staff_Data
 		
 		public void Read(Read_Cache cache)
 		{
+			m_result = cache.ReadByte();
 			Debug.Log("m_result" + m_result);
 			m_len = cache.ReadShort();
 			Debug.Log("m_len" + m_len);

@@ -1030,6 +1030,8 @@ public class UIGameLoginHandle : MonoBehaviour
 
         StartSendHeartBeat();
         MainScripts.GetAnchor.GetComponent<AchieveViewHandle>().LoadOnFinished();
+        ClientSocketData.staffData.staffList_Write.Send_StaffList_Write((int)MainCMD.StaffReceiveId, 1, ClientSocketData.staffData.staffList_Write, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
+        MainScripts.GetAnchor.GetComponent<VipHandle>().SendUpdatePowerInfo();
     }
 
     /// <summary>

@@ -11,10 +11,11 @@ public class UIStaffHandle : MonoBehaviour
 	{
 	}
 
-	//  员工列表回复(12/1): 按唯一id重建公司的员工和三项能力等级
+	//  员工列表回复(12/1): 按唯一id重建公司的员工和三项能力等级, 每个员工在场景里有个模型
 	public void UpdateStaffList ()
 	{
 		Dictionary<int, Staff> staffList = MainScripts.playDataManage.company.staffList;
+		Dictionary<int, Role> sceneStaffList = MainScripts.playDataManage.company.sceneStaffList;
 		staffList.Clear ();
 		foreach (StaffTemplate t in ClientSocketData.staffData.stafflist_Read.staffList) {
 			Staff staff = new Staff ();
@@ -24,14 +25,30 @@ public class UIStaffHandle : MonoBehaviour
 			staff.attributeList [staff.GetStaffAbilityOfNum (1)].lv = t.m_lvTwo;
 			staff.attributeList [staff.GetStaffAbilityOfNum (2)].lv = t.m_lvThree;
 			staffList [t.m_serialId] = staff;
+			Role role;
+			if (!sceneStaffList.TryGetValue (t.m_serialId, out role) || role == null) {
+				GameObject model;
+				LoadingResourceType.GetResourceLoad (out model, "Model/Role/" + staff.staffTemplate.m_model, MainScripts.GetScencRoot.transform);
+				role = model.AddComponent<Role> ();
+				sceneStaffList [t.m_serialId] = role;
+			}
+			role.staff = staff;
 		}
 	}
 
-	//  天使剩余时间回复(12/8)
+	//  天使剩余时间回复(12/8): 场景里的这个员工头顶有天使标记
 	public void UpdateAngelSurTime ()
 	{
 		foreach (Staff_Data.AngelSurType angel in ClientSocketData.staffData.staffAngelSurTime_Read.angelSurTypeList) {
 			MainScripts.playDataManage.company.staffList [angel.staffId].AngelSurTime = angel.surTime;
+			Role role;
+			string markName = "staffHeadAngel" + angel.staffId;
+			if (MainScripts.playDataManage.company.sceneStaffList.TryGetValue (angel.staffId, out role) && MainScripts.GetAnchor.transform.FindChild (markName) == null) {
+				GameObject mark;
+				LoadingResourceType.GetResourceLoad (out mark, "Windows/ScencShow/staffHeadAngel", MainScripts.GetAnchor.transform);
+				mark.name = markName;
+				mark.AddComponent<StaffHeadAngel> ().SetRole (role.transform);
+			}
 		}
 	}
 

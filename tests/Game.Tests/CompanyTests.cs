@@ -37,8 +37,7 @@ public class CompanyTests {
 
     [Fact]
     public void TheOwnRankedGameGetsItsRankAndRewardsNoSalesShowsDashesADetailComesBackAndCloseEnds() {
-        using (GameRun run = GameRun.EnterGame("19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
-            MainScripts.playDataManage.company.companyInfo.m_CompanyName = "MyCo";
+        using (GameRun run = GameRun.EnterGame("10 4 -> " + GameRun.Figures(1, 0) + "19 5 -> 19 5 h:2 s:GameA s:CoA l:900 b:0 i:11 s:Mine s:MyCo l:500 b:0 i:1001 l:500 s:Mine")) {
             run.Do("send OpenRankDay");
             run.Until(() => GameRun.Anchor.Find("DayRankPanel/rankList").childCount == 2);
             Transform mine = GameRun.Anchor.Find("DayRankPanel/rankList").GetChild(1);
@@ -74,13 +73,11 @@ public class CompanyTests {
 
     [Fact]
     public void TheCompanyViewShowsTotalsAndRankedGamesASummaryReturnsToItAndCloseRestoresTheRankPanel() {
-        using (GameRun run = GameRun.EnterGame("10 4 -> 13 2 i:3 i:30\n13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
-            // the company's own data (no reply here fills it; the VIP days come with 13/2)
-            PlayDataManage.CompanyInfo info = MainScripts.playDataManage.company.companyInfo;
-            info.m_CompanyLevel = 2;
-            info.m_CompanyExp = 1;
+        // the company's figures and VIP days come on entering
+        using (GameRun run = GameRun.EnterGame("10 4 -> " + GameRun.Figures(2, 12345) + "10 4 -> 13 2 i:3 i:30\n13 5 -> 13 5 i:4 i:3 i:2 i:5 i:6 l:12345 l:678\n13 5 -> 13 1 h:2 s:Alpha l:300 s:Beta l:120")) {
             run.Until(() => ClientSocketData.companyData.vipDay_Read.vipSurDay == 3);
-            info.companyResource[CompanyResource.CompanyFund] = 12345;
+            Assert.Equal(new[] { "MyCo", "2", CommonFunction.ResourceToStr(12345) },
+                new[] { "name", "lv", "CompanyFund/num" }.Select(n => GameRun.Label("MainPane/Top-Bar/" + n)));
             run.Do("send OpenCompanyViewHandle -1");
             run.Until(() => GameRun.Anchor.Find("CompanyPanel/Record/ItemListPanel").childCount == 3);
             Assert.Single(run.Got(13, 5));

@@ -42,6 +42,12 @@ public sealed class GameRun : IDisposable {
     public const string Login = "listen 4321 4322\n10 20 -> 10 20 b:0\n10 1 -> 10 1 b:0\n10 1 -> 10 2 h:1 i:1 h:1 s:\"Studio One\""
         + " s:127.0.0.1 i:4322 b:1 i:1001 s:Tom i:2 i:7 s:acct\n10 4 -> 10 4 b:1\n";
 
+    /// <summary>The company's figures (13/8) as the server sends them: MyCo, icon 3, the level given with exp 1, fund,
+    /// energy and gems, not bound.</summary>
+    public static string Figures(int level, long fund, int energy = 0, int gems = 0) {
+        return "13 8 s:MyCo i:3 i:" + level + " i:1 l:" + fund + " i:" + energy + " i:" + gems + " b:0\n";
+    }
+
     /// <summary>A run with Login and the replies given, entered as a player does (the server list, EnterServer)
     /// until the main panel shows, then the steps given; a failing start or step disposes the run.</summary>
     public static GameRun EnterGame(string replies, Action<GameRun> then = null) {

@@ -29,14 +29,9 @@ public class MakeGameTests {
 
     static bool Shown(string name) { return GameRun.Anchor.Find(name) != null; }
 
-    static void Fund(long fund, int level) {
-        MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund] = fund;
-        MainScripts.playDataManage.company.companyInfo.m_CompanyLevel = level;
-    }
-
     [Fact]
     public void ANewGameGoesFromItsProgressThroughChannelAndPromotionToTheSalesResult() {
-        using (GameRun run = Enter("10 4 -> " + Progress(1, "Space War", 0, 1) + "14 17 -> 14 17 i:0\n14 17 -> " + Channels
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(1, 100) + "10 4 -> " + Progress(1, "Space War", 0, 1) + "14 17 -> 14 17 i:0\n14 17 -> " + Channels
             + "14 17 -> " + Progress(1, "Space War", 0, 5) + "14 2 -> " + Progress(2, "Space War", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
             // the new game is rebuilt from the reply: its name and stage on the top bar, the bonus asked
             // (the frame that shows it has only sent 14/17, so stage 5 comes later)
@@ -58,7 +53,6 @@ public class MakeGameTests {
             run.Until(() => Shown("PopularizeSelectPanel"));
             Assert.Equal(2, GameRun.Payload(run.Got(14, 2)[0]).ReadInt());
             Assert.Equal("6/6", GameRun.Label("MakeGameTopBar/progress/numLabel"));
-            Fund(100, 1);
             run.Do("send PopularizeItemSelectClick 2");
             run.Do("send PopularizeSelectOkBtnClick");
             run.Until(() => Shown("SalesGameButtomBar"));
@@ -112,9 +106,8 @@ public class MakeGameTests {
 
     [Fact]
     public void PromotionWantsTheFundAndConfirmsNoChoiceSalesWithoutItEndInTheResultAndTheNextGameStartsAfresh() {
-        using (GameRun run = Enter("10 4 -> " + Progress(1, "First", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(2, 1) + "10 4 -> " + Progress(1, "First", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
             run.Until(() => Shown("PopularizeSelectPanel") && run.Got(16, 2).Length == 1);
-            Fund(1, 2);
             run.Do("send PopularizeItemSelectClick 1");
             run.Do("send PopularizeItemSelectClick 3");
             Transform items = GameRun.Anchor.Find("PopularizeSelectPanel/contents/Popularizes");
@@ -156,8 +149,7 @@ public class MakeGameTests {
 
     [Fact]
     public void TheBonusRaisesTheValuesAnAdjustStepPausesAPausedTimerWaitsAndOutsideWorkComesBeforeTheFinish() {
-        using (GameRun run = Enter("10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
-            Fund(0, 3);
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(3, 0) + "10 4 -> " + Progress(1, "Timed", 0, 1) + "14 17 -> 14 17 i:2\n")) {
             // bonus 2 × level 3 × incident 58's 5 on each value
             run.Until(() => ClientSocketData.createGameData.progressDetailHandle_Read.funNum == 40);
             Assert.Equal(50, ClientSocketData.createGameData.progressDetailHandle_Read.artNum);

@@ -3,7 +3,7 @@ using Xunit;
 
 public class PowerVipTests {
 
-    /// <summary>Into the game; the rules must bring a power info (13/3) in, which starts the refill timer.</summary>
+    /// <summary>Into the game; the rules must answer the power info (13/3) asked on entering, which starts the refill timer.</summary>
     static GameRun Enter(string rules) {
         return GameRun.EnterGame(rules, run => run.Until(() => GameRun.Label("MainPane/Top-Bar/CompanyEnergy/time") != ""));
     }
@@ -12,19 +12,15 @@ public class PowerVipTests {
         return GameRun.Anchor.Find("PurchasePowerPanel/contents/items/体力" + i).GetComponent<UISprite>().spriteName;
     }
 
-    static void Resource(CompanyResource res, long value) {
-        MainScripts.playDataManage.company.companyInfo.companyResource[res] = value;
-    }
-
     [Fact]
     public void BuyingTwoPointsSendsThePurchaseAndThePowerInfoReplyRedrawsTheSlots() {
-        using (GameRun run = Enter("10 4 -> 13 3 i:4 i:90\n13 4 -> 13 4 b:0\n13 4 -> 13 3 i:5 i:60")) {
+        // the bought points come with the new figures, before the purchase's reply
+        using (GameRun run = Enter("13 3 -> 13 3 i:4 i:90\n13 4 -> " + GameRun.Figures(1, 0, 2, 90) + "13 4 -> 13 4 b:0\n13 4 -> 13 3 i:5 i:60")) {
             run.Do("send OpenPurchasePowerHandle");
             Assert.Equal(new[] { "t_Physical_not", "t_Physical_not", "t_Physical_not", "t_Physical_not", "t_lock", "t_lock" },
                 new[] { Slot(0), Slot(1), Slot(2), Slot(3), Slot(4), Slot(5) });
             run.Do("send PurchasePowerBtnClick 2");
             Assert.Equal("X10快速补充2点体力", GameRun.Label("IfBuyPowerPanel/contents/powerNum"));
-            Resource(CompanyResource.CompanyEnergy, 2);  // the server's resource update for the points bought
             run.Do("send PurchasePowerOkBtnClick");
             run.Until(() => Slot(4) == "t_Physical_not");
             Assert.Null(GameRun.Anchor.Find("IfBuyPowerPanel"));
@@ -41,11 +37,10 @@ public class PowerVipTests {
 
     [Fact]
     public void AnUnlockCostsTwentyFiftyAHundredAndWithTooFewGemsSendsNothingAndOffersTheGemShop() {
-        using (GameRun run = Enter("10 4 -> 13 3 i:3 i:90")) {
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(1, 0, 0, 169) + "13 3 -> 13 3 i:3 i:90")) {
             run.Do("send OpenPurchasePowerHandle");
             run.Do("send ClearLockBtnClick 6");
             Assert.Equal("X 170解锁3个体力槽？", GameRun.Label("IfClearLockPowerPanel/contents/moneyTxt2"));
-            Resource(CompanyResource.CompanyMasonry, 169);
             run.Do("send ClearLockBtnOkClick");
             Assert.Equal(MainScripts.GetDataBase.cues[10070].m_text, GameRun.Label("TipWindow/text"));
             run.Do("send TipOkClick");
@@ -54,13 +49,15 @@ public class PowerVipTests {
             run.Wait(0.3);
             Assert.Empty(run.Got(13, 4));
 
-            Resource(CompanyResource.CompanyMasonry, 170);
+            // two slots cost 70
+            run.Do("send ClearLockBtnCloseClick");
+            run.Do("send ClearLockBtnClick 5");
             run.Do("send ClearLockBtnOkClick");
             run.Until(() => run.Got(13, 4).Length == 1);
             Assert.Null(GameRun.Anchor.Find("IfClearLockPowerPanel"));
             Read_Cache unlock = GameRun.Payload(run.Got(13, 4)[0]);
             Assert.Equal((byte)USE_ENERGY_TYPE.TYPE_Energy_RESTORE, unlock.ReadByte());
-            Assert.Equal(3, unlock.ReadShort());
+            Assert.Equal(2, unlock.ReadShort());
         }
     }
 
@@ -82,7 +79,7 @@ public class PowerVipTests {
             Assert.Null(GameRun.Anchor.Find("VipTips"));
 
             run.Do("send BuyVipClick 1");
-            run.Until(() => run.Got(13, 3).Length == 2);
+            run.Until(() => run.Got(13, 3).Length == 3);
             Assert.Equal(1, GameRun.Payload(run.Got(13, 2)[0]).ReadShort());
             Assert.Equal("icon9027", vipIcon.GetComponent<UISprite>().spriteName);
             run.Until(() => GameRun.Anchor.Find("VipBuyPanel/VipBuy/info/surInfo").gameObject.activeSelf);

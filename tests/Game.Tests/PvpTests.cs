@@ -9,26 +9,17 @@ public class PvpTests {
     // then, for the result, its sales (6000 sold) and the city's goods won, the second not
     const string Sold = "14 1 -> 14 6 i:6000 i:300\n14 1 -> 30 4 h:2 i:1 i:0\n";
 
-    static GameRun Enter(string replies) {
+    // the company with its energy, and its roster (asked on entering): one staff a department
+    static GameRun Enter(string replies, int energy = 5) {
         ClientSocketData.CopyCity_Data = new Copy_City_Data();
         ClientSocketData.createGameData = new CreateGame_Data();
-        return GameRun.EnterGame(replies);
+        return GameRun.EnterGame("10 4 -> " + GameRun.Figures(1, 0, energy) + "12 1 -> 12 1 h:4" + string.Concat(new[] { 6103, 6104, 6105, 6106 }
+            .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 h:0 h:0")) + "\n" + replies,
+            run => run.Until(() => MainScripts.playDataManage.company.sceneStaffList.Count == 4));
     }
 
-    // the company with its energy and one staff a department standing in the office, then the city map's attack on city 601
-    static void AttackCity(long energy) {
-        PlayDataManage.Company company = MainScripts.playDataManage.company;
-        company.companyInfo.companyResource[CompanyResource.CompanyEnergy] = energy;
-        int[] ids = { 6103, 6104, 6105, 6106 };
-        for (int i = 0; i < ids.Length; i++) {
-            Staff staff = new Staff();
-            staff.m_SerialId = i + 1;
-            staff.SetBaseId(ids[i]);
-            company.staffList[i + 1] = staff;
-            Role role = new GameObject("staff" + i).AddComponent<Role>();
-            role.staff = staff;
-            company.sceneStaffList[i + 1] = role;
-        }
+    // the city map's attack on city 601
+    static void AttackCity() {
         ClientSocketData.CopyCity_Data.copycityrequestChectPoint_Write.checkpointId = 601;
         ClientSocketData.CopyCity_Data.copycityrequestChectPoint_Write.Send(ClientSocketData.clientTcp_Game.clientTcp.writeCache);
     }
@@ -49,7 +40,7 @@ public class PvpTests {
     [Fact]
     public void EnteringAPveCityBuildsBothSidesFromTheTablesShowsTheVsAndMakesTheGameInTheMatch() {
         using (GameRun run = Enter(Pve + Made)) {
-            AttackCity(5);
+            AttackCity();
             run.Until(() => Pane.pvpPlayerList != null && Pane.pvpPlayerList.Count == 4);
             Assert.Equal(601, GameRun.Payload(run.Got(30, 1)[0]).ReadInt());
             // mine: the best of each department; the city's: its table staff, the best graded of each department
@@ -78,8 +69,8 @@ public class PvpTests {
 
     [Fact]
     public void TooLittleEnergyShowsTip10052AndEntersNothing() {
-        using (GameRun run = Enter(Pve)) {
-            AttackCity(0);
+        using (GameRun run = Enter(Pve, 0)) {
+            AttackCity();
             run.Until(() => GameRun.Anchor.Find("WindWorlds") != null);
             Assert.Equal("体力不足，无法攻略城市", GameRun.Label("WindWorlds/text"));
             Assert.Null(GameRun.Anchor.Find("PvpMakeGamePanel"));
@@ -90,7 +81,7 @@ public class PvpTests {
     [Fact]
     public void AWonResultShowsTheCityMoneyAndTheGoodsSwitchedOnOkLeavesAndATieLoses() {
         using (GameRun run = Enter(Pve + Made + Sold)) {
-            AttackCity(5);
+            AttackCity();
             MakeGameInMatch(run, "Rush");
             // the sales end in the result 13.2s after the sales reply; its OK shows last, when the reveal ends
             run.Until(() => run.Do("show PvpResultSellGamePanel/ResultReward/info").Contains("okBtn"), 20);

@@ -3,19 +3,16 @@ using UnityEngine;
 using Xunit;
 
 public class StaffTests {
-    // on entering, the roster: the boss 5001
-    // (base 101, grade 1, levels 3/2/1, one skill, no equip) and the designer 5002 (two skills, one equip)
-    const string Roster = "10 4 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
-        + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:2 i:2 i:3 h:1 i:77\n10 4 -> 12 8 h:1 i:5002 b:1 i:900\n";
+    // the roster asked on entering: the boss 5001 (base 101, grade 1, levels 3/2/1, one skill, no equip)
+    // and the designer 5002 (two skills, one equip), then the designer's angel time
+    const string Roster = "12 1 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
+        + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:2 i:2 i:3 h:1 i:77\n12 1 -> 12 8 h:1 i:5002 b:1 i:900\n";
 
     const string Foster = "BossFosterPanel/BossFoster/";
 
     static GameRun Enter(string replies, int companyLevel) {
-        return GameRun.EnterGame(Roster + replies, run => {
+        return GameRun.EnterGame("10 4 -> " + GameRun.Figures(companyLevel, 50000) + Roster + replies, run => {
             run.Until(() => MainScripts.playDataManage.company.staffList.Count == 2);
-            // no reply of this client carries the company's level and fund
-            MainScripts.playDataManage.company.companyInfo.m_CompanyLevel = companyLevel;
-            MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund] = 50000;
             run.Do("send OpenBossFoster");
         });
     }
@@ -37,6 +34,11 @@ public class StaffTests {
             Assert.Equal(new[] { 2, 3 }, roster[1].skillList);
             Assert.Equal(new[] { 77 }, roster[1].equipList);
             run.Until(() => MainScripts.playDataManage.company.staffList[5002].AngelSurTime == 900);
+            // each staff stands in the scene; the one with angel time has its marker
+            Assert.Equal(new[] { 5001, 5002 }, MainScripts.playDataManage.company.sceneStaffList.Keys.OrderBy(k => k));
+            Assert.Same(MainScripts.playDataManage.company.staffList[5002], MainScripts.playDataManage.company.sceneStaffList[5002].staff);
+            Assert.NotNull(GameRun.Anchor.Find("staffHeadAngel5002"));
+            Assert.Null(GameRun.Anchor.Find("staffHeadAngel5001"));
 
             Assert.Equal("老板", GameRun.Label(Foster + "FosterPanel/StaffHead/staffName"));
             Assert.Equal("5万", GameRun.Label(Foster + "vaule/gold/num"));
@@ -118,12 +120,11 @@ public class StaffTests {
     }
 
     [Fact]
-    public void TheStaffRequestsCarryTheirFieldsInOrderAndPostingRepliesQueue() {
-        using (GameRun run = Enter("12 3 -> 12 3 b:0 i:5002 b:2 b:1\n12 3 -> 12 3 b:0 i:5001 b:1 b:0\n", 1)) {
+    public void TheStaffRequestsCarryTheirFieldsInOrderPostingRepliesQueueAndAFiringReplyReadsItsResult() {
+        using (GameRun run = Enter("12 3 -> 12 3 b:0 i:5002 b:2 b:1\n12 3 -> 12 3 b:0 i:5001 b:1 b:0\n12 5 -> 12 5 b:1 h:1 i:5002\n", 1)) {
             Staff_Data data = ClientSocketData.staffData;
             Write_Cache cache = ClientSocketData.clientTcp_Game.clientTcp.writeCache;
             data.staffEnterQueue.Clear();
-            data.staffList_Write.Send_StaffList_Write(12, 1, data.staffList_Write, cache);
             data.staffEnter_Write.m_staffId = 5002; data.staffEnter_Write.m_enterPos = 2;
             data.staffEnter_Write.Send(cache);
             data.staffSkillUp_Write.m_staffId = 5002; data.staffSkillUp_Write.m_SkillId = 3;
@@ -132,7 +133,9 @@ public class StaffTests {
             data.staffStaffFire_Write.Send(cache);
             data.staffRefresh_Write.m_staffid = 5002; data.staffRefresh_Write.len = 1; data.staffRefresh_Write.lockSkillArray = new[] { 2 };
             data.staffRefresh_Write.Send(cache);
-            run.Until(() => run.Got(12, 7).Length == 1 && data.staffEnterQueue.Count == 2);
+            run.Until(() => run.Got(12, 7).Length == 1 && data.staffEnterQueue.Count == 2 && data.staffFire_Read.fireStaffArray != null);
+            Assert.Equal(1, data.staffFire_Read.m_result);
+            Assert.Equal(new[] { 5002 }, data.staffFire_Read.fireStaffArray);
 
             Assert.Equal(Write_Cache.HEAD_LENGTH, run.Got(12, 1)[0].Frame.Length);
             Read_Cache post = GameRun.Payload(run.Got(12, 3)[0]), skill = GameRun.Payload(run.Got(12, 4)[0]);
@@ -150,20 +153,13 @@ public class StaffTests {
 
     [Fact]
     public void ATalkBubbleStaysItsTimeAndMarkersFollowTheirRoleUntilItGoes() {
-        using (GameRun run = new GameRun("listen 4321")) {
-            run.Wait(0.1);
-            run.Do("add Role boss");
+        using (GameRun run = GameRun.EnterGame(Roster)) {
+            run.Until(() => GameRun.Anchor.Find("staffHeadAngel5002") != null);
+            Role role = MainScripts.playDataManage.company.sceneStaffList[5002];
+            Transform angel = GameRun.Anchor.Find("staffHeadAngel5002");
             run.Do("add StaffHeadShow head");
-            run.Do("add StaffHeadAngel angel");
-            Role role = GameObject.Find("boss").GetComponent<Role>();
-            // the parts their prefabs carry: the role's bubble point, the angel ring
-            new GameObject("pointPos").transform.parent = role.transform;
-            new GameObject("pan").AddComponent<UISprite>().transform.parent = GameObject.Find("angel").transform;
-            role.staff = new Staff();
-            role.staff.AngelSurTime = 900;
             role.transform.position = new Vector3(0.5f, 0.25f, 3);
             GameObject.Find("head").GetComponent<StaffHeadShow>().SetRole(role.transform);
-            GameObject.Find("angel").GetComponent<StaffHeadAngel>().SetRole(role.transform);
 
             RoleTalk talk = GameRun.Anchor.GetComponent<RoleTalk>();
             talk.ShowTalk(role, "Hi", 0.3f);
@@ -173,8 +169,8 @@ public class StaffTests {
             Vector3 screen = scene.camera.WorldToScreenPoint(role.transform.position);
             Vector3 over = scene.UIcamera.ScreenToWorldPoint(new Vector3(screen.x, screen.y, 0));
             Assert.Equal(over, GameObject.Find("head").transform.position);
-            Assert.Equal(over, GameObject.Find("angel").transform.position);
-            Assert.Equal(0.5f, GameObject.Find("angel").transform.Find("pan").GetComponent<UISprite>().fillAmount, 3);
+            Assert.Equal(over, angel.position);
+            Assert.Equal(0.5f, angel.Find("pan").GetComponent<UISprite>().fillAmount, 3);
             run.Wait(0.8);
             Assert.Null(GameRun.Anchor.Find("talkPanel"));
 
@@ -189,7 +185,7 @@ public class StaffTests {
             Object.Destroy(role.gameObject);
             run.Wait(0.1);
             Assert.Null(GameObject.Find("head"));
-            Assert.Null(GameObject.Find("angel"));
+            Assert.Null(GameRun.Anchor.Find("staffHeadAngel5002"));
         }
     }
 }
