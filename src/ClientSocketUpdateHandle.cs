@@ -7,6 +7,7 @@ using UnityEngine;
 ///   MAIN/CMD  → 方法
 ///   10/1      → UIGameLoginHandle.Login_Handle
 ///   10/2      → UIGameLoginHandle.SetGameServerList, UpdateServerList
+///   10/3      → UIRegisterCompanyHandle.CreateRoleHandle (→ UIGameLoginHandle.CreatAfterEnterGame)
 ///   10/4      → UIGameLoginHandle.EnterGameHandle (→ EnterGameSuccessHandle)
 ///   10/7      → UIGameLoginHandle.AppChangeAccount
 ///   10/20     → UIGameLoginHandle.Register_Handle
@@ -62,6 +63,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                     switch(cmd) {
                         case 1: login.Login_Handle(); break;
                         case 2: login.SetGameServerList(); login.StartCoroutine(login.UpdateServerList()); break;
+                        case 3: anchor.GetComponent<UIRegisterCompanyHandle>().CreateRoleHandle(); break;
                         case 4: login.EnterGameHandle(); break;
                         case 7: login.AppChangeAccount(); break;
                         case 20: login.Register_Handle(); break;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 登陆协议(主协议 10): 1 验证账号, 2 区服列表, 4 进入游戏(选服), 5 版本, 6 心跳, 7 机器码换账号, 20 注册账号。
-/// 1/2/5/7/20 走主socket(clientTcp), 4/6 走游戏socket(clientTcp_Game)。
+/// 登陆协议(主协议 10): 1 验证账号, 2 区服列表, 3 创建角色(公司), 4 进入游戏(选服), 5 版本, 6 心跳, 7 机器码换账号, 20 注册账号。
+/// 1/2/5/7/20 走主socket(clientTcp), 3/4/6 走游戏socket(clientTcp_Game)。
 /// </summary>
 public class Login_Data
 {
@@ -13,6 +13,8 @@ public class Login_Data
     public GetVersion_Write getVersion_Write = new GetVersion_Write();
     public AppChangeAccount_Write appChangeAccount_Write = new AppChangeAccount_Write();
     public AppChangeAccount_Read appChangeAccount_Read = new AppChangeAccount_Read();
+    public CreateRole_Write createRole_Write = new CreateRole_Write();
+    public CreateRole_Read createRole_Read = new CreateRole_Read();
 
     /// <summary>
     /// 登陆回复按子协议读到各自的 _Read; 每条回复从它所在socket的读缓存读。
@@ -27,6 +29,9 @@ public class Login_Data
                 break;
             case 2:
                 readLoginDataGameServerList.Read(ClientSocketData.clientTcp.clientTcp.readCache);
+                break;
+            case 3:
+                createRole_Read.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
                 break;
             case 4:
                 readLoginDataChooseServer.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
@@ -118,6 +123,35 @@ public class Login_Data
         public int nRoleIcon;
         public int PlatformAccountId;
         public string PlatformAccountStr;
+    }
+    #endregion
+
+    #region 创建角色(公司) 10/3
+    public class CreateRole_Write : WriteMessage
+    {
+        public string roleName;     //公司名
+
+        public void send(Write_Cache cache)
+        {
+            int lenght = SocketFunction.GetStringLenght(roleName);
+            cache.BeginWrite(lenght, (int)MainCMD.LoginReceiveId, 3);
+            cache.WriteString(roleName);
+            cache.EndWrite(lenght);
+            ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
+        }
+    }
+
+    public class CreateRole_Read : ReadMessage
+    {
+        public byte result;     //0成功 1名字已被使用
+        public int nRoleId;     //新角色id
+
+        public void Read(Read_Cache cache)
+        {
+            result = cache.ReadByte();
+            nRoleId = cache.ReadInt();
+            Debug.Log("result" + result + " nRoleId" + nRoleId);
+        }
     }
     #endregion
 

@@ -118,13 +118,25 @@ public class LoginTests {
         }
     }
 
-    [Fact]
-    public void ClosedServersAreRefusedANewRoleEntersAfterCompanyRegistrationAndAnErrorListsTheServersAgain() {
-        string script = "listen 4321 4322\n10 1 -> 10 1 b:0\n10 4 -> 10 4 b:9\n10 1 -> 10 2 h:3"
+    /// <summary>Three servers with no role (1 not open, 2 in maintenance, 3 open); 10/3 creates a role with that result.</summary>
+    static string NoRole(int create) {
+        return "listen 4321 4322\n10 1 -> 10 1 b:0\n10 4 -> 10 4 b:9\n10 3 -> 10 3 b:" + create + " i:3003\n10 1 -> 10 2 h:3"
             + " i:1 h:-2 s:Soon s:127.0.0.1 i:4322 b:0 i:0 s:\"\" i:0 i:9 s:acct"
             + " i:2 h:-1 s:Fixing s:127.0.0.1 i:4322 b:0 i:0 s:\"\" i:0 i:9 s:acct"
             + " i:3 h:0 s:Open s:127.0.0.1 i:4322 b:0 i:0 s:\"\" i:0 i:9 s:acct";
-        using (GameRun run = Saved(script)) {
+    }
+
+    static void CreateCompany(GameRun run) {
+        run.Do("send ChooseServer 3");
+        run.Do("send EnterServer");
+        run.Until(() => Shows(run, "RegisterCompanyPanel"));
+        run.Do("type RegisterCompanyPanel/companyNameInput MyCo");
+        run.Do("send RegisterCompanyOkBtnClick");
+    }
+
+    [Fact]
+    public void ClosedServersAreRefusedANamedCompanyEntersWithItsNewRoleATakenNameIsPromptedAndAnEntryErrorListsTheServersAgain() {
+        using (GameRun run = Saved(NoRole(0))) {
             run.Until(() => Shows(run, "serverItem2"));
             run.Do("send ChooseServer 1");
             run.Do("send EnterServer");
@@ -133,19 +145,25 @@ public class LoginTests {
             run.Do("send EnterServer");
             Assert.Equal("服务器维护中", Tip());
             Assert.True(Shows(run, "serverItem2"));
-            run.Do("send ChooseServer 3");
-            run.Do("send EnterServer");
-            run.Until(() => Shows(run, "RegisterCompanyPanel"));
-            Assert.Empty(run.Got(10, 4));
-            run.Do("send CreatAfterEnterGame");
+            CreateCompany(run);
             run.Until(() => Tip() == "服务器人数已满" && Shows(run, "serverItem2"));
+            Assert.Equal("MyCo", GameRun.Payload(run.Got(10, 3).Single()).ReadString());
+            Assert.False(Shows(run, "RegisterCompanyPanel"));
             Read_Cache sent = GameRun.Payload(run.Got(10, 4).Single());
             Assert.Equal("player1", sent.ReadString());
             Assert.Equal(1, sent.ReadInt());
             Assert.Equal(9, sent.ReadInt());
             Assert.Equal("acct", sent.ReadString());
-            Assert.Equal(0, sent.ReadInt());
+            Assert.Equal(3003, sent.ReadInt());
             Assert.Equal(3, sent.ReadShort());
+        }
+        using (GameRun run = Saved(NoRole(1))) {
+            run.Until(() => Shows(run, "serverItem2"));
+            CreateCompany(run);
+            run.Until(() => Shows(run, "TipWindow"));
+            Assert.Equal("该公司名已被使用", Tip());
+            Assert.True(Shows(run, "RegisterCompanyPanel"));
+            Assert.Empty(run.Got(10, 4));
         }
     }
 
