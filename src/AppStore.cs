@@ -55,6 +55,7 @@ public class AppStore : MonoBehaviour
 	
 	public static void SetBuyAppstore (int index)
 	{
+		buyType = index;//BuySucces_OK 按人民币值发放
 	}
 	
 	/***

@@ -10,17 +10,20 @@ using UnityEngine;
 
 public static class Program {
     public static int Main(string[] args) {
-        string script = null, prefs = null;
+        string script = null, prefs = null, user = null;
         PlatformType platform = ClientSocketData.platform;
         for (int i = 0; i + 1 < args.Length; i += 2) {
             switch (args[i]) {
                 case "--server": script = args[i + 1]; break;
                 case "--platform": platform = (PlatformType)Enum.Parse(typeof(PlatformType), args[i + 1]); break;
                 case "--prefs": prefs = args[i + 1]; break;
-                case "--sdk-user": AndroidActivity.SdkUser = args[i + 1]; break;
+                case "--sdk-user": user = args[i + 1]; break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }
+        // the platform's SDK signs the user in
+        if (platform == PlatformType.Ios_PP) Bonjour.SdkUser = user;
+        else AndroidActivity.SdkUser = user;
         ScriptServer server = script != null ? ScriptServer.Start(script) : null;
         BlockingCollection<string> lines = new BlockingCollection<string>();
         new Thread(() => {

@@ -25,6 +25,8 @@ public static class Scene {
         new GameObject("Anchor").transform.parent = SystemRoot.transform;
         new GameObject("SceneRoot");
         new GameObject("AppStore").AddComponent<AppStore>();
+        // the PP init names its receiver; nothing in the code makes it
+        if (platform == PlatformType.Ios_PP) new GameObject("ppsdk").AddComponent<Main>();
         SystemRoot.AddComponent<MainScripts>();
     }
 

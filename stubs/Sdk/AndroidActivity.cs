@@ -1,7 +1,7 @@
 // Stand-in for the Java side of the Android SDKs: the activity that
 // com.unity3d.player.UnityPlayer.currentActivity holds (the Joy7/360 calls of AndroidAgent and the
 // 91 SDK calls of Test91SDK). It records each call; sign-in succeeds only for SdkUser, and every
-// payment answers unpaid.
+// payment answers unpaid. Callbacks go to the object LsSetUnityReceiver named, else to the listener.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,10 +26,10 @@ public class AndroidActivity
 		Debug.Log("Android SDK " + call);
 	}
 
-	// sends the callback to the object LsSetUnityReceiver named
+	// sends the callback to the object LsSetUnityReceiver named, else to Joy7SDKListener
 	void Answer(string method, string arg)
 	{
-		GameObject go = receiver == null ? null : GameObject.Find(receiver);
+		GameObject go = GameObject.Find(receiver ?? "Joy7SDKListener");
 		if (go == null)
 		{
 			Debug.Log("Android SDK no receiver for " + method);

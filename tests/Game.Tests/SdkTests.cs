@@ -6,7 +6,7 @@ using Xunit;
 public class SdkTests : IDisposable {
     public SdkTests() { AndroidActivity.currentActivity = new AndroidActivity(); }
 
-    public void Dispose() { AndroidActivity.SdkUser = null; }
+    public void Dispose() { AndroidActivity.SdkUser = null; Bonjour.SdkUser = null; }
 
     static int Calls(string call) { return AndroidActivity.currentActivity.calls.Count(c => c == call); }
 
@@ -27,6 +27,36 @@ public class SdkTests : IDisposable {
             run.Until(() => Gui().Contains("回调：账号登陆成功alice"));
         }
         Assert.Equal(1, Calls("Clean"));
+    }
+
+    [Fact]
+    public void On360TheListenersLoginCallbackVerifiesTheSdkUser() {
+        AndroidActivity.SdkUser = "bob";
+        using (GameRun run = new GameRun("listen 4331", PlatformType.Android_360)) {
+            run.Until(() => run.Got(10, 1).Length == 1);
+            Read_Cache verify = GameRun.Payload(run.Got(10, 1)[0]);
+            Assert.Equal("bob", verify.ReadString());
+            Assert.Equal("bob", verify.ReadString());
+            Assert.Equal(2, verify.ReadInt());
+        }
+    }
+
+    [Fact]
+    public void OnPpTheSdkUserVerifiesWithItsTokenAndWithoutOneNoLoginIsSent() {
+        Bonjour.SdkUser = "pat";
+        using (GameRun run = new GameRun("listen 4451", PlatformType.Ios_PP)) {
+            run.Until(() => run.Got(10, 1).Length == 1);
+            Read_Cache verify = GameRun.Payload(run.Got(10, 1)[0]);
+            Assert.Equal("", verify.ReadString());
+            Assert.Equal("", verify.ReadString());
+            Assert.Equal(4, verify.ReadInt());
+            Assert.Equal("token-pat", verify.ReadString());
+        }
+        Bonjour.SdkUser = null;
+        using (GameRun run = new GameRun("listen 4451", PlatformType.Ios_PP)) {
+            run.Wait(2);
+            Assert.Empty(run.Got(10, 1));
+        }
     }
 
     [Fact]
