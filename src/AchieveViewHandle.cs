@@ -10,4 +10,10 @@ public class AchieveViewHandle : MonoBehaviour
 	{
 		ClientSocketData.achieveData.achiveInfo_Write.Send ((int)MainCMD.AchieveReceiveId, 0, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 	}
+
+	//  领取成就奖励: 按钮的 index 即成就 id（回复为子命令 1）
+	void GetAward (int id)
+	{
+		ClientSocketData.achieveData.getAward_Write.Send ((int)MainCMD.AchieveReceiveId, 1, ClientSocketData.clientTcp_Game.clientTcp.writeCache, id);
+	}
 }

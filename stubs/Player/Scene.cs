@@ -73,7 +73,8 @@ public static class Scene {
         }
         if (i + 1 < a.Length) {
             int n;
-            object arg = int.TryParse(a[i + 1], out n) ? (object)n : a[i + 1];
+            object arg = a[i + 1].StartsWith("@") ? GameObject.Find(a[i + 1].Substring(1)) : int.TryParse(a[i + 1], out n) ? (object)n : a[i + 1];
+            if (arg == null) return "no object " + a[i + 1].Substring(1);
             target.SendMessage(a[i], arg);
         } else {
             target.SendMessage(a[i]);

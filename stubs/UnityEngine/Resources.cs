@@ -9,8 +9,9 @@ namespace UnityEngine
 {
     // Assets come from the folder Resources.Folder (default: Resources beside the build output).
     // A text asset is <path>.txt, a texture <path>.png (its content unread). A prefab is <path>.prefab,
-    // listing its component types one a line; a GameObject with no file is a blank placeholder named
-    // after the last part of the path.
+    // listing its component types one a line, or a child, its component and field values
+    // (`Rewards2/bg UIGameButtonMessage index=1`); a GameObject with no file is a blank placeholder
+    // named after the last part of the path.
     public static class Resources
     {
         // Stand-in setting (not engine API): where the assets are. Kept by EngineLoop.Reset.
@@ -39,13 +40,29 @@ namespace UnityEngine
             GameObject g;
             if (prefabs.TryGetValue(path, out g)) return g;
             g = new GameObject(last, true, true);
+            g.placeholder = true;
             if (File.Exists(file + ".prefab"))
             {
                 g.prefabComponents = new List<Type>();
+                bool parts = false;
                 foreach (string line in File.ReadAllLines(file + ".prefab"))
-                    if (line.Trim().Length > 0) g.prefabComponents.Add(FindType(line.Trim()));
+                {
+                    string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (w.Length == 1) g.prefabComponents.Add(FindType(w[0]));
+                    if (w.Length < 2) continue;
+                    // CHILD TYPE [FIELD=VALUE...]: a child's component as the prefab held it
+                    parts = true;
+                    Component c = g.transform.Find(w[0]).gameObject.AddWithoutAwake(FindType(w[1]));
+                    for (int i = 2; i < w.Length; i++)
+                    {
+                        string[] kv = w[i].Split(new[] { '=' }, 2);
+                        System.Reflection.FieldInfo f = c.GetType().GetField(kv[0]);
+                        f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                }
+                // a prefab that names children is a view: what it doesn't list is made on first lookup
+                g.placeholder = parts;
             }
-            else g.placeholder = true;
             prefabs[path] = g;
             return g;
         }

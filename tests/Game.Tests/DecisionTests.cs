@@ -12,8 +12,6 @@ public class DecisionTests {
 
     static Decision_Data Decision { get { return ClientSocketData.decisionData; } }
 
-    static Write_Cache Cache { get { return ClientSocketData.clientTcp_Game.clientTcp.writeCache; } }
-
     [Fact]
     public void TheListsAndAchievementsSentOnEntryAreReadInFullEachInItsOwnOrder() {
         // on entry: types and themes (16/0), new ones (16/1), what can be researched (16/5); the achievement
@@ -36,15 +34,16 @@ public class DecisionTests {
     }
 
     [Fact]
-    public void EngineAndResearchRequestsReachTheServerAsWholeFramesAndTheirRepliesAreRead() {
+    public void TheEngineResearchAndAwardButtonsSendWholeFramesAndTheirRepliesAreRead() {
         using (GameRun run = GameRun.EnterGame("16 2 -> 16 2 i:4\n16 3 -> 16 3 b:3\n16 4 -> 16 4 b:2\n"
             + "21 1 -> 21 1 b:5 i:3 l:7 b:1\n21 1 -> 21 2 i:9\n")) {
             // opening the promotion choice asks the engine info
             run.Do("send OpenPopularizeSelectHandle");
             run.Until(() => Decision.engineInfo_Read.CurrentEnergyId == 4);
-            Decision.engineyUpgrade_Write.Send(16, 3, Cache);
-            Decision.typeOrThemeResearch_Write.Send(16, 4, 77, Cache);
-            ClientSocketData.achieveData.getAward_Write.Send(21, 1, Cache, 5);
+            // the buttons of the engine, research and achievement screens
+            run.Do("send EngineUpgrade");
+            run.Do("send TypeOrThemeResearch 77");
+            run.Do("send GetAward 5");
             run.Until(() => ClientSocketData.achieveData.newAchive_Read.id == 9);
             Assert.Equal(8, run.Got(16, 3).Single().Frame.Length);
             ScriptServer.Request research = run.Got(16, 4).Single();

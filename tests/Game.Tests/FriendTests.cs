@@ -3,10 +3,10 @@ using Xunit;
 
 public class FriendTests {
     // entering: two friend invitations waiting (24/2), the invite info (24/3): code 12345, two invited
-    // friends, Ann (501) with chests 1 opened, 2 claimable, 3-5 not yet, Bob (502) with none yet
+    // friends, Ann (501) with chests 1 opened, 2 claimable, 3-5 not yet, Bob (502) with chest 3 claimable
     const string Invites = "10 4 -> 24 2 h:2\n10 4 -> 24 3 i:12345 b:0 h:2"
         + " i:501 s:Ann i:3 b:3 h:5 i:1 b:2 i:2 b:1 i:3 b:0 i:4 b:0 i:5 b:0"
-        + " i:502 s:Bob i:4 b:1 h:5 i:1 b:0 i:2 b:0 i:3 b:0 i:4 b:0 i:5 b:0\n";
+        + " i:502 s:Bob i:4 b:1 h:5 i:1 b:0 i:2 b:0 i:3 b:1 i:4 b:0 i:5 b:0\n";
 
     const string Panel = "FriendPanel/InviteFriendPanel";
 
@@ -61,27 +61,26 @@ public class FriendTests {
 
     [Fact]
     public void PressingAChestShowsItsRewardAndClaimingItSends24_8AndOpensItWithTheResourcesFlying() {
-        using (GameRun run = Open(Invites + "24 8 -> 24 8 b:0 i:2\n", 1)) {
-            // the prefab's wiring: each chest and its bg carry the chest's index
-            Transform chest = Chest(0, 2), bg = chest.Find("bg");
-            chest.GetComponent<UIGameButtonMessage>().index = 1;
-            bg.GetComponent<UIGameButtonMessage>().index = 1;
-            Scene.Anchor.SendMessage("PressAtRewards", chest.gameObject);
+        using (GameRun run = Open(Invites + "24 8 -> 24 8 b:0 i:3\n", 1)) {
+            // Bob's third chest, tapped as the Player does: its index (2) comes from the row prefab
+            Transform chest = Chest(1, 3), bg = chest.Find("bg");
+            string at = " @SystemRoot/Anchor/" + Panel + "/ItemListPanel/1/Rewards3";
+            run.Do("send PressAtRewards" + at);
             Transform info = GameRun.Anchor.Find(Panel + "/RewardsInfo");
             Assert.Equal(Vector3.one, info.localScale);
-            Assert.Equal("X2", GameRun.Label(Panel + "/RewardsInfo/Rewards1/num"));
-            Scene.Anchor.SendMessage("RealeaseAtRewards", chest.gameObject);
+            Assert.Equal("X3", GameRun.Label(Panel + "/RewardsInfo/Rewards1/num"));
+            run.Do("send RealeaseAtRewards" + at);
             Assert.Equal(Vector3.zero, info.localScale);
 
-            Scene.Anchor.SendMessage("GetRewards", bg.gameObject);
+            run.Do("send GetRewards" + at + "/bg");
             run.Until(() => bg.GetComponent<UISprite>().spriteName == "_open");
             Read_Cache claim = GameRun.Payload(run.Got(24, 8)[0]);
-            Assert.Equal(501, claim.ReadInt());
-            Assert.Equal(2, claim.ReadInt());
+            Assert.Equal(502, claim.ReadInt());
+            Assert.Equal(3, claim.ReadInt());
             Assert.False(chest.Find("circle").gameObject.activeSelf);
             Assert.False(bg.GetComponent<TweenRotation>().enabled);
             Assert.True(GameRun.Anchor.Find(Panel + "/piao").gameObject.activeSelf);
-            run.Until(() => run.Do("show " + Panel + "/ItemListPanel/0/Rewards2/openEffect").Contains("effect1040_01"), 1);
+            run.Until(() => run.Do("show " + Panel + "/ItemListPanel/1/Rewards3/openEffect").Contains("effect1040_01"), 1);
             run.Until(() => !GameRun.Anchor.Find(Panel + "/piao").gameObject.activeSelf, 2);
         }
     }
