@@ -508,6 +508,7 @@ public class BackToLogin : MonoBehaviour
         }
 
         CleanAllScene();
+        MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().StopCoroutine("SendHeartBeatIe");
         ClientSocketData.clientTcp.clientTcp.SocketLinkState = Enum_SocketLinkState.CONSTATE_BLOCK;
         MainScripts.clienSocet.ClientTcpConnectServer();
         StartCoroutine(MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().LoginStartHandle(1));

@@ -323,7 +323,7 @@ public class UIGameLoginHandle : MonoBehaviour
     private void DeleteAccount(int index)
     {
         PlayAccount account = playAccountList[index];
-        if (LoginPanel.transform.FindChild("Login/PlayerInfo/account/Input").GetComponent<UIInput>().value.Equals(account.account))
+        if (LoginPanel.transform.FindChild("Login/PlayerInfo/account/Input").GetComponent<UIInput>().value.Equals(account.account.Equals(deviceStr()) ? MYACCOUNT : account.account))
         {
             LoginPanel.transform.FindChild("Login/PlayerInfo/account/Input").GetComponent<UIInput>().value = string.Empty;
             LoginPanel.transform.FindChild("Login/PlayerInfo/password/Input").GetComponent<UIInput>().value = string.Empty;
@@ -1195,6 +1195,7 @@ public class UIGameLoginHandle : MonoBehaviour
         if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine)
         {
             AgainLink_EnterGame();
+            MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
         }
         else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
         {

@@ -119,6 +119,19 @@ public class LoginTests {
     }
 
     [Fact]
+    public void DeletingTheMachineAccountShownAsMineClearsTheFieldsAndTheSavedLogin() {
+        using (GameRun run = new GameRun(GameRun.Login)) {
+            run.Until(() => Shows(run, "serverItem0"));
+            run.Do("send ChangeAccountButton");
+            run.Until(() => run.Got(10, 5).Length == 2 && Shows(run, "PlayerInfo"));
+            Assert.Equal("我的账号", Value(Info + "account/Input"));
+            run.Do("send DeleteAccount 0");
+            Assert.Equal("", Value(Info + "account/Input") + Value(Info + "password/Input"));
+            Assert.False(PlayerPrefs.HasKey(SaveName.PlayAccount) || PlayerPrefs.HasKey(SaveName.PlayPassWord));
+        }
+    }
+
+    [Fact]
     public void ClosedServersAreRefusedANewRoleEntersAfterCompanyRegistrationAndAnErrorListsTheServersAgain() {
         string script = "listen 4321 4322\n10 1 -> 10 1 b:0\n10 4 -> 10 4 b:9\n10 1 -> 10 2 h:3"
             + " i:1 h:-2 s:Soon s:127.0.0.1 i:4322 b:0 i:0 s:\"\" i:0 i:9 s:acct"
@@ -164,6 +177,8 @@ public class LoginTests {
             run.Until(() => run.Got(10, 4).Length == 2);
             Assert.Equal(run.Got(10, 4)[0].Frame, run.Got(10, 4)[1].Frame);
             Assert.Single(run.Got(10, 5));
+            run.Wait(0.3);
+            Assert.True(Shows(run, "Top-Bar") && !Shows(run, "LinkLoadingPanel"));
         }
     }
 
