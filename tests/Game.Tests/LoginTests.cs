@@ -118,6 +118,19 @@ public class LoginTests {
         }
     }
 
+    [Fact]
+    public void DeletingTheMachineAccountShownAsMineClearsTheFieldsAndTheSavedLogin() {
+        using (GameRun run = new GameRun(GameRun.Login)) {
+            run.Until(() => Shows(run, "serverItem0"));
+            run.Do("send ChangeAccountButton");
+            run.Until(() => run.Got(10, 5).Length == 2 && Shows(run, "PlayerInfo"));
+            Assert.Equal("我的账号", Value(Info + "account/Input"));
+            run.Do("send DeleteAccount 0");
+            Assert.Equal("", Value(Info + "account/Input") + Value(Info + "password/Input"));
+            Assert.False(PlayerPrefs.HasKey(SaveName.PlayAccount) || PlayerPrefs.HasKey(SaveName.PlayPassWord));
+        }
+    }
+
     /// <summary>Three servers with no role (1 not open, 2 in maintenance, 3 open); 10/3 creates a role with that result.</summary>
     static string NoRole(int create) {
         return "listen 4321 4322\n10 1 -> 10 1 b:0\n10 4 -> 10 4 b:9\n10 3 -> 10 3 b:" + create + " i:3003\n10 1 -> 10 2 h:3"
@@ -182,6 +195,8 @@ public class LoginTests {
             run.Until(() => run.Got(10, 4).Length == 2);
             Assert.Equal(run.Got(10, 4)[0].Frame, run.Got(10, 4)[1].Frame);
             Assert.Single(run.Got(10, 5));
+            run.Wait(0.3);
+            Assert.True(Shows(run, "Top-Bar") && !Shows(run, "LinkLoadingPanel"));
         }
     }
 
