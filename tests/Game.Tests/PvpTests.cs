@@ -6,8 +6,8 @@ public class PvpTests {
     const string Pve = "30 1 -> 30 1 b:2\n";
     // the game made in the match: its progress at stage 1
     const string Made = "14 1 -> 14 1 i:1 i:1 s:Rush b:2 i:0 b:1 i:10 i:12 i:14 i:0\n";
-    // then, for the result, its sales (6000 sold) and the city's goods won, the second not
-    const string Sold = "14 1 -> 14 6 i:6000 i:300\n14 1 -> 30 4 h:2 i:1 i:0\n";
+    // then, for the result, its sales (6000 sold), the city's goods won, the second not, and the figures with the city's money
+    static readonly string Sold = "14 1 -> 14 6 i:6000 i:300\n14 1 -> 30 4 h:2 i:1 i:0\n14 1 -> " + GameRun.Figures(1, 125000, 4);
 
     // the company with its energy, and its roster (asked on entering): one staff a department
     static GameRun Enter(string replies, int energy = 5) {
@@ -16,12 +16,6 @@ public class PvpTests {
         return GameRun.EnterGame("10 4 -> " + GameRun.Figures(1, 0, energy) + "12 1 -> 12 1 h:4" + string.Concat(new[] { 6103, 6104, 6105, 6106 }
             .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 h:0 h:0")) + "\n" + replies,
             run => run.Until(() => MainScripts.playDataManage.company.sceneStaffList.Count == 4));
-    }
-
-    // the city map's attack on city 601
-    static void AttackCity() {
-        ClientSocketData.CopyCity_Data.copycityrequestChectPoint_Write.checkpointId = 601;
-        ClientSocketData.CopyCity_Data.copycityrequestChectPoint_Write.Send(ClientSocketData.clientTcp_Game.clientTcp.writeCache);
     }
 
     static PvpMakeGamePane Pane { get { return GameRun.Anchor.GetComponent<PvpMakeGamePane>(); } }
@@ -40,7 +34,7 @@ public class PvpTests {
     [Fact]
     public void EnteringAPveCityBuildsBothSidesFromTheTablesShowsTheVsAndMakesTheGameInTheMatch() {
         using (GameRun run = Enter(Pve + Made)) {
-            AttackCity();
+            run.Do("send AttackCity 601");
             run.Until(() => Pane.pvpPlayerList != null && Pane.pvpPlayerList.Count == 4);
             Assert.Equal(601, GameRun.Payload(run.Got(30, 1)[0]).ReadInt());
             // mine: the best of each department; the city's: its table staff, the best graded of each department
@@ -70,7 +64,7 @@ public class PvpTests {
     [Fact]
     public void TooLittleEnergyShowsTip10052AndEntersNothing() {
         using (GameRun run = Enter(Pve, 0)) {
-            AttackCity();
+            run.Do("send AttackCity 601");
             run.Until(() => GameRun.Anchor.Find("WindWorlds") != null);
             Assert.Equal("体力不足，无法攻略城市", GameRun.Label("WindWorlds/text"));
             Assert.Null(GameRun.Anchor.Find("PvpMakeGamePanel"));
@@ -81,7 +75,7 @@ public class PvpTests {
     [Fact]
     public void AWonResultShowsTheCityMoneyAndTheGoodsSwitchedOnOkLeavesAndATieLoses() {
         using (GameRun run = Enter(Pve + Made + Sold)) {
-            AttackCity();
+            run.Do("send AttackCity 601");
             MakeGameInMatch(run, "Rush");
             // the sales end in the result 13.2s after the sales reply; its OK shows last, when the reveal ends
             run.Until(() => run.Do("show PvpResultSellGamePanel/ResultReward/info").Contains("okBtn"), 20);
@@ -101,6 +95,7 @@ public class PvpTests {
             Assert.Null(GameRun.Anchor.Find("PvpResultSellGamePanel"));
             Assert.Null(GameRun.Anchor.Find("PvpMakeGamePanel"));
             Assert.Contains(601, GameRun.Anchor.GetComponent<InvasionCity>().winCityList);
+            Assert.Equal("12.5万", GameRun.Label("MainPane/Top-Bar/CompanyFund/num"));
             Assert.Equal(new[] { "act1001" }, Actions());
             Assert.Equal("", ClientSocketData.createGameData.newGameDataManager.curGameName);
 
