@@ -1,7 +1,7 @@
 // The start's stand-in: runs the game as its host would, with the game server stand-in beside it.
 // dotnet run --project stubs/Player -- --server SCRIPT [--platform APPSTORE|Android_360|Android_91|Ios_PP]
 //     [--prefs FILE] [--sdk-user NAME]
-// Commands on standard input, one a line: send, type, show, press, add, wait SECONDS, quit.
+// Commands on standard input, one a line: send, type, show, press, add, wheel, drag, pinch, wait SECONDS, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;

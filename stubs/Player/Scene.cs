@@ -1,6 +1,9 @@
 // The start's stand-in: builds the scene the game's code looks for and carries out the Player's
 // commands on it. The Player (Program.cs) and the tests use this same class.
 using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -48,17 +51,44 @@ public static class Scene {
             case "press": GUI.Press(rest); return "";
             case "add": {
                     string[] a = rest.Split(' ');
-                    Type type = typeof(MainScripts).Assembly.GetType(a[0]);
+                    // a game component, or an engine one (Camera; Transform places a bare object)
+                    Type type = typeof(MainScripts).Assembly.GetType(a[0]) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + a[0]);
                     if (type == null) return "no component " + a[0];
+                    int first = a.Length > 1 && !a[1].Contains("=") ? 2 : 1;
+                    foreach (string w in a.Skip(first))
+                        if (type.GetField(w.Split('=')[0]) == null) return "no field " + w;
                     // the scene's object has no file: a blank placeholder stands in for it, as for prefabs
-                    string name = a.Length > 1 ? a[1] : a[0];
+                    string name = a[first - 1];
                     GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Scene/" + name, typeof(GameObject)));
                     go.name = name;
-                    go.AddComponent(type);
+                    // the field values the scene holds are in place before Awake
+                    go.SetActive(false);
+                    Component c = go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) ?? go.AddComponent(type);
+                    foreach (string w in a.Skip(first)) {
+                        string[] kv = w.Split(new[] { '=' }, 2);
+                        FieldInfo f = type.GetField(kv[0]);
+                        f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, CultureInfo.InvariantCulture));
+                    }
+                    go.SetActive(true);
                     return "";
                 }
+            case "wheel": Input.SetAxis("Mouse ScrollWheel", Number(rest, 0)); return "";
+            case "drag":
+                Input.PutTouches(new Touch { phase = TouchPhase.Moved });
+                Input.SetAxis("Mouse X", Number(rest, 0));
+                Input.SetAxis("Mouse Y", Number(rest, 1));
+                return "";
+            case "pinch":
+                Input.PutTouches(new Touch { position = new Vector2(Number(rest, 0), Number(rest, 1)), phase = TouchPhase.Moved },
+                    new Touch { position = new Vector2(Number(rest, 2), Number(rest, 3)), phase = TouchPhase.Moved });
+                return "";
             default: return "unknown command " + parts[0];
         }
+    }
+
+    // the n-th number of the command's words
+    static float Number(string rest, int n) {
+        return float.Parse(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[n], CultureInfo.InvariantCulture);
     }
 
     static string Send(string rest) {
@@ -82,27 +112,29 @@ public static class Scene {
     }
 
     /// <summary>
-    /// The active objects under the Anchor (or PATH, or @OBJECT of the scene) with their label texts, sprite names and input
-    /// values, then the GUI drawn last frame.
+    /// The active objects under the Anchor (or PATH, or @OBJECT of the scene, with rotations) with their label texts, sprite
+    /// names, input values and cameras' far clip planes, then the GUI drawn last frame.
     /// </summary>
     public static string Show(string path) {
         StringBuilder sb = new StringBuilder();
         Transform root = path == "" ? Anchor.transform : path.StartsWith("@") ? GameObject.Find(path.Substring(1)).transform : Anchor.transform.Find(path);
         if (root == null) return "no object " + path;
-        Print(root, 0, sb);
+        Print(root, 0, sb, path.StartsWith("@"));
         foreach (string g in GUI.LastFrame) sb.Append("GUI ").Append(g).Append('\n');
         return sb.ToString();
     }
 
-    static void Print(Transform t, int depth, StringBuilder sb) {
+    static void Print(Transform t, int depth, StringBuilder sb, bool turned) {
         if (!t.gameObject.activeSelf) return;
         sb.Append(' ', depth * 2).Append(t.name);
+        if (turned) sb.Append(" [rotation ").Append(t.localEulerAngles).Append(']');
         foreach (Component c in t.gameObject.GetComponents<Component>()) {
             if (c is UILabel) sb.Append(" [label \"").Append(((UILabel)c).text).Append("\"]");
             else if (c is UISprite) sb.Append(" [sprite ").Append(((UISprite)c).spriteName).Append(']');
             else if (c is UIInput) sb.Append(" [input \"").Append(((UIInput)c).value).Append("\"]");
+            else if (c is Camera) sb.Append(" [camera far ").Append(((Camera)c).farClipPlane).Append(']');
         }
         sb.Append('\n');
-        foreach (Transform child in t) Print(child, depth + 1, sb);
+        foreach (Transform child in t) Print(child, depth + 1, sb, turned);
     }
 }

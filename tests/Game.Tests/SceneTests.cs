@@ -15,21 +15,18 @@ public class SceneTests {
     public void AThreeFrameAnimationShowsFrames123AndWrapsAtItsSpeedStopEndsTheSpriteLoop() {
         string dir = Path.Combine(Path.GetTempPath(), "scenetests-" + Guid.NewGuid().ToString("N")), folder = Resources.Folder;
         Directory.CreateDirectory(Path.Combine(dir, "Effect"));
+        Directory.CreateDirectory(Path.Combine(dir, "Scene"));
         for (int i = 1; i <= 3; i++) File.WriteAllBytes(Path.Combine(dir, "Effect", "star_" + i + ".png"), new byte[0]);
+        File.WriteAllText(Path.Combine(dir, "Scene", "star.prefab"), "UITexture");   // the star prefab: a texture, no sprite
         using (GameRun run = new GameRun("listen 4321")) {
             run.Wait(0.1);
-            run.Do("add FramesAnimationHandle coin");
-            // what their prefabs hold: a sprite (the placeholder makes it) or a texture only, and the clip (0.3 s for 3 frames)
+            // the clips as the scene holds them: 0.3 s for 3 frames
+            run.Do("add FramesAnimationHandle coin AnimationName=coin MaxFrame=3 time=0.3");
             UISprite sprite = GameObject.Find("coin").GetComponent<UISprite>();
-            UITexture texture = new GameObject("star").AddComponent<UITexture>();
-            texture.gameObject.AddComponent<FramesAnimationHandle>();
-            texture.material = new Material();
-            foreach (FramesAnimationHandle clip in new[] { sprite.GetComponent<FramesAnimationHandle>(), texture.GetComponent<FramesAnimationHandle>() }) {
-                clip.AnimationName = clip.name;
-                clip.MaxFrame = 3;
-                clip.time = 0.3f;
-                clip.path = "Effect";
-            }
+            Resources.Folder = dir;
+            try { run.Do("add FramesAnimationHandle star AnimationName=star MaxFrame=3 time=0.3 path=Effect"); } finally { Resources.Folder = folder; }
+            UITexture texture = GameObject.Find("star").GetComponent<UITexture>();
+            texture.material = new Material();   // the prefab's
             EngineLoop.RunFrame(0.04f);   // the coin starts
             Resources.Folder = dir;
             try { run.Do("send @star Play"); } finally { Resources.Folder = folder; }
@@ -86,26 +83,19 @@ public class SceneTests {
         }
     }
 
-    // one finger drags by (4, 2): true when the view turns with it, false when it goes back to its angle
-    static bool DragTurns(Transform camera, Transform reference) {
-        camera.localRotation = Quaternion.identity;
-        Input.PutTouches(new Touch { phase = TouchPhase.Moved });
-        Input.SetAxis("Mouse X", 4);
-        Input.SetAxis("Mouse Y", 2);
-        EngineLoop.RunFrame(0.05f);
-        Quaternion turned = Quaternion.Euler(1, -2, 0);
-        Assert.Contains(camera.localRotation, new[] { turned, Quaternion.Euler(27.75f, -40, 1.5f) });
-        if (camera.localRotation.Equals(turned)) Assert.Equal(turned, reference.localRotation);
-        return camera.localRotation.Equals(turned);
+    // one finger drags by (4, 2): true when the view and its pivot turn with it, false when the view goes back to its angle
+    static bool DragTurns(GameRun run) {
+        GameObject.Find("SceneCamera").transform.localRotation = Quaternion.identity;
+        Step(run, "drag 4 2");
+        string angle = run.Do("show @SceneCamera").Split(']')[0];
+        Assert.Contains(angle, new[] { "SceneCamera [rotation (1.0, 358.0, 0.0)", "SceneCamera [rotation (27.8, 320.0, 1.5)" });
+        if (angle.Contains("358")) Assert.StartsWith("referenceObj [rotation (1.0, 358.0, 0.0)]", run.Do("show @referenceObj"));
+        return angle.Contains("358");
     }
 
-    static void Pinch(float spread) {
-        Input.PutTouches(new Touch { phase = TouchPhase.Moved }, new Touch { position = new Vector2(spread, 0), phase = TouchPhase.Moved });
-        EngineLoop.RunFrame(0.05f);
-    }
-
-    static void Wheel(float turn) {
-        Input.SetAxis("Mouse ScrollWheel", turn);
+    // the command's input is read in the next frame
+    static void Step(GameRun run, string command) {
+        run.Do(command);
         EngineLoop.RunFrame(0.05f);
     }
 
@@ -114,34 +104,34 @@ public class SceneTests {
         using (GameRun run = new GameRun("listen 4321")) {
             run.Wait(0.1);
             // the scene's pivot and close-up camera; the scene camera is the one SceneRoot loaded
-            Transform reference = new GameObject("referenceObj").transform;
-            Camera feature = new GameObject("FeatureCamera").AddComponent<Camera>();
-            Camera scene = GameObject.Find("SceneCamera").GetComponent<Camera>();
+            run.Do("add Transform referenceObj");
+            run.Do("add Camera FeatureCamera");
             run.Do("add SceneGestureHandle gestures");
             run.Wait(0.05);
-            Assert.Equal(new[] { 0f, 2000f }, new[] { feature.farClipPlane, scene.farClipPlane });
+            Func<string> planes = () => (run.Do("show @SceneCamera") + run.Do("show @FeatureCamera")).Replace("[rotation (0.0, 0.0, 0.0)] ", "");
+            Assert.Equal("SceneCamera [camera far 2000]\nFeatureCamera [camera far 0]\n", planes());
             run.Do("send @gestures changeFeatureCameraHandle");
-            Assert.Equal(new[] { 2000f, 0f }, new[] { feature.farClipPlane, scene.farClipPlane });
+            Assert.Equal("SceneCamera [camera far 0]\nFeatureCamera [camera far 2000]\n", planes());
             run.Do("send @gestures changeFeatureCameraHandle");
-            Assert.Equal(new[] { 0f, 2000f }, new[] { feature.farClipPlane, scene.farClipPlane });
+            Assert.Equal("SceneCamera [camera far 2000]\nFeatureCamera [camera far 0]\n", planes());
 
-            Assert.False(DragTurns(scene.transform, reference));   // zoomed out at 27
-            Wheel(1);
-            Assert.True(DragTurns(scene.transform, reference));    // 26
-            Wheel(-100);
-            Wheel(1);
-            Assert.True(DragTurns(scene.transform, reference));    // held at 27, then 26
-            Wheel(100);
-            Wheel(-14);
-            Assert.False(DragTurns(scene.transform, reference));   // held at 13, then 27
-            Pinch(100);                                             // spreading (measured from nothing): 26
-            Pinch(90);                                              // closing: 27
-            Assert.False(DragTurns(scene.transform, reference));
-            for (int i = 1; i <= 15; i++) Pinch(90 + 10 * i);       // spreading: 26 .. 13, held at 13
-            for (int i = 1; i <= 13; i++) Pinch(240 - 10 * i);      // closing: 14 .. 26
-            Assert.True(DragTurns(scene.transform, reference));
-            Pinch(100);                                             // 27
-            Assert.False(DragTurns(scene.transform, reference));
+            Assert.False(DragTurns(run));   // zoomed out at 27
+            Step(run, "wheel 1");
+            Assert.True(DragTurns(run));    // 26
+            Step(run, "wheel -100");
+            Step(run, "wheel 1");
+            Assert.True(DragTurns(run));    // held at 27, then 26
+            Step(run, "wheel 100");
+            Step(run, "wheel -14");
+            Assert.False(DragTurns(run));   // held at 13, then 27
+            Step(run, "pinch 0 0 100 0");   // spreading (measured from nothing): 26
+            Step(run, "pinch 0 0 90 0");    // closing: 27
+            Assert.False(DragTurns(run));
+            for (int i = 1; i <= 15; i++) Step(run, "pinch 0 0 " + (90 + 10 * i) + " 0");    // spreading: 26 .. 13, held at 13
+            for (int i = 1; i <= 13; i++) Step(run, "pinch 0 0 " + (240 - 10 * i) + " 0");   // closing: 14 .. 26
+            Assert.True(DragTurns(run));
+            Step(run, "pinch 0 0 100 0");   // 27
+            Assert.False(DragTurns(run));
         }
     }
 }
