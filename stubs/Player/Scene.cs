@@ -120,7 +120,8 @@ public static class Scene {
     /// </summary>
     public static string Show(string path) {
         StringBuilder sb = new StringBuilder();
-        Transform root = path == "" ? Anchor.transform : path.StartsWith("@") ? GameObject.Find(path.Substring(1)).transform : Anchor.transform.Find(path);
+        GameObject scene = path.StartsWith("@") ? GameObject.Find(path.Substring(1)) : null;
+        Transform root = path == "" ? Anchor.transform : path.StartsWith("@") ? (scene == null ? null : scene.transform) : Anchor.transform.Find(path);
         if (root == null) return "no object " + path;
         Print(root, 0, sb, path.StartsWith("@"));
         foreach (string g in GUI.LastFrame) sb.Append("GUI ").Append(g).Append('\n');
