@@ -27,7 +27,7 @@ using UnityEngine;
 ///   19/5      → DayRankHandle.UpdateDayRankPanel
 ///   24/8      → InviteFriendHandle.GetRewardCallback
 ///   24/9      → InviteFriendHandle.InputInviteCodeCallback
-///   25/1      → MailPanelHandle.refreshMailList
+///   25/1      → MailPanelHandle.refreshMailList, MainViewHandle / IntelligenceViewHandle.refreshNewsBtnNoSeeMailNum
 ///   25/3      → MailPanelHandle.deleteMailReturn
 ///   25/4      → MailPanelHandle.MailExtractReturn
 ///   25/5      → UserCenterPanelHandle.SentToUseReturn
@@ -39,6 +39,7 @@ using UnityEngine;
 ///   28/6      → WelfareViewHandle.SiginHandle
 ///   28/7      → WelfareViewHandle.LotteryHandle
 ///   28/8      → WelfareViewHandle.GetVipLoginRewHandle
+///   28/9      → WelfareViewHandle.VipLoginRewHandle
 ///   30/1      → PvpMakeGamePane.WantEnterPvpGameScene
 /// </summary>
 public class ClientSocketUpdateHandle : MonoBehaviour {
@@ -120,7 +121,11 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                 break;
             case MainCMD.MailReceiveId: {
                     switch(cmd) {
-                        case (int)ClientSocketData.SubType.MAIL.MAIL_LIST_READ: anchor.GetComponent<MailPanelHandle>().refreshMailList(); break;
+                        case (int)ClientSocketData.SubType.MAIL.MAIL_LIST_READ:
+                            anchor.GetComponent<MailPanelHandle>().refreshMailList();
+                            anchor.GetComponent<MainViewHandle>().refreshNewsBtnNoSeeMailNum();
+                            anchor.GetComponent<IntelligenceViewHandle>().refreshNewsBtnNoSeeMailNum();
+                            break;
                         case (int)ClientSocketData.SubType.MAIL.MAIL_DELETE: anchor.GetComponent<MailPanelHandle>().deleteMailReturn(); break;
                         case (int)ClientSocketData.SubType.MAIL.MAIL_EXTRACT: anchor.GetComponent<MailPanelHandle>().MailExtractReturn(); break;
                         case 5: anchor.GetComponent<UserCenterPanelHandle>().SentToUseReturn(); break;
@@ -138,6 +143,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                         case 6: welfare.SiginHandle(); break;
                         case 7: welfare.LotteryHandle(); break;
                         case 8: welfare.GetVipLoginRewHandle(); break;
+                        case 9: welfare.VipLoginRewHandle(); break;
                     }
                 }
                 break;

@@ -7,7 +7,8 @@ using System.Collections.Generic;
 public class EquipHandle : MonoBehaviour
 {
 	private const int PACK_SIZE = 100;	//  背包格数
-	public Dictionary<int, int> packItems = new Dictionary<int, int> ();	//  背包物品：baseId -> 数量
+	//  背包物品：baseId -> 数量, 29/1 读入
+	Dictionary<int, int> packItems { get { return ClientSocketData.equip_Data.pack_Read.packItems; } }
 
 	//  背包是否已满
 	public bool CheckIfPackFull ()

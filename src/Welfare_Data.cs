@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 福利数据. Main 28 (MainCMD.WelfareReceiveId); sub-commands: 1 seven-day list, 2 claim a day,
 /// 3 first pay state, 4 claim the first pay reward, 5 sign-in panel, 6 sign in, 7 lottery,
-/// 8 VIP login reward.
+/// 8 VIP login reward, 9 the VIP login push (no values; the reward may be claimed).
 /// </summary>
 public class Welfare_Data
 {

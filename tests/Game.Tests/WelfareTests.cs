@@ -52,6 +52,7 @@ public class WelfareTests {
             run.Do("send SendLottery");
             run.Until(() => run.Got(28, 7).Length == 2 && SpinUnlocked());
             Assert.Equal(3, Data.getSiginInPanel_Read.siginTypeList[2].level);
+            Assert.Equal("资金*30万", Label("Welfare2/dial/item3/Label"));
             Assert.False(Active("Welfare2/zhizhen/zhizhen1"));
             Assert.True(Active("Welfare2/zhizhen/zhizhen2"));
         }
@@ -154,25 +155,33 @@ public class WelfareTests {
         }
     }
 
+    static string Pack(int extra) {
+        return "29 1 h:100" + string.Concat(Enumerable.Range(300000, 99).Concat(new[] { extra }).Select(id => " i:" + id + " i:1")) + "\n";
+    }
+
     [Fact]
-    public void TheVipLoginRewardIsRefusedWithAFullPackUnlessItem210008IsHeldAndItsReplyShowsTheReward() {
-        using (GameRun run = GameRun.EnterGame("28 8 -> 28 8 b:0")) {
-            EquipHandle equip = GameRun.Anchor.GetComponent<EquipHandle>();
-            for (int i = 0; i < 100; i++) equip.packItems[300000 + i] = 1;
-            run.Do("send VipLoginRewHandle");
-            Assert.Contains("VipLoginRewPanel", run.Do("show"));
+    public void TheVipLoginPushOpensTheRewardAFullPackRefusesItTemplate4MailOpensAListArrivingWithThePanelClosedCountsUnread() {
+        // entering: a full pack, the VIP login push; a template-4 mail; taking it brings 210008; the claim brings two unread mails
+        string replies = "10 4 -> " + Pack(300099) + "10 4 -> 28 9\n25 1 -> 25 1 h:1 i:104 i:4 i:1700000000 b:1 s:\"\" b:1 h:1 i:2 i:50\n"
+            + "25 4 -> 25 4 b:0 i:104\n25 4 -> " + Pack(210008) + "28 8 -> 28 8 b:0\n"
+            + "28 8 -> 25 1 h:2 i:105 i:8 i:1700090000 b:1 s:\"\" b:0 h:0 i:106 i:9 i:1700090000 b:1 s:\"\" b:0 h:0";
+        using (GameRun run = GameRun.EnterGame(replies, r => r.Until(() => r.Do("show").Contains("VipLoginRewPanel")))) {
             run.Do("send SendGetLoginRew");
             Assert.StartsWith("背包已满", GameRun.Label("TipWindow/text"));
-            run.Wait(0.3);
+            run.Do("send OpenIntelligenceView");
+            run.Do("send OpenMailHandle");
+            run.Until(() => run.Do("show IntelligencePanel").Contains("styleTitle [label \"描述4\"]"));
+            Assert.Equal("    content4", GameRun.Label("IntelligencePanel/MailPanel/contents/contentTxt"));
+            run.Do("send getMailRewardClickHandle");
+            run.Until(() => run.Got(25, 4).Length == 1 && ClientSocketData.equip_Data.pack_Read.packItems.ContainsKey(210008));
             Assert.Empty(run.Got(28, 8));
 
-            equip.packItems[210008] = 1;
+            run.Do("send MailPanelCloseBtnClick");
             run.Do("send SendGetLoginRew");
             run.Until(() => run.Do("show").Contains("钻石*30"));
-            Assert.Single(run.Got(28, 8));
-            string shown = run.Do("show");
-            Assert.Contains("资金*500万", shown);
-            Assert.DoesNotContain("VipLoginRewPanel", shown);
+            Assert.DoesNotContain("VipLoginRewPanel", run.Do("show"));
+            run.Until(() => GameRun.Label("MainPane/Right-Btns/newsBtn/NoSee/txt") == "2");
+            Assert.Equal("2", GameRun.Label("IntelligencePanel/ChooseButton/Mail/NoSee/txt"));
         }
     }
 }
