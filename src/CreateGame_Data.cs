@@ -4,8 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// 创建游戏数据. Main 14; sub-commands: 1 create a game (reply: progress, also pushed), 2 choose
 /// the channel (reply: progress), 3 channel list, 5 best records, 6 promotion (reply: sales),
-/// 8 finish development (reply: progress), 9 buy a channel (reply: channel list), 10 breakout,
-/// 11 outside work, 17 shalo effect.
+/// 8 finish development (reply: progress, then the review score), 9 buy a channel (reply: channel
+/// list), 10 breakout, 11 outside work, 17 shalo effect.
 /// </summary>
 public class CreateGame_Data
 {
@@ -13,6 +13,7 @@ public class CreateGame_Data
     public CreateGame_Write createGame_Write = new CreateGame_Write();
     public ProgressDetailHandle_Read progressDetailHandle_Read = new ProgressDetailHandle_Read();
     public SlectChannel_Write slectChannel_Write = new SlectChannel_Write();
+    public ShowChannel_Write showChannel_Write = new ShowChannel_Write();
     public ShowChannel_Read showChannel_Read = new ShowChannel_Read();
     public ChannelBuy_Write channelBuy_Write = new ChannelBuy_Write();
     public HasGameDetail_Read hasGameDetail_Read = new HasGameDetail_Read();
@@ -37,6 +38,8 @@ public class CreateGame_Data
                 progressDetailHandle_Read.Read(cache);
                 // a progress reply means a game is being made (also after a reconnect)
                 newGameDataManager.isMakeGame = true;
+                // finishing development (8) is also reviewed: the score follows the progress
+                if (nCmd == 8) newGameDataManager.gamePoint = cache.ReadInt();
                 break;
             case 3:
             case 9:
@@ -132,6 +135,17 @@ public class CreateGame_Data
             int len = SocketFunction.GetLenght(0, 0, 1, 0);
             cache.BeginWrite(len, nMainCmd, nCmd);
             cache.WriteInt(channel);
+            cache.EndWrite(len);
+            SendOnce(nMainCmd, nCmd, cache);
+        }
+    }
+
+    public class ShowChannel_Write : WriteMessage
+    {
+        public void Send(int nMainCmd, int nCmd, Write_Cache cache)
+        {
+            int len = SocketFunction.GetLenght(0, 0, 0, 0);
+            cache.BeginWrite(len, nMainCmd, nCmd);
             cache.EndWrite(len);
             SendOnce(nMainCmd, nCmd, cache);
         }

@@ -28,7 +28,8 @@ public class NewGameDataManager
     }
 
     /// <summary>
-    /// Forgets the finished game, so the next progress reply or new game starts from nothing.
+    /// Forgets the finished game and its stage, so the next progress reply, new game or city starts
+    /// from nothing.
     /// </summary>
     public void resetDataHandle()
     {
@@ -43,6 +44,7 @@ public class NewGameDataManager
         isAdjustStyle = 0;
         isNeedPopularizeStyle = 0;
         gamePoint = 0;
+        ClientSocketData.createGameData.progressDetailHandle_Read.progressNum = 0;
         ClientSocketData.createGameData.popularizeGame_Write.PopularizeList.Clear();
         ClientSocketData.createGameData.popularizeGame_Write.len = 0;
     }

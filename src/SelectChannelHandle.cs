@@ -206,6 +206,8 @@ public class SelectChannelHandle : MonoBehaviour {
 		{
 			channelValueList = new List<BaseChanelTemplate>();
 		}
+		//请求渠道列表, 回复(14,3)后由 initSelectPublishView 画出
+		ClientSocketData.createGameData.showChannel_Write.Send(14, 3, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		initSelectPublishView();
 	}
 

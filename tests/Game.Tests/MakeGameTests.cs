@@ -6,10 +6,14 @@ public class MakeGameTests {
     // three channels: 1 owned, 2 owned, 3 for sale
     const string Channels = "14 3 h:3 i:1 h:10 h:60 b:1 i:2 h:20 h:30 b:1 i:3 h:15 h:5 b:0 h:2\n";
 
-    // a progress reply: theme 1, style 2 (paired in base_typeemphasis), solo game
-    static string Progress(int cmd, string name, int channel, int stage) {
-        return "14 " + cmd + " i:1 i:2 s:\"" + name + "\" b:1 i:" + channel + " b:" + stage + " i:10 i:20 i:30 i:5\n";
+    // a progress reply: theme 1, style 2 (paired in base_typeemphasis), solo game; finishing's (8) then the score
+    static string Progress(int cmd, string name, int channel, int stage, string score = "") {
+        return "14 " + cmd + " i:1 i:2 s:\"" + name + "\" b:1 i:" + channel + " b:" + stage + " i:10 i:20 i:30 i:5" + score + "\n";
     }
+
+    // the roster asked on entering: one staff a department
+    static readonly string Roster = "12 1 -> 12 1 h:4" + string.Concat(new[] { 6103, 6104, 6105, 6106 }
+        .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 h:0 h:0")) + "\n";
 
     static NewGameDataManager Game { get { return ClientSocketData.createGameData.newGameDataManager; } }
 
@@ -31,7 +35,7 @@ public class MakeGameTests {
 
     [Fact]
     public void ANewGameGoesFromItsProgressThroughChannelAndPromotionToTheSalesResult() {
-        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(1, 100) + "10 4 -> " + Progress(1, "Space War", 0, 1) + "14 17 -> 14 17 i:0\n14 17 -> " + Channels
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(1, 100) + "10 4 -> " + Progress(1, "Space War", 0, 1) + "14 17 -> 14 17 i:0\n14 3 -> " + Channels
             + "14 17 -> " + Progress(1, "Space War", 0, 5) + "14 2 -> " + Progress(2, "Space War", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
             // the new game is rebuilt from the reply: its name and stage on the top bar, the bonus asked
             // (the frame that shows it has only sent 14/17, so stage 5 comes later)
@@ -46,6 +50,9 @@ public class MakeGameTests {
             run.Do("send FinishGameDevelopOkBtnClick");
             Assert.Equal("— Space War —", GameRun.Label("CommentGamePanel/contents/gameNameTxt"));
             run.Do("send CommentGameOkBtnClick");
+            // the opened channel panel asks for the list and draws the reply
+            run.Until(() => GameRun.Label("SelectChannelPanel/contents/pageNum") == "(2/3）");
+            Assert.Single(run.Got(14, 3));
             run.Do("send MoveBossPlay 0");
             run.Wait(0.6);
             Assert.Equal("30%", GameRun.Label("SelectChannelPanel/contents/isBuyPanel/portionNum"));
@@ -71,9 +78,10 @@ public class MakeGameTests {
     }
 
     [Fact]
-    public void AtStageFourTheFinishIsAskedItsPanelMarksRecordsAndABoughtChannelIsTheOneChosen() {
-        using (GameRun run = Enter("10 4 -> " + Progress(1, "Resumed", 0, 4) + "14 8 -> 14 5 i:5 i:3 i:50 i:50 i:100\n14 8 -> " + Channels
-            + "14 8 -> " + Progress(8, "Resumed", 0, 5) + "14 9 -> " + Channels.Replace("b:0 h:2", "b:1 h:3"))) {
+    public void AtStageFourTheFinishIsAskedWithItsScoreItsPanelMarksRecordsABoughtChannelIsTheOneChosenAndTheResultGivesTheScoresVerdict() {
+        using (GameRun run = Enter("10 4 -> " + Progress(1, "Resumed", 0, 4) + "14 8 -> 14 5 i:5 i:3 i:50 i:50 i:100\n14 3 -> " + Channels
+            + "14 8 -> " + Progress(8, "Resumed", 0, 5, " i:36") + "14 9 -> " + Channels.Replace("b:0 h:2", "b:1 h:3")
+            + "14 2 -> " + Progress(2, "Resumed", 3, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
             run.Until(() => Shown("FinishGameDevelopPanel"));
             Assert.Single(run.Got(14, 8));
             // the panel stops the making; fun 10 beats the record 5, art and stability don't
@@ -83,8 +91,9 @@ public class MakeGameTests {
             Assert.Contains("0_newRecordIcon", values);
             Assert.DoesNotContain("1_newRecordIcon", values);
             run.Do("send FinishGameDevelopOkBtnClick");
+            Assert.Equal("36分", GameRun.Label("CommentGamePanel/contents/commentValue"));
             run.Do("send CommentGameOkBtnClick");
-            Assert.Equal("(2/3）", GameRun.Label("SelectChannelPanel/contents/pageNum"));
+            run.Until(() => GameRun.Label("SelectChannelPanel/contents/pageNum") == "(2/3）");
             // swiping right from the first channel wraps to the last, which is for sale
             run.Do("send MoveBossPlay 1");
             run.Wait(0.6);
@@ -101,12 +110,22 @@ public class MakeGameTests {
             Assert.False(Shown("SelectChannelPanel"));
             Assert.True(GameRun.Anchor.Find("MakeGameTopBar/stopBtn/stopIcon").gameObject.activeSelf);
             Assert.Equal("名称4", GameRun.Label("IncidentPanel/contents/nameTxt"));
+            // the score goes on to the promotion and the result, whose verdict is its band's (35-37)
+            run.Until(() => Shown("PopularizeSelectPanel"));
+            Assert.Equal("36分", GameRun.Label("PopularizeSelectPanel/contents/commentValue"));
+            run.Do("send PopularizeSelectOkBtnClick");
+            run.Do("send TipOkClick");
+            run.Until(() => Shown("ResultSalesPane"), 10);
+            Transform result = GameRun.Anchor.Find("ResultSalesPane/contents");
+            Assert.Equal("36", GameRun.Label("ResultSalesPane/contents/Items/Item0/commentValue"));
+            Assert.Equal(new[] { "p_bjjbq", "p_bjj" }, new[] { "ResultsFace", "ResultsTxt" }.Select(n => result.Find(n).GetComponent<UISprite>().spriteName));
+            Assert.True(result.Find("ResultsShow").gameObject.activeSelf);
         }
     }
 
     [Fact]
     public void PromotionWantsTheFundAndConfirmsNoChoiceSalesWithoutItEndInTheResultAndTheNextGameStartsAfresh() {
-        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(2, 1) + "10 4 -> " + Progress(1, "First", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n")) {
+        using (GameRun run = Enter("10 4 -> " + GameRun.Figures(2, 1, 5) + Roster + "10 4 -> " + Progress(1, "First", 2, 5) + "14 6 -> 14 6 i:1000 i:5000\n30 1 -> 30 1 b:2\n")) {
             run.Until(() => Shown("PopularizeSelectPanel") && run.Got(16, 2).Length == 1);
             run.Do("send PopularizeItemSelectClick 1");
             run.Do("send PopularizeItemSelectClick 3");
@@ -136,14 +155,11 @@ public class MakeGameTests {
             run.Do("send ResultSalesOkBtnClick");
             run.Wait(0.1);
             Assert.False(Shown("MakeGameTopBar"));
-            // the next game's first progress is its own
-            CreateGame_Data.ProgressDetailHandle_Read next = ClientSocketData.createGameData.progressDetailHandle_Read;
-            next.gameName = "Second";
-            next.channel = 0;
-            next.progressNum = 1;
-            run.Do("send MakeGameProgressDetailHandle");
-            Assert.Equal("Second", GameRun.Label("MakeGameTopBar/gameNameTxt"));
-            Assert.Equal("1/6", GameRun.Label("MakeGameTopBar/progress/numLabel"));
+            // the next game, a city's, starts at its own stage: one staff a department, not the market's alone
+            run.Do("send AttackCity 601");
+            PvpMakeGamePane city = GameRun.Anchor.GetComponent<PvpMakeGamePane>();
+            run.Until(() => city.myPlayerList != null && city.myPlayerList.Count > 0);
+            Assert.Equal(new[] { "小周", "小美", "阿程", "阿发" }, city.myPlayerList.Select(m => m.name));
         }
     }
 
