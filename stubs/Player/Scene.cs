@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -66,11 +65,7 @@ public static class Scene {
                     // the field values the scene holds are in place before Awake
                     go.SetActive(false);
                     Component c = go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) ?? go.AddComponent(type);
-                    foreach (string w in a.Skip(first)) {
-                        string[] kv = w.Split(new[] { '=' }, 2);
-                        FieldInfo f = type.GetField(kv[0]);
-                        f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, CultureInfo.InvariantCulture));
-                    }
+                    foreach (string w in a.Skip(first)) Resources.SetField(c, w);
                     go.SetActive(true);
                     return "";
                 }

@@ -17,6 +17,15 @@ namespace UnityEngine
         // Stand-in setting (not engine API): where the assets are. Kept by EngineLoop.Reset.
         public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
+        // Stand-in hook (not engine API): a public field of the component set from FIELD=VALUE, as a
+        // prefab or a scene holds it (the prefab files here and the Player's add).
+        public static void SetField(Component c, string word)
+        {
+            string[] kv = word.Split(new[] { '=' }, 2);
+            System.Reflection.FieldInfo f = c.GetType().GetField(kv[0]);
+            f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
         public static Object Load(string path) { return Load(path, null); }
@@ -53,12 +62,7 @@ namespace UnityEngine
                     // CHILD TYPE [FIELD=VALUE...]: a child's component as the prefab held it
                     parts = true;
                     Component c = g.transform.Find(w[0]).gameObject.AddWithoutAwake(FindType(w[1]));
-                    for (int i = 2; i < w.Length; i++)
-                    {
-                        string[] kv = w[i].Split(new[] { '=' }, 2);
-                        System.Reflection.FieldInfo f = c.GetType().GetField(kv[0]);
-                        f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
-                    }
+                    for (int i = 2; i < w.Length; i++) SetField(c, w[i]);
                 }
                 // a prefab that names children is a view: what it doesn't list is made on first lookup
                 g.placeholder = parts;
