@@ -206,9 +206,9 @@ public class SelectChannelHandle : MonoBehaviour {
 		{
 			channelValueList = new List<BaseChanelTemplate>();
 		}
-		//请求渠道列表, 回复(14,3)后由 initSelectPublishView 画出
-		ClientSocketData.createGameData.showChannel_Write.Send(14, 3, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		initSelectPublishView();
+		//先画已有列表再请求, 回复(14,3)后由 initSelectPublishView 重画
+		ClientSocketData.createGameData.showChannel_Write.Send(14, 3, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 	}
 
 	/// <summary>

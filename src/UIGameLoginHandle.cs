@@ -1032,6 +1032,7 @@ public class UIGameLoginHandle : MonoBehaviour
         MainScripts.GetAnchor.GetComponent<AchieveViewHandle>().LoadOnFinished();
         ClientSocketData.staffData.staffList_Write.Send_StaffList_Write((int)MainCMD.StaffReceiveId, 1, ClientSocketData.staffData.staffList_Write, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
         MainScripts.GetAnchor.GetComponent<VipHandle>().SendUpdatePowerInfo();
+        ClientSocketData.welfare_Data.getSiginInPanel_Write.Send(ClientSocketData.clientTcp_Game.clientTcp.writeCache);
     }
 
     /// <summary>

@@ -971,13 +971,14 @@ public class WelfareViewHandle : MonoBehaviour
 
     /// <summary>
     /// Redraws the check-in tab from the latest check-in panel reply: check-in button state, day
-    /// count, spin count and dial slots. Returns without drawing if the panel is closed, since
-    /// replies can arrive after closing.
+    /// count, spin count and dial slots. With the panel closed (the reply asked on entering the game,
+    /// or one arriving after closing) it only sets the main screen's welfare badge.
     /// </summary>
     public void UpdateDialInfo()
     {
         if (m_welfarePanel == null)
         {
+            UpdateLotteryMessage();
             return;
         }
 

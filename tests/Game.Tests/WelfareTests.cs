@@ -29,6 +29,15 @@ public class WelfareTests {
     }
 
     [Fact]
+    public void EnteringAsksTheSignInStateAndAPendingSignInLightsTheWelfareButton() {
+        using (GameRun run = GameRun.EnterGame(Panel)) {
+            run.Until(() => run.Do("show MainPane/Right-Btns/welfareBtn").Contains("firstPayEff"));
+            Assert.Contains("newMessage", run.Do("show MainPane/Right-Btns/welfareBtn"));
+            Assert.DoesNotContain("WelfarePanel", run.Do("show"));
+        }
+    }
+
+    [Fact]
     public void ASignInPanelReplyDrawsTheDayAndPrizesAndALotteryTurnsTheWheelAndShowsThePrizeWhenItStops() {
         using (GameRun run = OpenWheel("28 7 -> 28 7 b:0 h:1 b:3 h:0")) {
             Assert.True(Active("Welfare2/button/sigin"));
@@ -84,13 +93,13 @@ public class WelfareTests {
         using (GameRun run = OpenWheel("28 6 -> 28 6 b:0")) {
             Transform unlock = GameRun.Anchor.Find("WelfarePanel/bg/Welfare2/zhizhen/effect1094");
             run.Do("send SendSiginIn");
-            run.Until(() => run.Got(28, 5).Length == 2 && unlock.childCount == 1);
+            run.Until(() => run.Got(28, 5).Length == 3 && unlock.childCount == 1);   // entering, opening, signing
             Assert.Single(run.Got(28, 6));
 
             Data.siginIn_Read.reslut = 1;
             run.Do("send SiginHandle");
             run.Wait(0.3);
-            Assert.Equal(2, run.Got(28, 5).Length);
+            Assert.Equal(3, run.Got(28, 5).Length);
 
             Data.getSiginInPanel_Read.isSigin = 1;
             run.Do("send UpdateDialInfo");
