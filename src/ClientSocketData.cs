@@ -134,9 +134,11 @@ public class ClientSocketData:MonoBehaviour {
         }
         if(clientTcp_Game!=null) {
             clientTcp_Game.clientTcp.CloseConnectHandle();
-            clientTcp_Game.clientTcp.delegate_SocketData -= SocketData;
+            clientTcp_Game.clientTcp.delegate_SocketData -= SocketData_Game;
             clientTcp_Game.clientTcp.delegate_SocketClose -= SocketData_Close;
         }
+        // Requests still waiting on the old game client get no reply, so they no longer block.
+        stateList.Clear();
         // A fresh game client is built on every call, and its data goes to SocketData_Game, which
         // dispatches every feature and clears pending state.
         clientTcp_Game = new TcpClientInterlayer(serverIP, port_Game,Enum_Socket_Type.GameSocket);
@@ -151,7 +153,7 @@ public class ClientSocketData:MonoBehaviour {
     public static bool CanSendMessage(Treaty treaty) {
         // Each MainCmd/Cmd pair may have at most one request waiting for a reply. The first call
         // records the pair and returns true, and any repeat returns false until ClearState removes
-        // it. stateList is created only in StartLinkServer, so this must not run before Start.
+        // it or StartGameSocket clears the list. stateList is created only in StartLinkServer, so this must not run before Start.
         if(!stateList.Contains(treaty)) {
             stateList.Add(treaty);
             return true;
@@ -256,7 +258,7 @@ public class ClientSocketData:MonoBehaviour {
         if(clientTcp_Game!=null) {
             clientTcp_Game.clientTcp.SocketLinkState = Enum_SocketLinkState.Nothing;
             clientTcp_Game.clientTcp.CloseConnectHandle();
-            clientTcp_Game.clientTcp.delegate_SocketData -= SocketData;
+            clientTcp_Game.clientTcp.delegate_SocketData -= SocketData_Game;
             clientTcp_Game.clientTcp.delegate_SocketClose -= SocketData_Close;
         }
         // A LoginPanel under the anchor means the player had not yet reached the game server. In

@@ -129,6 +129,10 @@ public class Staff_Data
 				UnityEngine.Debug.Log("m_lvTwp"+staffList[i].m_lvTwo);
 				staffList[i].m_lvThree = cache.ReadShort();
 				UnityEngine.Debug.Log("m_lvThree"+staffList[i].m_lvThree);
+				staffList[i].m_exp1 = cache.ReadInt();
+				staffList[i].m_exp2 = cache.ReadInt();
+				staffList[i].m_exp3 = cache.ReadInt();
+				UnityEngine.Debug.Log("m_exp"+staffList[i].m_exp1+"/"+staffList[i].m_exp2+"/"+staffList[i].m_exp3);
 				
 				staffList[i].m_skillLen = cache.ReadShort();
 				UnityEngine.Debug.Log("m_skillLen:"+staffList[i].m_skillLen);

@@ -856,6 +856,10 @@ public class UIGameLoginHandle : MonoBehaviour
             }
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
         }
+        else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
+        {
+            DisconnectLinkTips();
+        }
         else
         {
             Debug.Log("!ConGameSocketSucessHandle");

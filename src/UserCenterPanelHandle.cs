@@ -40,6 +40,8 @@ public class UserCenterPanelHandle : MonoBehaviour
 	private IEnumerator UserCenterPanel_Ie()
 	{
 		yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().DownLoadBundle (string.Empty, "UserCenterPanel", Resource_Type.Resource_Windows));		
+		// A second click during the download started a second coroutine; the first one built the panel.
+		if (m_UserCenterPanel != null) yield break;
 		m_UserCenterPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject("UserCenterPanel", MainScripts.GetAnchor.transform , Resource_Type.Resource_Windows,true);
 
 		initViewData();
@@ -91,6 +93,7 @@ public class UserCenterPanelHandle : MonoBehaviour
 	private IEnumerator ContactUsPanel_Ie()
 	{
 		yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().DownLoadBundle (string.Empty, "ContactUsPanel", Resource_Type.Resource_Windows));		
+		if (m_ContactUsPanel != null) yield break;
 		m_ContactUsPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject("ContactUsPanel", MainScripts.GetAnchor.transform , Resource_Type.Resource_Windows,true);
 		
 		initContactUsViewData();
@@ -103,18 +106,16 @@ public class UserCenterPanelHandle : MonoBehaviour
 			contactText = m_ContactUsPanel.transform.Find("contents/Panel/InputTxt/contentTxt").GetComponent<UILabel>();
 			
 			// A prior result of 1 with saved text restores the draft and hides the placeholder;
-			// the change handler is not attached on this path, so the send button keeps whatever
-			// state the prefab gives it.
+			// the send button keeps the state the prefab gives it until the text changes.
 			if(ClientSocketData.mail_Data.contactUs_Read.result == 1 && !string.IsNullOrEmpty(ClientSocketData.mail_Data.contactUs_Write.content))//第一次联系
 			{
 				ClickContactUsTxtHandle();
 				
 				contactText.text = ClientSocketData.mail_Data.contactUs_Write.content;
-			}else{
-				// Only this path subscribes, and the label is fetched fresh for each opened panel,
-				// so the handler is added once per panel instance.
-				contactText.OnLabelTextChangeEvent += ContactUsTextChangeHandle;
 			}
+			// The label is fetched fresh for each opened panel, so the handler is added once per
+			// panel instance.
+			contactText.OnLabelTextChangeEvent += ContactUsTextChangeHandle;
 		}
 	}
 	

@@ -181,11 +181,24 @@ public class LoginTests {
     }
 
     [Fact]
+    public void AGameServerThatCannotBeReachedOffersAReconnect() {
+        using (GameRun run = new GameRun(GameRun.Login.Replace("i:4322", "i:4329"))) {
+            run.Until(() => Shows(run, "serverItem0"));
+            run.Do("send EnterServer");
+            run.Until(() => Shows(run, "TipWindow"));
+            Assert.Equal("与服务器断开连接,是否进行重连", Tip());
+        }
+    }
+
+    [Fact]
     public void InTheGameTheHeartbeatGoesAndTheNetworkComingBackOffersAReconnectStraightIntoTheGameServer() {
         using (GameRun run = GameRun.EnterGame("")) {
             for (int i = 0; i < 3; i++) EngineLoop.RunFrame(61f);
             run.Until(() => run.Got(10, 6).Length == 1);
             Assert.Equal(4322, run.Got(10, 6)[0].Port);
+            // a request that gets no reply before the connection is rebuilt
+            run.Do("send AttackCity 601");
+            run.Until(() => run.Got(30, 1).Length == 1);
             Application.internetReachability = NetworkReachability.NotReachable;
             run.Wait(1.2);
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -197,6 +210,8 @@ public class LoginTests {
             Assert.Single(run.Got(10, 5));
             run.Wait(0.3);
             Assert.True(Shows(run, "Top-Bar") && !Shows(run, "LinkLoadingPanel"));
+            run.Do("send AttackCity 601");
+            run.Until(() => run.Got(30, 1).Length == 2);
         }
     }
 

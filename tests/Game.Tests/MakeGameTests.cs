@@ -13,7 +13,7 @@ public class MakeGameTests {
 
     // the roster asked on entering: one staff a department
     static readonly string Roster = "12 1 -> 12 1 h:4" + string.Concat(new[] { 6103, 6104, 6105, 6106 }
-        .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 h:0 h:0")) + "\n";
+        .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 i:0 i:0 i:0 h:0 h:0")) + "\n";
 
     static NewGameDataManager Game { get { return ClientSocketData.createGameData.newGameDataManager; } }
 

@@ -14,7 +14,7 @@ public class PvpTests {
         ClientSocketData.CopyCity_Data = new Copy_City_Data();
         ClientSocketData.createGameData = new CreateGame_Data();
         return GameRun.EnterGame("10 4 -> " + GameRun.Figures(1, 0, energy) + "12 1 -> 12 1 h:4" + string.Concat(new[] { 6103, 6104, 6105, 6106 }
-            .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 h:0 h:0")) + "\n" + replies,
+            .Select((id, i) => " i:" + (i + 1) + " i:" + id + " h:0 b:1 b:0 b:0 i:0 h:1 h:1 h:1 i:0 i:0 i:0 h:0 h:0")) + "\n" + replies,
             run => run.Until(() => MainScripts.playDataManage.company.sceneStaffList.Count == 4));
     }
 

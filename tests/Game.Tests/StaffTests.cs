@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 public class StaffTests {
-    // the roster asked on entering: the boss 5001 (base 101, grade 1, levels 3/2/1, one skill, no equip)
-    // and the designer 5002 (two skills, one equip), then the designer's angel time
-    const string Roster = "12 1 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 h:1 i:1 h:0"
-        + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:2 i:2 i:3 h:1 i:77\n12 1 -> 12 8 h:1 i:5002 b:1 i:900\n";
+    // the roster asked on entering: the boss 5001 (base 101, grade 1, levels 3/2/1, exp 10/20/30, one skill, no equip)
+    // and the designer 5002 (exp 7/8/9, two skills, one equip), then the designer's angel time
+    const string Roster = "12 1 -> 12 1 h:2 i:5001 i:101 h:0 b:1 b:0 b:0 i:0 h:3 h:2 h:1 i:10 i:20 i:30 h:1 i:1 h:0"
+        + " i:5002 i:2 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 i:7 i:8 i:9 h:2 i:2 i:3 h:1 i:77\n12 1 -> 12 8 h:1 i:5002 b:1 i:900\n";
 
     const string Foster = "BossFosterPanel/BossFoster/";
 
@@ -28,9 +28,10 @@ public class StaffTests {
             StaffTemplate[] roster = ClientSocketData.staffData.stafflist_Read.staffList;
             Assert.Equal(new[] { 1 }, roster[0].skillList);
             Assert.Empty(roster[0].equipList);
-            Assert.Equal(new object[] { 5002, 2, (short)1, (byte)1, (byte)2, (byte)1, 60, (short)4, (short)5, (short)6 },
+            Assert.Equal(new object[] { 5002, 2, (short)1, (byte)1, (byte)2, (byte)1, 60, (short)4, (short)5, (short)6, 7, 8, 9 },
                 new object[] { roster[1].m_serialId, roster[1].m_baseid, roster[1].m_index, roster[1].m_state, roster[1].m_enterPos,
-                    roster[1].specialtype, roster[1].recoverTime, roster[1].m_lvOne, roster[1].m_lvTwo, roster[1].m_lvThree });
+                    roster[1].specialtype, roster[1].recoverTime, roster[1].m_lvOne, roster[1].m_lvTwo, roster[1].m_lvThree,
+                    roster[1].m_exp1, roster[1].m_exp2, roster[1].m_exp3 });
             Assert.Equal(new[] { 2, 3 }, roster[1].skillList);
             Assert.Equal(new[] { 77 }, roster[1].equipList);
             run.Until(() => MainScripts.playDataManage.company.staffList[5002].AngelSurTime == 900);

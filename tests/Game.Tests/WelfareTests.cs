@@ -70,7 +70,7 @@ public class WelfareTests {
     [Fact]
     public void TwoResultsStopOnTheDoubleSlotThenTurnToTheLowerAndShowBothPrizesTheStaffAsACard() {
         // the roster holds 6104 (小美, grade 3) as 5002; the lottery gives slots 3 and 1, slot 1 the staff 5002
-        string roster = "10 4 -> 12 1 h:1 i:5002 i:6104 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 h:0 h:0\n";
+        string roster = "10 4 -> 12 1 h:1 i:5002 i:6104 h:1 b:1 b:2 b:1 i:60 h:4 h:5 h:6 i:0 i:0 i:0 h:0 h:0\n";
         using (GameRun run = OpenWheel(roster + "28 7 -> 28 7 b:0 h:2 b:3 b:1 h:1 b:1 h:1 i:5002")) {
             run.Do("send SendLottery");
             run.Until(() => Active("Welfare2/zhizhen/jiantou"));
