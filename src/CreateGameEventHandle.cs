@@ -143,9 +143,8 @@ public class CreateGameEventHandle : MonoBehaviour
                     }
                 }
             }
+            oldProgress = ProgressDetail.progressNum;
         }
-        // Runs even when ProgressDetail is null and nothing was handled above.
-        oldProgress = ProgressDetail.progressNum;
     }
 
     public void MakeGameProgressOffLineHandle()

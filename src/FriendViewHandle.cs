@@ -25,7 +25,7 @@ public class FriendViewHandle : MonoBehaviour {
 			}
 			m_friendView.transform.name = "FriendPanel";
 
-			// The new-message badge is only ever switched on here, never off, so a reused panel
+			// The new-message badge is only ever switched on, never off, so a reused panel
 			// keeps it showing from an earlier open.
 			if(ClientSocketData.friend_Data.addFriend_Read.friendInvitationCount >0){
 				m_friendView.transform.FindChild ("NewMassage").gameObject.SetActive(true);
@@ -56,6 +56,9 @@ public class FriendViewHandle : MonoBehaviour {
 		                            DownLoadBundle(string.Empty,"FriendPanel",Resource_Type.Resource_Windows));
 		m_friendView = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("FriendPanel",MainScripts.GetAnchor.transform,Resource_Type.Resource_Windows,isZero:true);
 		m_friendView.transform.name = "FriendPanel";
+		if(ClientSocketData.friend_Data.addFriend_Read.friendInvitationCount >0){
+			m_friendView.transform.FindChild ("NewMassage").gameObject.SetActive(true);
+		}
 		
 		TweenScale scale = m_friendView.GetComponent<TweenScale>();
 		if(scale == null)

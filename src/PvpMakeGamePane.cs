@@ -561,13 +561,9 @@ public class PvpMakeGamePane : MonoBehaviour
         else
         {
             mySceneStaffList = ToolSet.getSceneStaffList(StaffType.Boss);
-            // pvpSceneStaffList may still reference one of the department lists from an earlier
-            // call. If so, Clear here empties that department list as well.
-            if (pvpSceneStaffList == null)
-            {
-                pvpSceneStaffList = new List<BaseStaffTemplate>();
-            }
-            pvpSceneStaffList.Clear();          
+            // A new list: pvpSceneStaffList may still reference a department or representative
+            // list from an earlier call, which must keep its staff.
+            pvpSceneStaffList = new List<BaseStaffTemplate>();
             pvpSceneStaffList.Add(pvpBoss);
         }
         //我方员工model

@@ -56,8 +56,8 @@ public class SalesGameButtomHandle : MonoBehaviour {
 				curSaleColumnValue = saleItemList[curSaleIdx - 1].transform.FindChild("column").GetComponent<TweenHeight>().value;
 				// The tween's current height is scaled back to units: shown value = height × sales
 				// ÷ full column height, so the label counts up to the province's sales as the bar
-				// grows.
-				curSaleValue = (int)(curSaleColumnValue * saleList[curSaleIdx - 1] / saleColumnHeightList[curSaleIdx - 1]);
+				// grows. A column of height zero has no growth to scale by, so it shows its sales.
+				curSaleValue = saleColumnHeightList[curSaleIdx - 1] == 0 ? saleList[curSaleIdx - 1] : (int)(curSaleColumnValue * saleList[curSaleIdx - 1] / saleColumnHeightList[curSaleIdx - 1]);
 				saleItemList[curSaleIdx - 1].transform.FindChild("saleNum").GetComponent<UILabel>().text = ToolSet.RegularizationValue(curSaleValue);
 				// The sales label rides 12 units above the top of the growing bar, measured from
 				// the column base at COLUMN_Y.

@@ -19,7 +19,7 @@ public class UIBossFosterHandle : MonoBehaviour {
 	public void OpenBossFoster()
 	{
 			// In the editor the panel loads synchronously from Resources. Builds download an asset
-			// bundle instead, so the panel may not exist yet when UpdateResource runs.
+			// bundle instead, so UpdateResource runs at the end of that coroutine.
 			if (MainScripts.isEditor)
 			{
 				if(m_BossFosterObj == null)
@@ -44,11 +44,10 @@ public class UIBossFosterHandle : MonoBehaviour {
 					UpdateStaffInfo();
 					UpdateStaffInfo(m_BossFosterPanel.transform.FindChild("FosterPanel/StaffHead"),bossStaff);
 				}
+				UpdateResource();
 			}
 			else
 				StartCoroutine(OpenBossFoster_IE());
-		
-		UpdateResource();
 	}
 	
 	IEnumerator OpenBossFoster_IE()
@@ -78,6 +77,7 @@ public class UIBossFosterHandle : MonoBehaviour {
 			UpdateStaffInfo();
 			UpdateStaffInfo(m_BossFosterPanel.transform.FindChild("FosterPanel/StaffHead"),bossStaff);
 		}
+		UpdateResource();
 	}
 	
 	

@@ -275,9 +275,9 @@ public class WelfareViewHandle : MonoBehaviour
     }
 
     /// <summary>
-    /// Colours for the staff name: effectColor is the outline and color the fill. Channels are
-    /// written as 0..255 and divided by 255; for example, 238/255 ≈ 0.93. Ids other than 2 and 7
-    /// leave both black.
+    /// Colours for the staff name: effectColor is the outline and color the fill. Channels, alpha
+    /// too, are written as 0..255 and divided by 255; for example, 238/255 ≈ 0.93. Ids other than 2
+    /// and 7 leave both black.
     /// </summary>
     void SetLabelInfo(UILabel u, int id)
     {
@@ -287,12 +287,12 @@ public class WelfareViewHandle : MonoBehaviour
         switch (id)
         {
             case 2:
-                olcolor = new Color(238f, 188f, 227f) / 255;
-                newcolor = new Color(66f, 9f, 73f) / 255;
+                olcolor = new Color(238f, 188f, 227f, 255f) / 255;
+                newcolor = new Color(66f, 9f, 73f, 255f) / 255;
                 break;
             case 7:
-                olcolor = new Color(158f, 98f, 19f) / 255;
-                newcolor = new Color(255f, 249f, 141f) / 255;
+                olcolor = new Color(158f, 98f, 19f, 255f) / 255;
+                newcolor = new Color(255f, 249f, 141f, 255f) / 255;
                 break;
             default: break;
         }

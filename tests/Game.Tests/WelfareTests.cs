@@ -135,6 +135,9 @@ public class WelfareTests {
             Assert.Equal(2, GameRun.Payload(Assert.Single(run.Got(28, 2))).ReadShort());
             Assert.Equal("老高", Label("choose/Name"));
             Assert.Equal("role2003_1", Sprite("choose/role"));
+            // the name's fill and outline are opaque
+            UILabel name = GameRun.Anchor.Find("WelfarePanel/bg/choose/Name").GetComponent<UILabel>();
+            Assert.Equal(new[] { 1f, 1f }, new[] { name.color.a, name.effectColor.a });
             run.Until(() => !run.Do("show").Contains("WelfarePanel"));
         }
     }
