@@ -51,7 +51,7 @@ public class CompanyViewHanle : MonoBehaviour
 		if (m_companyPanel == null) {
 			yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().DownLoadBundle (string.Empty, "CompanyPanel", Resource_Type.Resource_Windows));
 			yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().DownLoadBundle (string.Empty, "GameItem", Resource_Type.Resource_Windows));
-			GradeObj = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject ("GameItem", null, Resource_Type.Resource_Windows);
+			GradeObj = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().BundleObj ("GameItem", Resource_Type.Resource_Windows);
 		}
 		m_companyPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject ("CompanyPanel", MainScripts.GetAnchor.transform, Resource_Type.Resource_Windows);
 		m_dataList = m_companyPanel.transform.Find ("Record/ItemListPanel").gameObject;

@@ -51,6 +51,11 @@ public class DayRankHandle : MonoBehaviour {
         }
         GameObject rankItem = Resources.Load("Windows/DayRank/dayRankItem") as GameObject;
         Transform rankList = m_dayRank.transform.FindChild("rankList");
+        // 先清掉上一次回复的行
+        foreach (Transform oldItem in rankList)
+        {
+            Destroy(oldItem.gameObject);
+        }
         int count = m_pPlayerRankDay_Read.playerRankDayList.Count;
         int m_myselfRank = -1;
         int m_myselfPlayId = MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo.nRoleId;
@@ -59,8 +64,8 @@ public class DayRankHandle : MonoBehaviour {
         {
             Rank_Data.PlayerRankDayTemplate playerRankDayTemplate = m_pPlayerRankDay_Read.playerRankDayList[i];
             GameObject obj = Instantiate(rankItem) as GameObject;
-            // Each row goes 62 units below the one before it. Rows are added to whatever is
-            // already in rankList, and nothing clears old rows first.
+            // Each row goes 62 units below the one before it. The rows of an earlier reply were
+            // destroyed above.
             obj.transform.parent = rankList;
             obj.transform.localPosition = new Vector3(0, i * -62, 0);
             obj.transform.localScale = Vector3.one;

@@ -64,7 +64,7 @@ public class FramesAnimationHandle : MonoBehaviour
 		waitTime = time / MaxFrame;
 		sprite = GetComponent<UISprite> ();
 		if (sprite != null) {
-			// Stop clears this flag, which ends the sprite loop after the current wait.
+			// Stop clears this flag and ends the running loop, so a new call starts a single loop.
 			isPlay = true;
 			StartCoroutine (PlayAnimationSprite());
 		}
@@ -103,7 +103,7 @@ public class FramesAnimationHandle : MonoBehaviour
 		if (nowFrame > MaxFrame) {
 			nowFrame = 1;
 		}
-		// This loop ignores isPlay, so Stop does not halt texture playback.
+		// This loop ignores isPlay; Stop halts it by ending the component's coroutines.
 		if (texture != null) {
 			StartCoroutine(PlayAnimation());
 		}
@@ -112,5 +112,6 @@ public class FramesAnimationHandle : MonoBehaviour
 	public void Stop()
 	{
 		isPlay = false;
+		StopAllCoroutines ();
 	}
 }

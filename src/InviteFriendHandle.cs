@@ -341,8 +341,7 @@ public class InviteFriendHandle : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Accepts only a non-empty string of digits. Convert.ToInt32 can still throw on a number too
-	/// big for an int.
+	/// Accepts only a non-empty string of digits that fits in an int.
 	/// </summary>
 	void GetReward(){
 		string cd =  m_getRewardsPanel.transform.FindChild("Input/Label").gameObject.GetComponent<UILabel>().text;
@@ -360,7 +359,8 @@ public class InviteFriendHandle : MonoBehaviour {
 			isNumber = false;
 		}
 	
-		if(!isNumber){
+		int inputCD;
+		if(!isNumber || !int.TryParse(cd, out inputCD)){
 			MainScripts.GetAnchor.GetComponent<NewsHandle>().
 			ShowPrompt ("邀请码输入有误",
 			            "邀请码输入有误"
@@ -368,7 +368,6 @@ public class InviteFriendHandle : MonoBehaviour {
 			return;
 		}
 
-		int inputCD = Convert.ToInt32( m_getRewardsPanel.transform.FindChild("Input/Label").gameObject.GetComponent<UILabel>().text );
 		ClientSocketData.friend_Data.inputInvite_Write.
 		Send(24,9,inputCD,ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 	}

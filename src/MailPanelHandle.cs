@@ -27,6 +27,8 @@ public class MailPanelHandle : MonoBehaviour
 
 	private List<Mail_Data.MailList_Read.RecourceItem> recourceList;
 
+	private bool isLoadingPanel;	// 面板资源下载中
+
 	// Use this for initialization
 	void Start () 
 	{
@@ -45,15 +47,16 @@ public class MailPanelHandle : MonoBehaviour
 	/// </summary>
 	public void OpenMailHandle () 
 	{
-		// The list request and the panel load only happen while no panel exists, so a second open
-		// call is ignored.
-		if (m_MailPanel == null) 
+		// The list request and the panel load only happen while no panel exists or is downloading,
+		// so a second open call is ignored.
+		if (m_MailPanel == null && !isLoadingPanel) 
 		{
 			// In the editor the panel is loaded directly. Otherwise its asset bundle is downloaded
 			// first, and initViewData runs only after the instance exists.
 			if (MainScripts.isEditor) {
 				MailPanel_editor ();
 			} else {
+				isLoadingPanel = true;
 				StartCoroutine (MailPanel_Ie ());
 			}
 			// 列表在 socket 线程读入, 先画完旧列表再请求
@@ -72,6 +75,7 @@ public class MailPanelHandle : MonoBehaviour
 	{
 		yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle (string.Empty, "MailPanel", Resource_Type.Resource_Windows));
 		m_MailPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject ("MailPanel", MainScripts.GetAnchor.transform.FindChild ("IntelligencePanel"),Resource_Type.Resource_Windows, true);
+		isLoadingPanel = false;
 
 		initViewData ();
 	}
@@ -491,9 +495,9 @@ public class MailPanelHandle : MonoBehaviour
 			Debug.LogError ("删除列表都没初始化。。。。");
 		}
 
-		// The list object itself is handed to the writer, not a copy. deleteMailReturn later
-		// removes these same ids, so the selection must not change while the delete is pending.
-		ClientSocketData.mail_Data.mailDelete_Write.delList = selectMailList;
+		// The writer gets a copy, so deleteMailReturn removes the ids sent even if the selection
+		// changes while the delete is pending.
+		ClientSocketData.mail_Data.mailDelete_Write.delList = new List<int> (selectMailList);
 
 		ClientSocketData.mail_Data.mailDelete_Write.Send ((short)ClientSocketData.MainType.MAIL,
 		                                                  (short)ClientSocketData.SubType.MAIL.MAIL_DELETE,
@@ -511,9 +515,9 @@ public class MailPanelHandle : MonoBehaviour
 			//删除本地，并刷新邮件列表
 			if (ClientSocketData.mail_Data.mailDelete_Read.result == 0)
 			{
-				// Ids are removed only when the server returns result 0. If the delete fails, the
-				// selection stays as it is.
-				foreach (int i in selectMailList)
+				// The ids sent are removed only when the server returns result 0. If the delete
+				// fails, the selection stays as it is.
+				foreach (int i in ClientSocketData.mail_Data.mailDelete_Write.delList)
 				{
 					if (mailDic.ContainsKey (i)){
 						mailDic.Remove (i);
@@ -598,6 +602,11 @@ public class MailPanelHandle : MonoBehaviour
 				}
 			} 
 		} 
+		else
+		{
+			// 领取失败: 按钮恢复可领取
+			refreshMailContent ();
+		}
 	}
 	
 	/// <summary>

@@ -615,9 +615,8 @@ public class PvpMakeGamePane : MonoBehaviour
                     copyModel = myPlayerList[i];
                     copyModel.SetActive(true);
                     copyModel.transform.Find("player/role").GetComponent<Role>().Play("act1004", WrapMode.Loop);
-                    // Opponent slots start at index MAX_PLAYER_NUM in the 8-entry table, so with
-                    // four staff per side my i uses slots 0 to 3 and theirs use 4 to 7. More than
-                    // four opponents would run past the table.
+                    // My four staff use slots 0 to 3 of the 8-entry table; the opponents go to the
+                    // slots initOnePlayerModel gave them for their own count.
                     Vector3 playerPos = PVP_PLAYER_POS_4_ARR[i];
                     StartCoroutine(showDoubleImageEffect(copyModel, new Vector3(-665f, playerPos.y, 0), playerPos));        
                     yield return new WaitForSeconds(0.2f);
@@ -640,7 +639,7 @@ public class PvpMakeGamePane : MonoBehaviour
                     copyModel = pvpPlayerList[i];
                     copyModel.SetActive(true);
                     copyModel.transform.Find("player/role").GetComponent<Role>().Play("act1004", WrapMode.Loop);
-                    Vector3 playerPos = PVP_PLAYER_POS_4_ARR[MAX_PLAYER_NUM + i];
+                    Vector3 playerPos = copyModel.transform.GetComponent<TweenPosition>().to;
                     StartCoroutine(showDoubleImageEffect(copyModel, new Vector3(665f, playerPos.y, 0), playerPos));
                     yield return new WaitForSeconds(0.2f);
                 }

@@ -286,11 +286,11 @@ public class PvpResultSellGamePanel : MonoBehaviour
     private IEnumerator LoadGoodItemEff()
     {
         // The panel can be destroyed while the bundle downloads, which is why it is checked before
-        // anything is loaded.
+        // anything is loaded and again after the download.
         if (m_PvpResultSellGamePanel != null)
         {
             yield return StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle("Effect/Object/", "effect1084_1", Resource_Type.Resource_Effect));
-            for (int i = 0; i < goodNum; i++)
+            for (int i = 0; i < goodNum && m_PvpResultSellGamePanel != null; i++)
             {
                 m_PvpResultSellGamePanel.transform.FindChild("ResultReward/info/items/item" + i).gameObject.SetActive(true);
                 m_goodItemEff = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("effect1084_1", m_PvpResultSellGamePanel.transform.FindChild("ResultReward/info/items/item" + i), Resource_Type.Resource_Effect, true);

@@ -146,7 +146,7 @@ public class SalesGameButtomHandle : MonoBehaviour {
 		curSaleIdx = 0;
 		int curSale = 0;
 		int totalSale = 0;
-		maxSaleNum = 0;
+		maxSaleNum = 1;
 
 		//首先算出总和
 		for(int i = 0; i < 10; i++)
@@ -264,7 +264,7 @@ public class SalesGameButtomHandle : MonoBehaviour {
 			if(saleColumnHeightList.Count > curSaleIdx) 
 			{
 				// Columns scale against the largest province, so the best one is 88 units tall.
-				// maxSaleNum of zero would divide by zero here.
+				// maxSaleNum starts at 1, so a game with no sales gets flat columns.
 				saleColumnHeightList[curSaleIdx] = (int)(COLUMN_HEIGHT * saleList[curSaleIdx] / maxSaleNum);
 			}
 			else

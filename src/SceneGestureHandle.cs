@@ -137,12 +137,18 @@ public class SceneGestureHandle : MonoBehaviour
         // Only the first two touches are read, however many fingers are down.
         if (Input.touchCount > 1)//多指检测
         {
-            if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)//双指滑动
+            // A finger that just touched down starts a new pinch from the current spread.
+            if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
+            {
+                oldPosition1 = Input.GetTouch(0).position;
+                oldPosition2 = Input.GetTouch(1).position;
+            }
+            else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)//双指滑动
             { 
                 Vector2 tempPosition1 = Input.GetTouch(0).position;
                 Vector2 tempPosition2 = Input.GetTouch(1).position;
-                // The stored positions are zero on the first frame of a pinch, so the first
-                // comparison is measured against the origin.
+                // The stored positions are those of the pinch's first frame or its last moving
+                // frame, so each comparison is measured against this pinch's own spread.
                 if (isEnlarge(oldPosition1, oldPosition2, tempPosition1, tempPosition2))
                 {
                     if (distance > MIN_SIZE)

@@ -822,10 +822,13 @@ public class WelfareViewHandle : MonoBehaviour
         siginTypeItem.level++;
 
         yield return StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle("Effect/Object/", "effect1095", Resource_Type.Resource_Effect));
+        // 面板已关: 不再画, 重开时向服务器取最新转盘
+        if (m_welfarePanel == null) yield break;
         Transform upEffectTran = m_welfarePanel.transform.FindChild("bg/Welfare2/dial/item" + markTemplate.m_grid + "/upEffect");
         GameObject effect1095 = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("effect1095", upEffectTran, Resource_Type.Resource_Effect, true);
         effect1095.GetComponent<EffectHandle>().Auto_Destroy = true;
         yield return new WaitForSeconds(1.6f);//翻完牌膨胀
+        if (m_welfarePanel == null) yield break;
 
         UpdateDialRewInfo();
         GetRewHandle(markTemplate.m_grid);
@@ -1209,6 +1212,11 @@ public class WelfareViewHandle : MonoBehaviour
             }
             ClientSocketData.welfare_Data.getSiginInPanel_Read.lotteryTime--;
             UpdateTurnTime();
+        }
+        else if (m_welfarePanel != null)
+        {
+            //抽奖失败, 解锁按钮
+            SetLotteryButtonActive(true);
         }
     }
     #endregion

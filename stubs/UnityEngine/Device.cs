@@ -87,7 +87,7 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum TouchPhase { Moved = 1 }
+    public enum TouchPhase { Began = 0, Moved = 1 }
 
     public enum KeyCode { Escape = 27, Q = 113 }
 

@@ -40,6 +40,13 @@ namespace UnityEngine
                 if (c.owner == this && c.methodName == methodName) c.done = true;
         }
 
+        // Stops every coroutine running on this script.
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in EngineLoop.coroutines)
+                if (c.owner == this) c.done = true;
+        }
+
         public void Invoke(string methodName, float time)
         {
             EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, methodName = methodName, at = Time.now + time });
