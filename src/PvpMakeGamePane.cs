@@ -611,9 +611,9 @@ public class PvpMakeGamePane : MonoBehaviour
                     copyModel = myPlayerList[i];
                     copyModel.SetActive(true);
                     copyModel.transform.Find("player/role").GetComponent<Role>().Play("act1004", WrapMode.Loop);
-                    // My four staff use slots 0 to 3 of the 8-entry table; the opponents go to the
-                    // slots initOnePlayerModel gave them for their own count.
-                    Vector3 playerPos = PVP_PLAYER_POS_4_ARR[i];
+                    // Each side's ghosts go to the slot initOnePlayerModel gave the model for its
+                    // side's count.
+                    Vector3 playerPos = copyModel.transform.GetComponent<TweenPosition>().to;
                     StartCoroutine(showDoubleImageEffect(copyModel, new Vector3(-665f, playerPos.y, 0), playerPos));        
                     yield return new WaitForSeconds(0.2f);
                 }
