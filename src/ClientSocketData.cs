@@ -153,7 +153,8 @@ public class ClientSocketData:MonoBehaviour {
     public static bool CanSendMessage(Treaty treaty) {
         // Each MainCmd/Cmd pair may have at most one request waiting for a reply. The first call
         // records the pair and returns true, and any repeat returns false until ClearState removes
-        // it or StartGameSocket clears the list. stateList is created only in StartLinkServer, so this must not run before Start.
+        // it or StartGameSocket clears the list. stateList is created only in StartLinkServer, so
+        // this must not run before Start.
         if(!stateList.Contains(treaty)) {
             stateList.Add(treaty);
             return true;
