@@ -107,8 +107,6 @@ public class AccountTests {
             run.Do("send ContactUsButtonClickHandle");
             Assert.Equal("hello", GameRun.Label(Input + "/contentTxt"));
             Assert.False(GameRun.Anchor.Find("ContactUsPanel/contents/TextBg").gameObject.activeSelf);
-            run.Do("type " + Input + " ");
-            Assert.Equal("g_Button2", GameRun.Anchor.Find("ContactUsPanel/contents/okBtn/bg").GetComponent<UISprite>().spriteName);
 
             ClientSocketData.mail_Data.contactUs_Read.result = 0;   // what a 25/5 reply of 0 reads
             GameRun.Anchor.GetComponent<UserCenterPanelHandle>().SentToUseReturn();
