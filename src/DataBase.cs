@@ -226,15 +226,15 @@ public class DataBase : MonoBehaviour {
         if (staffLvAsset != null)
         {
             _staffLvUp = CsvImporter.Parser<BaseStaffLvTemplate>(staffLvAsset.bytes);
-            foreach (var staffInfo in _staffLvUp)
+            foreach (var staffLvInfo in _staffLvUp)
             {
-                if (!staffLvUp.ContainsKey(staffInfo.m_Id))
+                if (!staffLvUp.ContainsKey(staffLvInfo.m_Id))
                 {
-                    staffLvUp.Add(staffInfo.m_Id, staffInfo);
+                    staffLvUp.Add(staffLvInfo.m_Id, staffLvInfo);
                 }
                 else
                 {
-                    Debug.LogError("error:" + staffInfo.m_Id);
+                    Debug.LogError("error:" + staffLvInfo.m_Id);
                 }
             }
         }
@@ -246,10 +246,10 @@ public class DataBase : MonoBehaviour {
             Debug.LogError("staffAsset为空");
         }
         Debug.Log(typeexpandName);
-        TextAsset typeexpandNameAsset = (TextAsset)Resources.Load("TxtObjects/" + typeexpandName, typeof(TextAsset));
-        if (typeexpandNameAsset != null)
+        TextAsset typeexpandAsset = (TextAsset)Resources.Load("TxtObjects/" + typeexpandName, typeof(TextAsset));
+        if (typeexpandAsset != null)
         {
-            _typeexpand = CsvImporter.Parser<BaseTypeexpandTemplate>(typeexpandNameAsset.bytes);
+            _typeexpand = CsvImporter.Parser<BaseTypeexpandTemplate>(typeexpandAsset.bytes);
             foreach (var typeexpandInfo in _typeexpand)
             {
                 if (!typeexpand.ContainsKey(typeexpandInfo.m_Id))
@@ -271,13 +271,13 @@ public class DataBase : MonoBehaviour {
         TextAsset typeemphasisAsset = (TextAsset)Resources.Load("TxtObjects/" + typeemphasisName, typeof(TextAsset));
         if (typeemphasisAsset != null)
         {
-            BaseTypeemphasisTemplate[] _typeemphasisList = CsvImporter.Parser<BaseTypeemphasisTemplate>(typeemphasisAsset.bytes);
+            BaseTypeemphasisTemplate[] typeemphasisRows = CsvImporter.Parser<BaseTypeemphasisTemplate>(typeemphasisAsset.bytes);
             // The list is only created when it is null. Unity may already have deserialized it
             // from the scene, and in that case the loaded rows are appended after any entries it
             // held.
             if (typeemphasisList == null)
                 typeemphasisList = new List<BaseTypeemphasisTemplate>();
-            foreach (var typeemphasisInfo in _typeemphasisList)
+            foreach (var typeemphasisInfo in typeemphasisRows)
             {
                 if (!typeemphasis.ContainsKey(typeemphasisInfo.m_Id))
                 {
@@ -299,12 +299,12 @@ public class DataBase : MonoBehaviour {
         TextAsset commentAsset = (TextAsset)Resources.Load("TxtObjects/" + commentName, typeof(TextAsset));
         if (commentAsset != null)
         {
-            BaseCommentTemplate[] _commentsList = CsvImporter.Parser<BaseCommentTemplate>(commentAsset.bytes);
+            BaseCommentTemplate[] commentRows = CsvImporter.Parser<BaseCommentTemplate>(commentAsset.bytes);
             // Same rule as typeemphasisList: created only when null, so any entries serialized in
             // the scene stay at the front of the list.
             if (commentsList == null)
                 commentsList = new List<BaseCommentTemplate>();
-            foreach (var commentsInfo in _commentsList)
+            foreach (var commentsInfo in commentRows)
             {
                 if (!comments.ContainsKey(commentsInfo.m_Id))
                 {
@@ -835,8 +835,8 @@ public class DataBase : MonoBehaviour {
             if (mailList == null)
                 mailList = new List<BaseMailTemplate>();
             mailList.Clear();
-            BaseMailTemplate[] _mailList = CsvImporter.Parser<BaseMailTemplate>(mailAsset.bytes);
-            foreach (var mailInfo in _mailList)
+            BaseMailTemplate[] mailRows = CsvImporter.Parser<BaseMailTemplate>(mailAsset.bytes);
+            foreach (var mailInfo in mailRows)
             {
                 if (!mail.ContainsKey(mailInfo.m_Id))
                 {
@@ -914,15 +914,15 @@ public class DataBase : MonoBehaviour {
         if (pvpAwardAsset != null)
         {
             _pvpAward = CsvImporter.Parser<BasePvpAwardTemplate>(pvpAwardAsset.bytes);
-            foreach (var pvpAwards in _pvpAward)
+            foreach (var pvpAwardInfo in _pvpAward)
             {
-                if (!pvpAward.ContainsKey(pvpAwards.m_Id))
+                if (!pvpAward.ContainsKey(pvpAwardInfo.m_Id))
                 {
-                    pvpAward.Add(pvpAwards.m_Id, pvpAwards);
+                    pvpAward.Add(pvpAwardInfo.m_Id, pvpAwardInfo);
                 }
                 else
                 {
-                    Debug.LogError("error:" + pvpAwards.m_Id);
+                    Debug.LogError("error:" + pvpAwardInfo.m_Id);
                 }
             }
         }
