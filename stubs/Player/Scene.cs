@@ -123,10 +123,10 @@ public static class Scene {
         return sb.ToString();
     }
 
-    static void Print(Transform t, int depth, StringBuilder sb, bool turned) {
+    static void Print(Transform t, int depth, StringBuilder sb, bool withRotations) {
         if (!t.gameObject.activeSelf) return;
         sb.Append(' ', depth * 2).Append(t.name);
-        if (turned) sb.Append(" [rotation ").Append(t.localEulerAngles).Append(']');
+        if (withRotations) sb.Append(" [rotation ").Append(t.localEulerAngles).Append(']');
         foreach (Component c in t.gameObject.GetComponents<Component>()) {
             if (c is UILabel) sb.Append(" [label \"").Append(((UILabel)c).text).Append("\"]");
             else if (c is UISprite) sb.Append(" [sprite ").Append(((UISprite)c).spriteName).Append(']');
@@ -134,6 +134,6 @@ public static class Scene {
             else if (c is Camera) sb.Append(" [camera far ").Append(((Camera)c).farClipPlane).Append(']');
         }
         sb.Append('\n');
-        foreach (Transform child in t) Print(child, depth + 1, sb, turned);
+        foreach (Transform child in t) Print(child, depth + 1, sb, withRotations);
     }
 }
