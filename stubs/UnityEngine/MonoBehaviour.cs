@@ -184,9 +184,9 @@ namespace UnityEngine
             GUI.BeginFrame();
             Each("OnGUI");
             GUI.EndFrame();
-            List<KeyValuePair<Object, double>> now = destroys.FindAll(d => d.Value <= Time.now);
+            List<KeyValuePair<Object, double>> dueDestroys = destroys.FindAll(d => d.Value <= Time.now);
             destroys.RemoveAll(d => d.Value <= Time.now);
-            foreach (KeyValuePair<Object, double> d in now) DestroyNow(d.Key);
+            foreach (KeyValuePair<Object, double> d in dueDestroys) DestroyNow(d.Key);
         }
 
         // Sends OnApplicationQuit to every script in the scene, as the engine does when the app ends.
