@@ -53,19 +53,19 @@ namespace UnityEngine
             if (File.Exists(file + ".prefab"))
             {
                 g.prefabComponents = new List<Type>();
-                bool parts = false;
+                bool namesChildren = false;
                 foreach (string line in File.ReadAllLines(file + ".prefab"))
                 {
                     string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     if (w.Length == 1) g.prefabComponents.Add(FindType(w[0]));
                     if (w.Length < 2) continue;
                     // CHILD TYPE [FIELD=VALUE...]: a child's component as the prefab held it
-                    parts = true;
+                    namesChildren = true;
                     Component c = g.transform.Find(w[0]).gameObject.AddWithoutAwake(FindType(w[1]));
                     for (int i = 2; i < w.Length; i++) SetField(c, w[i]);
                 }
                 // a prefab that names children is a view: what it doesn't list is made on first lookup
-                g.placeholder = parts;
+                g.placeholder = namesChildren;
             }
             prefabs[path] = g;
             return g;
