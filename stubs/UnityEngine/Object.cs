@@ -263,7 +263,7 @@ namespace UnityEngine
             if (original.prefabComponents != null)
                 foreach (Type t in original.prefabComponents) root.AddWithoutAwake(t);
             EngineLoop.AwakeTree(root);
-            return wanted == null ? (Object)root : map[wanted];
+            return wanted == null ? root : map[wanted];
         }
 
         static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
