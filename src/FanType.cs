@@ -304,10 +304,10 @@ public class FanType : MonoBehaviour
 	public void MoveAuto(){
 		// The next slot comes from UIBattleHandle on the anchor, based on pos.
 		int nextPos = MainScripts.GetAnchor.GetComponent<UIBattleHandle>().PosToIndex(pos);
-		Vector3 nexpPosV3 = UIBattleHandle.FunsPosToPos(nextPos);
+		Vector3 nextPosV3 = UIBattleHandle.FunsPosToPos(nextPos);
 		// Travel time scales with distance at 0.05 s per unit, so 200 units take 10 s.
-		float moveTime = Vector2.Distance(nexpPosV3, transform.localPosition)*0.05f;
-		Move(nexpPosV3, moveTime);
+		float moveTime = Vector2.Distance(nextPosV3, transform.localPosition)*0.05f;
+		Move(nextPosV3, moveTime);
 	}
 	public void SetFanActType(FanActType actType){
 		this.actType = actType;

@@ -222,7 +222,7 @@ public class PopularizeSelectHandle : MonoBehaviour
 		// and last characters are dropped. For example, "[3，5，5]" gives weights 3, 5 and 5 for
 		// types 1, 2 and 3. int.Parse throws on any non-numeric entry.
 		string tempStr = template.m_popularize.Substring (1, template.m_popularize.Length-2);
-	    string[] playerName = tempStr.Split(new char[] { '，' });
+	    string[] weights = tempStr.Split(new char[] { '，' });
 		if (representList == null) {
 			representList = new List<RepresentSortItem> ();
 		}
@@ -232,9 +232,9 @@ public class PopularizeSelectHandle : MonoBehaviour
 		representList.Clear ();
 		okList.Clear ();
 		RepresentSortItem item = null;
-		for (int i = 0; i < playerName.Length; i++) {
+		for (int i = 0; i < weights.Length; i++) {
 			item = new RepresentSortItem (){
-				num = int.Parse( playerName[i]),
+				num = int.Parse( weights[i]),
 				type = i+1
 			};
 			representList.Add(item);

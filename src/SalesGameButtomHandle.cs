@@ -145,7 +145,7 @@ public class SalesGameButtomHandle : MonoBehaviour {
 		int tempMoney = 0;
 		curSaleIdx = 0;
 		int curSale = 0;
-		int totalSale = 0;
+		int totalMoney = 0;
 		maxSaleNum = 1;
 
 		//首先算出总和
@@ -166,7 +166,7 @@ public class SalesGameButtomHandle : MonoBehaviour {
 			saleList.Add(tempSale);
 			saleMoneyList.Add(tempMoney);
 			curSale += tempSale;
-			totalSale += tempMoney;
+			totalMoney += tempMoney;
 			totalSaleList.Add(curSale);
 			
 			if(tempSale > maxSaleNum)
@@ -177,7 +177,7 @@ public class SalesGameButtomHandle : MonoBehaviour {
 
 		//最后一个省，为总和销售减去前面9个省份的效果（主要为了修改因为取整公式造成的－－因为最后一个省的数据可能是最大的）
 		saleList.Add(saleNum - curSale);
-		saleMoneyList.Add(saleMoney - totalSale);
+		saleMoneyList.Add(saleMoney - totalMoney);
 		totalSaleList.Add(saleNum);
 
 		if(saleNum - curSale > maxSaleNum)

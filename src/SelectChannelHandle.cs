@@ -105,9 +105,9 @@ public class SelectChannelHandle : MonoBehaviour {
 			m_ChannelUIList.transform.FindChild("ChannelItem5").localPosition = new Vector3(-460f, 0, 0);
 			for (int i = 3; i >= 0; i--)
 			{
-				Transform boss = m_ChannelUIList.transform.FindChild("ChannelItem" + i);
-				TweenPosition.Begin(boss.gameObject, MoveTime, new Vector3((i - 1) * 230, 0, 0));
-				boss.name = "ChannelItem" + (i + 1);
+				Transform item = m_ChannelUIList.transform.FindChild("ChannelItem" + i);
+				TweenPosition.Begin(item.gameObject, MoveTime, new Vector3((i - 1) * 230, 0, 0));
+				item.name = "ChannelItem" + (i + 1);
 			}
 			
 			m_ChannelUIList.transform.FindChild("ChannelItem5").name = "ChannelItem0";
@@ -130,9 +130,9 @@ public class SelectChannelHandle : MonoBehaviour {
 			m_ChannelUIList.transform.FindChild("ChannelItem5").localPosition = new Vector3(460f, 0, 0);
 			for (int i = 1; i < 5; i++)
 			{
-				Transform boss = m_ChannelUIList.transform.FindChild("ChannelItem" + i);
-				TweenPosition.Begin(boss.gameObject, MoveTime, new Vector3((i - 3) * 230, 0, 0));
-				boss.name = "ChannelItem" + (i - 1);
+				Transform item = m_ChannelUIList.transform.FindChild("ChannelItem" + i);
+				TweenPosition.Begin(item.gameObject, MoveTime, new Vector3((i - 3) * 230, 0, 0));
+				item.name = "ChannelItem" + (i - 1);
 			}
 			m_ChannelUIList.transform.FindChild("ChannelItem5").name = "ChannelItem4";
 			// The recycled right buffer shows the channel one after the new centre, in 0-based
@@ -363,10 +363,10 @@ public class SelectChannelHandle : MonoBehaviour {
 		// Ids of 0 or below mean nothing has been selected yet; the panel still closes.
 		if(curSlectItemId > 0)
 		{
-			BaseChanelTemplate bChannetTempTemp = MainScripts.GetDataBase.channel[curSlectItemId];
-			if(bChannetTempTemp != null)
+			BaseChanelTemplate channelTemplate = MainScripts.GetDataBase.channel[curSlectItemId];
+			if(channelTemplate != null)
 			{
-				ClientSocketData.createGameData.newGameDataManager.curChanel = bChannetTempTemp;
+				ClientSocketData.createGameData.newGameDataManager.curChanel = channelTemplate;
 				ClientSocketData.createGameData.slectChannel_Write.channel = curSlectItemId;
 				ClientSocketData.createGameData.slectChannel_Write.Send(14, 2, 
 				                                                        ClientSocketData.clientTcp_Game.clientTcp.writeCache);
