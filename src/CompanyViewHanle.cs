@@ -24,7 +24,7 @@ public class CompanyViewHanle : MonoBehaviour
 	
 	public void OpenCompanyViewHandle (int index = -1)
 	{
-		if (MainScripts.isEditor != false) {
+		if (MainScripts.isEditor) {
 			Debug.LogError ("isEditor");
 			if (m_companyPanel == null) {
 				LoadingResourceType.GetResourceLoad (out m_companyPanel, "Windows/CompanyView/CompanyPanel", MainScripts.GetAnchor.transform, true);
@@ -42,11 +42,11 @@ public class CompanyViewHanle : MonoBehaviour
 			ChooseCompany ();
 			status = index;
 		} else {
-			StartCoroutine (loadWindows2 (index));
+			StartCoroutine (loadCompanyPanel (index));
 		}
 	}
 	
-	IEnumerator loadWindows2 (int temp)
+	IEnumerator loadCompanyPanel (int index)
 	{
 		if (m_companyPanel == null) {
 			yield return StartCoroutine (MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().DownLoadBundle (string.Empty, "CompanyPanel", Resource_Type.Resource_Windows));
@@ -64,7 +64,7 @@ public class CompanyViewHanle : MonoBehaviour
 		
 		ClientSocketData.companyData.companyAdditionalInfo_Write.send (13, 5, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		ChooseCompany ();
-		status = temp;
+		status = index;
 	}
 	
 	//  更新游戏公司面板的数据  接收响应生效
@@ -81,25 +81,25 @@ public class CompanyViewHanle : MonoBehaviour
 			//公司基金
 			string fundTemp = ToolSet.RegularizationValue (MainScripts.playDataManage.company.companyInfo.companyResource [CompanyResource.CompanyFund]);
 			UILabel fund_txt = Information.FindChild ("fund").gameObject.GetComponent<UILabel> ();
-			fund_txt.text = fundTemp.ToString ();
+			fund_txt.text = fundTemp;
 			//公司经验值
 			UISprite experiencePan = Information.FindChild ("experiencePan/pan").gameObject.GetComponent<UISprite> ();
 			experiencePan.fillAmount = (float)MainScripts.playDataManage.company.companyInfo.m_CompanyExp / (float)MainScripts.GetDataBase.lvup [level].m_exp;
 			//游戏数量
-			UILabel data1 = Information.FindChild ("games").gameObject.GetComponent<UILabel> ();
-			data1.text = companyAdditionalInfo.m_gameNum.ToString ();
+			UILabel games_txt = Information.FindChild ("games").gameObject.GetComponent<UILabel> ();
+			games_txt.text = companyAdditionalInfo.m_gameNum.ToString ();
 			//游戏种类
-			UILabel data2 = Information.FindChild ("kind").gameObject.GetComponent<UILabel> ();
-			data2.text = companyAdditionalInfo.m_typeNum.ToString ();
+			UILabel kind_txt = Information.FindChild ("kind").gameObject.GetComponent<UILabel> ();
+			kind_txt.text = companyAdditionalInfo.m_typeNum.ToString ();
 			//流行主题
-			UILabel data3 = Information.FindChild ("theme").gameObject.GetComponent<UILabel> ();
-			data3.text = companyAdditionalInfo.m_themeNum.ToString ();
+			UILabel theme_txt = Information.FindChild ("theme").gameObject.GetComponent<UILabel> ();
+			theme_txt.text = companyAdditionalInfo.m_themeNum.ToString ();
 			//技术点数
-			UILabel data4 = Information.FindChild ("rewards").gameObject.GetComponent<UILabel> ();
-			data4.text = companyAdditionalInfo.m_rewardsNum.ToString ();
+			UILabel rewards_txt = Information.FindChild ("rewards").gameObject.GetComponent<UILabel> ();
+			rewards_txt.text = companyAdditionalInfo.m_rewardsNum.ToString ();
 			//发行渠道
-			UILabel data5 = Information.FindChild ("channel").gameObject.GetComponent<UILabel> ();
-			data5.text = companyAdditionalInfo.m_ChannelNum.ToString ();
+			UILabel channel_txt = Information.FindChild ("channel").gameObject.GetComponent<UILabel> ();
+			channel_txt.text = companyAdditionalInfo.m_ChannelNum.ToString ();
 			//经验增长
 			UILabel experience_txt = Information.FindChild ("experiencePan/numLabel").gameObject.GetComponent<UILabel> ();
 			experience_txt.text = MainScripts.playDataManage.company.companyInfo.m_CompanyExp + "/" + MainScripts.GetDataBase.lvup [level].m_exp;
@@ -126,13 +126,13 @@ public class CompanyViewHanle : MonoBehaviour
 		GameObject gradeObject = null;
 		int i = 0;
 		for (; i<GameList.gameList.Length; i++) {            //  填充公司游戏数据.
-			if (MainScripts.isEditor != false) {
+			if (MainScripts.isEditor) {
 				gradeObject = Object.Instantiate (GradeObj) as GameObject;
 				gradeObject.transform.parent = m_dataList.transform;
 			} else {
 				gradeObject = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle> ().InstanceObject ("GameItem", m_dataList.transform, Resource_Type.Resource_Windows);
 			}
-			gradeObject.transform.localPosition = new Vector3 (16, (float)(i * -64 - 190), 0);
+			gradeObject.transform.localPosition = new Vector3 (16, i * -64 - 190, 0);
 			gradeObject.transform.name = "ResearchLabelItem" + i.ToString ();
 			
 			UILabel rank = gradeObject.transform.FindChild ("rank").gameObject.GetComponent<UILabel> ();
