@@ -214,8 +214,8 @@ public class InviteFriendHandle : MonoBehaviour {
 
 		// The reward table is read at j + 1, so chest 0 uses invitation[1]. Entry 6 is the
 		// code-entry reward, as UpdateInviteFriendView shows.
-		int diamond =  MainScripts.GetDataBase.invitation[j+1].m_diamond;;
-		int money =  MainScripts.GetDataBase.invitation[j+1].m_money;;
+		int diamond =  MainScripts.GetDataBase.invitation[j+1].m_diamond;
+		int money =  MainScripts.GetDataBase.invitation[j+1].m_money;
 
 		m_inviteFriendPanel.transform.FindChild ("RewardsInfo/Rewards1/num").gameObject.GetComponent<UILabel> ().text = "X" + ToolSet.RegularizationValue( diamond);
 		m_inviteFriendPanel.transform.FindChild ("RewardsInfo/Rewards2/num").gameObject.GetComponent<UILabel> ().text = "X" + ToolSet.RegularizationValue( money);
@@ -283,9 +283,9 @@ public class InviteFriendHandle : MonoBehaviour {
 			// A reply id of zero or less is skipped, so analytics only counts rewards with a valid
 			// table entry.
 			if(ClientSocketData.friend_Data.getReward_Read.id > 0 &&
-			   MainScripts.GetDataBase.invitation[(int)ClientSocketData.friend_Data.getReward_Read.id] != null){
-				int diamond =  MainScripts.GetDataBase.invitation[(int)ClientSocketData.friend_Data.getReward_Read.id].m_diamond;;
-				int money =  MainScripts.GetDataBase.invitation[(int)ClientSocketData.friend_Data.getReward_Read.id].m_money;;
+			   MainScripts.GetDataBase.invitation[ClientSocketData.friend_Data.getReward_Read.id] != null){
+				int diamond =  MainScripts.GetDataBase.invitation[ClientSocketData.friend_Data.getReward_Read.id].m_diamond;
+				int money =  MainScripts.GetDataBase.invitation[ClientSocketData.friend_Data.getReward_Read.id].m_money;
 				if(diamond > 0){
 					Umeng.GA.Bonus(diamond,Umeng.GA.BonusSource.Source6);
 				}
