@@ -42,7 +42,7 @@ public class FriendViewHandle : MonoBehaviour {
 			EventDelegate.Add(scale.onFinished,LoadWindowsOnfinished);
 		}
 		else{
-			StartCoroutine ( LoadDecisionView(index) );
+			StartCoroutine ( LoadFriendView(index) );
 		}
 	}
 
@@ -50,7 +50,7 @@ public class FriendViewHandle : MonoBehaviour {
 	/// Non-editor path. The bundle must finish downloading before InstanceObject can build the
 	/// panel, so the yield comes first.
 	/// </summary>
-	IEnumerator LoadDecisionView(int temp){
+	IEnumerator LoadFriendView(int index){
 		MainScripts.GetAnchor.transform.FindChild("MainPane/maskBg").gameObject.SetActive(true);
 		yield return StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().
 		                            DownLoadBundle(string.Empty,"FriendPanel",Resource_Type.Resource_Windows));
@@ -65,7 +65,7 @@ public class FriendViewHandle : MonoBehaviour {
 		{
 			scale = m_friendView.AddComponent<TweenScale>();
 		}
-		currentIndex = temp;
+		currentIndex = index;
 		TweenScale.Begin(m_friendView,0.3f,Vector3.one);
 		EventDelegate.Add(scale.onFinished,LoadWindowsOnfinished);
 	}
