@@ -72,7 +72,7 @@ public class DayRankHandle : MonoBehaviour {
             int rank = i + 1;
             // Ranks under 10 get a leading zero, e.g. 7 shows as "07" and 12 as "12".
             string showRank = rank < 10 ? "0" + rank : rank.ToString();
-            obj.transform.FindChild("rank/rank").GetComponent<UILabel>().text = showRank.ToString();
+            obj.transform.FindChild("rank/rank").GetComponent<UILabel>().text = showRank;
             if (rank <= 3)
             {
                 obj.transform.FindChild("rank/topIcon").gameObject.SetActive(true);
@@ -113,7 +113,7 @@ public class DayRankHandle : MonoBehaviour {
                     m_mySale.transform.FindChild("rank/topIcon").GetComponent<UISprite>().spriteName = "7_icon_no." + m_myselfRank;
                 }
                 string showMyRank = m_myselfRank < 10 ? "0" + m_myselfRank : m_myselfRank.ToString();
-                m_mySale.transform.FindChild("rank/rank").GetComponent<UILabel>().text = showMyRank.ToString();
+                m_mySale.transform.FindChild("rank/rank").GetComponent<UILabel>().text = showMyRank;
                 m_mySale.transform.FindChild("rew/rew1/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(MainScripts.GetDataBase.dailyrank[m_myselfRank].m_diamond);
                 m_mySale.transform.FindChild("rew/rew2/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(MainScripts.GetDataBase.dailyrank[m_myselfRank].m_cash);
                 m_mySale.transform.FindChild("companyName/companyName").GetComponent<UILabel>().text = companyName;

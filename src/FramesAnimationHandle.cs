@@ -45,8 +45,7 @@ public class FramesAnimationHandle : MonoBehaviour
 		{
 			// Frame numbers start at 1, so the loaded list index is one less than nowFrame.
 			string frameName = AnimationName + "_" + (i+1);
-			Texture temp = Resources.Load(path+"/"+frameName) as Texture;
-			textureList.Add(temp);
+			textureList.Add(Resources.Load(path+"/"+frameName) as Texture);
 		}
 		
 		

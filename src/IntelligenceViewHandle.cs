@@ -23,7 +23,7 @@ public class IntelligenceViewHandle : MonoBehaviour
 		if (intelligencePanel == null) {
 			return;
 		}
-		int noSeeNum = (int)ClientSocketData.mail_Data.mailList_Read.noSeeNum;
+		int noSeeNum = ClientSocketData.mail_Data.mailList_Read.noSeeNum;
 		Transform noSee = intelligencePanel.FindChild ("ChooseButton/Mail/NoSee");
 		noSee.gameObject.SetActive (noSeeNum > 0);
 		noSee.FindChild ("txt").GetComponent<UILabel> ().text = ToolSet.RegularizationValue (noSeeNum);

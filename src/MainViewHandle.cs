@@ -77,7 +77,7 @@ public class MainViewHandle : MonoBehaviour
         {
             return;
         }
-        int noSeeNum = (int)ClientSocketData.mail_Data.mailList_Read.noSeeNum;
+        int noSeeNum = ClientSocketData.mail_Data.mailList_Read.noSeeNum;
         m_mainPane.transform.FindChild("Right-Btns/newsBtn/NoSee").gameObject.SetActive(noSeeNum > 0);
         m_mainPane.transform.FindChild("Right-Btns/newsBtn/NoSee/txt").GetComponent<UILabel>().text = noSeeNum.ToString();
     }

@@ -43,8 +43,7 @@ public class RoleTalk : MonoBehaviour {
 		}
 		// Zeroed so the bubble is placed on the interface camera's near plane.
 		pos.z=0;
-		Vector3 pos2=UIcamera.ScreenToWorldPoint(pos);
-		talkPanel.transform.position=pos2;
+		talkPanel.transform.position=UIcamera.ScreenToWorldPoint(pos);
 		// Raise the bubble 35 local units above the anchor point.
 		talkPanel.transform.localPosition+=new Vector3(0,35,0);
 		yield return new WaitForSeconds(showTime);
@@ -60,7 +59,7 @@ public class RoleTalk : MonoBehaviour {
 	}
 	public void CleanTalk(){
 		Transform anchorTransform=MainScripts.GetAnchor.transform;
-		foreach(Transform pointTransform in anchorTransform.transform){
+		foreach(Transform pointTransform in anchorTransform){
 			// Matches only children named exactly "talkPanel".
 			if(pointTransform.name.Equals("talkPanel")){
 				Destroy(pointTransform.gameObject);

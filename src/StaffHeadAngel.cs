@@ -38,8 +38,7 @@ public class StaffHeadAngel : MonoBehaviour
         }
 
         Vector3 pos = camera.WorldToScreenPoint(role.position);
-        Vector3 toPos = UIcamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0));
-        transform.position = toPos;
+        transform.position = UIcamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0));
 
         // The ring empties as AngelSurTime rises and is full at 0. For example, 900 gives 1 -
         // 30/60 = 0.5; at 1800 or more it reaches empty or below.

@@ -52,7 +52,6 @@ public class StaffHeadShow : MonoBehaviour
         Vector3 pos = camera.WorldToScreenPoint(role.position);
         // A screen point from the scene camera is turned into a world point on the UI camera,
         // which pins the marker over the staff member's head.
-        Vector3 toPos = UIcamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0));
-        transform.position = toPos;
+        transform.position = UIcamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0));
 	}
 }
