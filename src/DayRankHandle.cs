@@ -32,7 +32,7 @@ public class DayRankHandle : MonoBehaviour {
           
         }
         MainScripts.GetAnchor.GetComponent<MainViewHandle>().ShowMask();
-        ClientSocketData.rankData.playerRankDay_Write.Send(19, 5, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
+        ClientSocketData.rankData.playerRankDay_Write.Send((int)MainCMD.RankReceiveId, 5, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
         
     }
 

@@ -35,7 +35,7 @@ public class MakeNewGameHandle : MonoBehaviour
 		ClientSocketData.createGameData.createGame_Write.theme = theme;
 		ClientSocketData.createGameData.createGame_Write.gameStlye = style;
 		ClientSocketData.createGameData.createGame_Write.gameType = gameType;
-		ClientSocketData.createGameData.createGame_Write.Send (14, 1, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
+		ClientSocketData.createGameData.createGame_Write.Send ((int)MainCMD.CreateGameReceiveId, 1, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		LoadingResourceType.DestoryObject (m_MakeNewGamePanel);
 		m_MakeNewGamePanel = null;
 		//  对战开始：收起 VS 界面，显示对战顶部栏

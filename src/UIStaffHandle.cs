@@ -75,7 +75,7 @@ public class UIStaffHandle : MonoBehaviour
 	public void UpdateStaffName (Transform nameLabel, Staff staff)
 	{
 		UILabel label = nameLabel.GetComponent<UILabel> ();
-		if (staff.grade > 0 && staff.staffTemplate.m_type != 1) {
+		if (staff.grade > 0 && staff.staffTemplate.m_type != (int)StaffType.Boss) {
 			label.color = ConfigurationChange.STAFF_NAME_COLOR [staff.grade - 1];
 			label.effectColor = ConfigurationChange.STAFF_NAME_EFFECT_COLOR [staff.grade - 1];
 		} else {
