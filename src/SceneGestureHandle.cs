@@ -9,7 +9,7 @@ public class SceneGestureHandle : MonoBehaviour
 
     /// <summary>
     /// FIXED_SIZE is both the starting zoom distance and the clamp ceiling used in Update; MAX_SIZE
-    /// is not read by the shown code.
+    /// is not read anywhere.
     /// </summary>
     private const float FIXED_SIZE = 27f; // 首次
     private const float MIN_SIZE = 13.0f;//最小值
@@ -172,8 +172,7 @@ public class SceneGestureHandle : MonoBehaviour
                     else
                     {
                         distance = FIXED_SIZE;
-                        // These cur values are only written here and are not read anywhere in the
-                        // shown code.
+                        // These cur values are only written here and are not read anywhere.
                         cur_x = NORMAL_X;//移动视角位置
                         cur_y = NORMAL_Y;
                         cur_z = NORMAL_Z;

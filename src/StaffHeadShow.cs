@@ -30,7 +30,7 @@ public class StaffHeadShow : MonoBehaviour
     }
 
     /// <summary>
-    /// Once started, this coroutine restarts itself every 0.05 s; nothing in the shown code starts
+    /// Once started, this coroutine restarts itself every 0.05 s; nothing in the code starts
     /// it.
     /// </summary>
     IEnumerator UpdatePos()
