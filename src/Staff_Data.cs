@@ -186,7 +186,7 @@ public class Staff_Data
 			// The numbers here mirror the main command and the reply case in ReceiveStaffData (12
 			// and 2 for training). When CanSendMessage refuses, the packet is built but silently
 			// not sent.
-			Treaty packet = new Treaty(12,2);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_FOSTER);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -289,7 +289,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 4 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,4);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_SKILLUP);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -381,7 +381,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 6 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,6);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_BOSSLEVELUP);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -434,7 +434,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 7 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,7);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_REFRESH);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
