@@ -322,19 +322,19 @@ public class Staff_Data
     {
         public short m_len;
         public int m_staffId;
-        public int[] array;
+        public int[] fireStaffArray;
 
 		public void Send(Write_Cache cache)
 		{
-			// One short for the count plus one int per id in array; array must not be null.
-			int lenght = SocketFunction.GetLenght(0,1,array.Length,0);
+			// One short for the count plus one int per id in fireStaffArray, which must not be null.
+			int lenght = SocketFunction.GetLenght(0,1,fireStaffArray.Length,0);
 			cache.BeginWrite(lenght, (int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_FIREALL);
 			//提取数据
 			cache.WriteShort(m_len);
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < fireStaffArray.Length; i++)
 			{
-				Debug.Log(array[i]);
-				cache.WriteInt(array[i]);
+				Debug.Log(fireStaffArray[i]);
+				cache.WriteInt(fireStaffArray[i]);
 			}
 			cache.EndWrite(lenght);
 			

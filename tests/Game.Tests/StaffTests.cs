@@ -130,7 +130,7 @@ public class StaffTests {
             data.staffEnter_Write.Send(cache);
             data.staffSkillUp_Write.m_staffId = 5002; data.staffSkillUp_Write.m_SkillId = 3;
             data.staffSkillUp_Write.Send(cache);
-            data.staffStaffFire_Write.m_len = 2; data.staffStaffFire_Write.array = new[] { 5001, 5002 };
+            data.staffStaffFire_Write.m_len = 2; data.staffStaffFire_Write.fireStaffArray = new[] { 5001, 5002 };
             data.staffStaffFire_Write.Send(cache);
             data.staffRefresh_Write.m_staffid = 5002; data.staffRefresh_Write.len = 1; data.staffRefresh_Write.lockSkillArray = new[] { 2 };
             data.staffRefresh_Write.Send(cache);
