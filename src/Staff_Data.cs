@@ -150,8 +150,7 @@ public class Staff_Data
 				for (int j = 0; j < staffList[i].equipLen; j++)
 				{
 					
-					var item =  cache.ReadInt();
-					staffList[i].equipList.Add(item);
+					staffList[i].equipList.Add(cache.ReadInt());
 					UnityEngine.Debug.Log("  staffList[i].equipList[j]"+j+":"+staffList[i].equipList[j]);
 				}
 			}
@@ -487,8 +486,7 @@ public class Staff_Data
 			Debug.Log ("len" + len);
 			for (int i = 0; i < len; i++) 
 			{
-				AngelSurType angelSurType;
-				angelSurType = new AngelSurType ();
+				AngelSurType angelSurType = new AngelSurType ();
 				angelSurType.staffId = cache.ReadInt ();
 				Debug.Log ("angelSurType.staffId " + angelSurType.staffId);
 				// The wire order is id, type byte, then time; the struct's field order does not
