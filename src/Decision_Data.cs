@@ -10,7 +10,7 @@ public class Decision_Data
     public EngineInfo_Read engineInfo_Read = new EngineInfo_Read();
     public EngineInfo_Write engineInfo_Write = new EngineInfo_Write();
     public EngineUpgrade_Read engineUpgrade_Read = new EngineUpgrade_Read();
-    public EngineUpgrade_Write engineyUpgrade_Write = new EngineUpgrade_Write();
+    public EngineUpgrade_Write engineUpgrade_Write = new EngineUpgrade_Write();
     public TypeOrThemeResearch_Read typeOrThemeResearch_Read = new TypeOrThemeResearch_Read();
     public TypeOrThemeResearch_Write typeOrThemeResearch_Write = new TypeOrThemeResearch_Write();
     public CanUseTypeOrThemeResearch_Read canUseTypeOrThemeResearch_Read = new CanUseTypeOrThemeResearch_Read();

@@ -8,6 +8,6 @@ public class EngineUpgradeViewhHandle : MonoBehaviour
 	//  升级发动机（回复为人物决议子命令 3）
 	void EngineUpgrade ()
 	{
-		ClientSocketData.decisionData.engineyUpgrade_Write.Send ((int)MainCMD.CharacterFateReceiveId, (int)DecisionDataCmd.SC_EngineUpgrade, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
+		ClientSocketData.decisionData.engineUpgrade_Write.Send ((int)MainCMD.CharacterFateReceiveId, (int)DecisionDataCmd.SC_EngineUpgrade, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 	}
 }
