@@ -100,7 +100,7 @@ public class DayRankHandle : MonoBehaviour {
         Transform m_mySale = m_dayRank.transform.FindChild("mySale");
         // A zero sales figure means the player has no entry for the day, so every field in the
         // mySale row shows a placeholder.
-        if (m_pPlayerRankDay_Read.myGameScale > 0)
+        if (m_pPlayerRankDay_Read.myGameSales > 0)
         {
             string companyName = MainScripts.playDataManage.company.companyInfo.m_CompanyName;
             // Sales can be positive while the player is still outside the returned list; then the
@@ -126,7 +126,7 @@ public class DayRankHandle : MonoBehaviour {
 
             
             m_mySale.FindChild("gameName/gameName").GetComponent<UILabel>().text = m_pPlayerRankDay_Read.myGameName;
-            m_mySale.FindChild("sales/sales").GetComponent<UILabel>().text = m_pPlayerRankDay_Read.myGameScale.ToString();
+            m_mySale.FindChild("sales/sales").GetComponent<UILabel>().text = m_pPlayerRankDay_Read.myGameSales.ToString();
         }
         else
         {

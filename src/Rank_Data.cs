@@ -38,7 +38,7 @@ public class Rank_Data
     {
         public short len;
         public List<PlayerRankDayTemplate> playerRankDayList;
-        public long myGameScale;
+        public long myGameSales;
         public string myGameName;
 
         public void Read(Read_Cache cache)
@@ -56,9 +56,9 @@ public class Rank_Data
                 item.playId = cache.ReadInt();
                 playerRankDayList.Add(item);
             }
-            myGameScale = cache.ReadLong();
+            myGameSales = cache.ReadLong();
             myGameName = cache.ReadString();
-            Debug.Log("myGameScale" + myGameScale + " myGameName" + myGameName);
+            Debug.Log("myGameSales" + myGameSales + " myGameName" + myGameName);
         }
     }
 

@@ -48,7 +48,7 @@ public class CompanyTests {
             Assert.Equal("MyCo", GameRun.Label("DayRankPanel/mySale/companyName/companyName"));
 
             // no sales of its own: every field a placeholder
-            ClientSocketData.rankData.playerRankDay_Read.myGameScale = 0;
+            ClientSocketData.rankData.playerRankDay_Read.myGameSales = 0;
             run.Do("send UpdateDayRankPanel");
             Assert.Equal("未入榜", GameRun.Label("DayRankPanel/mySale/rank/rank"));
             Assert.Equal("-", GameRun.Label("DayRankPanel/mySale/sales/sales"));
