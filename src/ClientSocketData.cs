@@ -221,12 +221,12 @@ public class ClientSocketData:MonoBehaviour {
             case (int)MainCMD.InfoReceiveId: newData.ReceiveCueData(m_nCmd);break;
             case (int)MainCMD.CharacterFateReceiveId: decisionData.ReceiveDecisionData(m_nCmd); break;
             case (int)MainCMD.TaskReceiveId: taskData.ReceiveTaskData(m_nCmd); break;
-            case (int)MainCMD.StaffRecruitmentReceiveId: recruitmentData.ReceiveDStaffRecruitmentData(m_nCmd); break;
+            case (int)MainCMD.StaffRecruitmentReceiveId: recruitmentData.ReceiveStaffRecruitmentData(m_nCmd); break;
             case (int)MainCMD.RankReceiveId: rankData.ReceiveRankData(m_nCmd); break;
             case (int)MainCMD.AchieveReceiveId: achieveData.ReceiveAchieveData(m_nCmd); break;
             case (int)MainCMD.SellStaffReceiveId: sellStaffData.ReceiveSellStaffData(m_nCmd); break;
             case (int)MainCMD.GameShowReceiveId: gameShow_Data.ReceiveGameShowData(m_nCmd); break;
-            case (int)MainCMD.GameMatchReceiveId: gameMatch_Data.ReceiveGameShowData(m_nCmd); break;
+            case (int)MainCMD.GameMatchReceiveId: gameMatch_Data.ReceiveGameMatchData(m_nCmd); break;
             case (int)MainCMD.FriendReceiveId: friend_Data.ReceiveFriendData(m_nCmd); break;
             case (int)MainCMD.MailReceiveId: mail_Data.ReceiveMailData(m_nCmd); break;
             case (int)MainCMD.BattleReceiveId: battle_Data.ReceiveBattleData(m_nCmd); break;

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class GameMatch_Data
 {
-    public void ReceiveGameShowData(int nCmd)
+    public void ReceiveGameMatchData(int nCmd)
     {
-        Debug.Log("ReceiveGameShowData" + nCmd);
+        Debug.Log("ReceiveGameMatchData" + nCmd);
     }
 }

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class StaffRecruitment_Data
 {
-    public void ReceiveDStaffRecruitmentData(int nCmd)
+    public void ReceiveStaffRecruitmentData(int nCmd)
     {
-        Debug.Log("ReceiveDStaffRecruitmentData" + nCmd);
+        Debug.Log("ReceiveStaffRecruitmentData" + nCmd);
     }
 }
