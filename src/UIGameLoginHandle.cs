@@ -394,7 +394,7 @@ public class UIGameLoginHandle : MonoBehaviour
 
     public void LoadPlayAccount()
     {
-        int Len = PlayerPrefs.GetInt(SaveName.length);
+        int Len = PlayerPrefs.GetInt(SaveName.AccountLength);
         Debug.Log("len" + Len);
         playAccountList.Clear();
         for (int i = 0; i < Len; i++)
@@ -414,7 +414,7 @@ public class UIGameLoginHandle : MonoBehaviour
 
     public void SavePlayAccount()
     {
-        PlayerPrefs.SetInt(SaveName.length, playAccountList.Count);
+        PlayerPrefs.SetInt(SaveName.AccountLength, playAccountList.Count);
         for (int i = 0; i < playAccountList.Count; i++)
         {
             PlayerPrefs.SetString("playAccount" + i, playAccountList[i].account);

@@ -90,7 +90,7 @@ public class LoginTests {
     [Fact]
     public void ChangeAccountRestartsTheLoginWhereTheListChoosesAndDeletesAndALoginIsSaved() {
         using (GameRun run = Saved("listen 4321 4322\n10 1 -> 10 1 b:0\n" + Servers)) {
-            PlayerPrefs.SetInt(SaveName.length, 2);
+            PlayerPrefs.SetInt(SaveName.AccountLength, 2);
             PlayerPrefs.SetString("playAccount0", "player1");
             PlayerPrefs.SetString("playPassWord0", "secret1");
             PlayerPrefs.SetString("playAccount1", "other22");
@@ -102,7 +102,7 @@ public class LoginTests {
             run.Do("send DeleteAccount 0");
             Assert.Equal("", Value(Info + "account/Input"));
             Assert.False(PlayerPrefs.HasKey(SaveName.PlayAccount));
-            Assert.Equal(1, PlayerPrefs.GetInt(SaveName.length));
+            Assert.Equal(1, PlayerPrefs.GetInt(SaveName.AccountLength));
             run.Do("send ChooseAccount 0");
             Assert.Equal("other22", Value(Info + "account/Input"));
             Assert.Equal("pw22222", Value(Info + "password/Input"));
