@@ -150,8 +150,7 @@ public class Staff_Data
 				for (int j = 0; j < staffList[i].equipLen; j++)
 				{
 					
-					var item =  cache.ReadInt();
-					staffList[i].equipList.Add(item);
+					staffList[i].equipList.Add(cache.ReadInt());
 					UnityEngine.Debug.Log("  staffList[i].equipList[j]"+j+":"+staffList[i].equipList[j]);
 				}
 			}
@@ -186,7 +185,7 @@ public class Staff_Data
 			// The numbers here mirror the main command and the reply case in ReceiveStaffData (12
 			// and 2 for training). When CanSendMessage refuses, the packet is built but silently
 			// not sent.
-			Treaty packet = new Treaty(12,2);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_FOSTER);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -289,7 +288,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 4 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,4);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_SKILLUP);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -322,19 +321,19 @@ public class Staff_Data
     {
         public short m_len;
         public int m_staffId;
-        public int[] array;
+        public int[] fireStaffArray;
 
 		public void Send(Write_Cache cache)
 		{
-			// One short for the count plus one int per id in array; array must not be null.
-			int lenght = SocketFunction.GetLenght(0,1,array.Length,0);
+			// One short for the count plus one int per id in fireStaffArray, which must not be null.
+			int lenght = SocketFunction.GetLenght(0,1,fireStaffArray.Length,0);
 			cache.BeginWrite(lenght, (int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_FIREALL);
 			//提取数据
 			cache.WriteShort(m_len);
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < fireStaffArray.Length; i++)
 			{
-				Debug.Log(array[i]);
-				cache.WriteInt(array[i]);
+				Debug.Log(fireStaffArray[i]);
+				cache.WriteInt(fireStaffArray[i]);
 			}
 			cache.EndWrite(lenght);
 			
@@ -381,7 +380,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 6 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,6);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_BOSSLEVELUP);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -434,7 +433,7 @@ public class Staff_Data
 			cache.EndWrite(lenght);
 			
 			// Pairs with reply case 7 in ReceiveStaffData.
-			Treaty packet = new Treaty(12,7);
+			Treaty packet = new Treaty((int)TCPGameServerCmd.CMD_MD_STAFF,(int)SDStaffSubCmd.STAFF_REFRESH);
 			if(ClientSocketData.CanSendMessage(packet))
 			{
 				ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
@@ -487,8 +486,7 @@ public class Staff_Data
 			Debug.Log ("len" + len);
 			for (int i = 0; i < len; i++) 
 			{
-				AngelSurType angelSurType;
-				angelSurType = new AngelSurType ();
+				AngelSurType angelSurType = new AngelSurType ();
 				angelSurType.staffId = cache.ReadInt ();
 				Debug.Log ("angelSurType.staffId " + angelSurType.staffId);
 				// The wire order is id, type byte, then time; the struct's field order does not
