@@ -734,7 +734,7 @@ public class UIGameLoginHandle : MonoBehaviour
     {
         serverId = index;
         Login_Data.Read_Login_Data_GameServerList_List[] list = ClientSocketData.loginData.readLoginDataGameServerList.list;
-        Login_Data.Read_Login_Data_GameServerList_List thisServerList = null;
+        Login_Data.Read_Login_Data_GameServerList_List thisServer = null;
 
         Transform serverList = LoginPanel.transform.FindChild("Server/serverList");
         for (int i = 0; i < list.Length; i++)
@@ -746,12 +746,12 @@ public class UIGameLoginHandle : MonoBehaviour
             {
                 if (serverItem.gameServerID == serverIDTemp)
                 {
-                    thisServerList = serverItem;
+                    thisServer = serverItem;
                     break;
                 }
             }
             string serverIcon = "icon1005";
-            switch (thisServerList.gameServerState)
+            switch (thisServer.gameServerState)
             {
                 case -1:
                     serverIcon = "icon100";
@@ -771,7 +771,7 @@ public class UIGameLoginHandle : MonoBehaviour
                 default:
                     break;
             }
-            if (serverId == thisServerList.gameServerID)
+            if (serverId == thisServer.gameServerID)
             {
                 serverIcon += "_2";
                 tran.FindChild("bg").GetComponent<UISprite>().spriteName = "d_bar2";
@@ -796,20 +796,20 @@ public class UIGameLoginHandle : MonoBehaviour
         MainScripts.musicManage.PlayButtonMusic();
         MainScripts.GetAnchor.GetComponent<MainViewHandle>().showMainViewHandle();
         Login_Data.Read_Login_Data_GameServerList_List[] list = ClientSocketData.loginData.readLoginDataGameServerList.list;
-        Login_Data.Read_Login_Data_GameServerList_List thisServerList = null;
+        Login_Data.Read_Login_Data_GameServerList_List thisServer = null;
         foreach (Login_Data.Read_Login_Data_GameServerList_List serverItem in list)
         {
             if (serverItem.gameServerID == ServerId)
             {
-                thisServerList = serverItem;
+                thisServer = serverItem;
             }
         }
-        if (thisServerList == null)
+        if (thisServer == null)
         {
             Debug.LogError("找不到改服务器");
             return;
         }
-        switch (thisServerList.gameServerState)
+        switch (thisServer.gameServerState)
         {
             case -2:
                 MainScripts.GetAnchor.GetComponent<NewsHandle>().ShowPrompt("服务器未开启", "服务器未开启");
@@ -824,14 +824,14 @@ public class UIGameLoginHandle : MonoBehaviour
         LoadingResourceType.DestoryObject(LoginPanel);
 
         Login_Data.Read_Login_Data_GameServerList SList = ClientSocketData.loginData.readLoginDataGameServerList;
-        Debug.Log("gameServerName" + thisServerList.gameServerIP);
-        Debug.Log("gameServerPort" + thisServerList.gameServerPort);
+        Debug.Log("gameServerName" + thisServer.gameServerIP);
+        Debug.Log("gameServerPort" + thisServer.gameServerPort);
         //链接Game服务器
-        playerInfo.gameServerIP = thisServerList.gameServerIP;
-        playerInfo.gameServerPort = thisServerList.gameServerPort;
-        MainScripts.clienSocet.StartGameSocket(thisServerList.gameServerIP, thisServerList.gameServerPort);
+        playerInfo.gameServerIP = thisServer.gameServerIP;
+        playerInfo.gameServerPort = thisServer.gameServerPort;
+        MainScripts.clienSocet.StartGameSocket(thisServer.gameServerIP, thisServer.gameServerPort);
         StartCoroutine(ConGameSocketSucessHandle());
-        if (thisServerList.isHaveRole == 1)
+        if (thisServer.isHaveRole == 1)
         {
             StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingHandle>().OpenLoading());
         }
