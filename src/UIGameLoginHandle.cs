@@ -823,7 +823,6 @@ public class UIGameLoginHandle : MonoBehaviour
 
         LoadingResourceType.DestoryObject(LoginPanel);
 
-        Login_Data.Read_Login_Data_GameServerList SList = ClientSocketData.loginData.readLoginDataGameServerList;
         Debug.Log("gameServerName" + thisServer.gameServerIP);
         Debug.Log("gameServerPort" + thisServer.gameServerPort);
         //链接Game服务器
@@ -1225,9 +1224,7 @@ public class UIGameLoginHandle : MonoBehaviour
     public  void AgainLink_EnterGame()
     {
         //发送给Game节点
-        int ServerId = playerInfo.serverId;
-        int playerId = playerInfo.nRoleId;
-        EnterGame(ServerId, playerId);
+        EnterGame(playerInfo.serverId, playerInfo.nRoleId);
     }
 
     /// <summary>
