@@ -53,11 +53,11 @@ public class TcpSocketClient {
         } catch(Exception e) {
             if(!closed) {
                 Debug.LogError(type + " connect " + ip + ":" + port + " failed: " + e.Message);
-                SocketLinkState = Enum_SocketLinkState.Sucsess;
+                SocketLinkState = Enum_SocketLinkState.CONSTATE_FAILED;
             }
             return;
         }
-        SocketLinkState = Enum_SocketLinkState.UnityEngine;
+        SocketLinkState = Enum_SocketLinkState.CONSTATE_CONNECTED;
         byte[] data = new byte[1024];
         int count = 0;
         while(true) {
@@ -93,7 +93,7 @@ public class TcpSocketClient {
             }
         }
         if(!closed) {
-            SocketLinkState = Enum_SocketLinkState.Sucsess;
+            SocketLinkState = Enum_SocketLinkState.CONSTATE_FAILED;
             Action<Enum_Socket_Type> handle = delegate_SocketClose;
             if(handle != null) {
                 handle(type);

@@ -56,7 +56,7 @@ public class UIGameLoginHandle : MonoBehaviour
     public IEnumerator LoginStartHandle(int flag = 0)
     {
         LoaginFlag = flag;
-        if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine && LoadingAssetBundle.loadShader)
+        if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED && LoadingAssetBundle.loadShader)
         {
             ClientSocketData.loginData.getVersion_Write.send(ClientSocketData.clientTcp.clientTcp.writeCache);
             if (ClientSocketData.platform == PlatformType.APPSTORE)
@@ -69,7 +69,7 @@ public class UIGameLoginHandle : MonoBehaviour
             }
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
         }
-        else if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
+        else if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_FAILED)
         {
             DisconnectLinkTips();
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
@@ -839,7 +839,7 @@ public class UIGameLoginHandle : MonoBehaviour
     private IEnumerator ConGameSocketSucessHandle()
     {
         yield return new WaitForSeconds(0.2f);
-        if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine)
+        if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED)
         {
             Debug.Log("ConGameSocketSucessHandle");
             Login_Data.Read_Login_Data_GameServerList_List gameServer = GameServerList[serverId];
@@ -855,7 +855,7 @@ public class UIGameLoginHandle : MonoBehaviour
             }
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
         }
-        else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
+        else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_FAILED)
         {
             DisconnectLinkTips();
         }
@@ -1132,12 +1132,12 @@ public class UIGameLoginHandle : MonoBehaviour
     /// <returns></returns>
     public IEnumerator AgainLink_Start()
     {
-        if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine && LoadingAssetBundle.loadShader)
+        if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED && LoadingAssetBundle.loadShader)
         {
             Debug.Log("AgainLink_Login");
             AgainLink_Login();
         }
-        else if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
+        else if (ClientSocketData.clientTcp.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_FAILED)
         {
             Debug.Log("ClientSocketData.clientTcp.clientTcp.SocketLinkState");
             DisconnectLinkTips();
@@ -1198,12 +1198,12 @@ public class UIGameLoginHandle : MonoBehaviour
     private IEnumerator ConGameSocketSucessHandle_AgainLink()
     {
         yield return new WaitForSeconds(0.2f);
-        if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine)
+        if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED)
         {
             AgainLink_EnterGame();
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();
         }
-        else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess)
+        else if (ClientSocketData.clientTcp_Game.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_FAILED)
         {
             DisconnectLinkTips();
             MainScripts.GetAnchor.GetComponent<LinkLoadingHandle>().HideLinkLoading();

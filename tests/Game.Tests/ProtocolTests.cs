@@ -118,7 +118,7 @@ public class ProtocolTests
                 replies.Add(copy);
             };
             client.clientTcp.ConnectServer();
-            WaitFor(() => client.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine);
+            WaitFor(() => client.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED);
 
             Write_Cache w = client.clientTcp.writeCache;
             int length = SocketFunction.GetLenght(0, 0, 1, 0) + SocketFunction.GetStringLenght("acc");
@@ -159,8 +159,8 @@ public class ProtocolTests
             c.clientTcp.delegate_SocketClose += closes.Enqueue;
             c.clientTcp.ConnectServer();
         }
-        WaitFor(() => own.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine
-            && dropped.clientTcp.SocketLinkState == Enum_SocketLinkState.UnityEngine);
+        WaitFor(() => own.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED
+            && dropped.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_CONNECTED);
 
         // closing it ourselves: no close raised
         own.clientTcp.CloseConnectHandle();
@@ -172,11 +172,11 @@ public class ProtocolTests
         server.Stop();
         WaitFor(() => closes.Count == 1);
         Assert.Equal(Enum_Socket_Type.GameSocket, Assert.Single(closes));
-        Assert.Equal(Enum_SocketLinkState.Sucsess, dropped.clientTcp.SocketLinkState);
+        Assert.Equal(Enum_SocketLinkState.CONSTATE_FAILED, dropped.clientTcp.SocketLinkState);
 
         // nothing listening: the connect fails
         TcpClientInterlayer refused = new TcpClientInterlayer("127.0.0.1", port, Enum_Socket_Type.MainSocket);
         refused.clientTcp.ConnectServer();
-        WaitFor(() => refused.clientTcp.SocketLinkState == Enum_SocketLinkState.Sucsess);
+        WaitFor(() => refused.clientTcp.SocketLinkState == Enum_SocketLinkState.CONSTATE_FAILED);
     }
 }
