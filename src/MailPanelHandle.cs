@@ -145,7 +145,7 @@ public class MailPanelHandle : MonoBehaviour
 					} 
 					else 
 					{
-						newMailObj = (GameObject)Instantiate (mailObj) as GameObject;
+						newMailObj = Instantiate (mailObj) as GameObject;
 						newMailObj.transform.parent = mailObj.transform.parent;
 						// Row n sits n * ITEM_HEIGHT below the template, so the fourth row (count
 						// 3) is placed 222 units lower. Rows taken from m_ClearList keep the place
@@ -363,7 +363,7 @@ public class MailPanelHandle : MonoBehaviour
 			{
 				m_MailPanel.transform.Find ("contents/NoSee").gameObject.SetActive (true);
 				
-				m_MailPanel.transform.Find ("contents/NoSee/txt").GetComponent<UILabel>().text = ToolSet.RegularizationValue ((int)ClientSocketData.mail_Data.mailList_Read.noSeeNum);
+				m_MailPanel.transform.Find ("contents/NoSee/txt").GetComponent<UILabel>().text = ToolSet.RegularizationValue (ClientSocketData.mail_Data.mailList_Read.noSeeNum);
 			}
 			else{
 				m_MailPanel.transform.Find ("contents/NoSee").gameObject.SetActive (false);
@@ -684,7 +684,7 @@ public class MailPanelHandle : MonoBehaviour
 							}
 							else
 							{
-								newRewardObj = (GameObject)Instantiate(rewardObj) as GameObject;
+								newRewardObj = Instantiate(rewardObj) as GameObject;
 								
 								newRewardObj.transform.parent = rewardObj.transform.parent;
 								

@@ -158,7 +158,7 @@ public class PvpResultSellGamePanel : MonoBehaviour
                     string[] article;
                     // Walks only as many entries as both the config string and the server's reward
                     // count allow, so neither list is indexed past the shorter one.
-                    int rewardLen = Math.Min(articleList.Length, (int)ClientSocketData.CopyCity_Data.winOneCity_GoodsReward.len);
+                    int rewardLen = Math.Min(articleList.Length, ClientSocketData.CopyCity_Data.winOneCity_GoodsReward.len);
                     int goodsId;
 
                     BaseItemTemplate itemInfo = null;

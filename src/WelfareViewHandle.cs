@@ -899,7 +899,7 @@ public class WelfareViewHandle : MonoBehaviour
     /// </summary>
     public GameObject UpdateStaffCarInfo(int baseId, Transform parter, Vector3 pos)
     {
-        GameObject NewItem = (GameObject)GameObject.Instantiate(Resources.Load("Windows/Welfare/GetStaffPanel")) as GameObject;
+        GameObject NewItem = GameObject.Instantiate(Resources.Load("Windows/Welfare/GetStaffPanel")) as GameObject;
         NewItem.transform.parent = parter;
         NewItem.transform.localPosition = pos;
         NewItem.transform.localScale = Vector3.one;
