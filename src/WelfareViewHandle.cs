@@ -31,7 +31,7 @@ public class WelfareViewHandle : MonoBehaviour
     /// Counts LoadFirstPayPanelEff calls since the panel was opened; only the first one actually
     /// loads effect1083. This keeps two overlapping calls from building two copies of the effect.
     /// </summary>
-    byte isLoadEffIdx;
+    byte loadEffCount;
 
     /// <summary>
     /// The grid slot (1..8) the dial last spun to. TurnAroundAfter uses it to tell whether the spin
@@ -79,7 +79,7 @@ public class WelfareViewHandle : MonoBehaviour
         if (this.m_welfarePanel == null)
         {
             LoadingResourceType.GetResourceLoad(out this.m_welfarePanel, "Windows/Welfare/WelfarePanel", MainScripts.GetAnchor.transform, true);
-            this.isLoadEffIdx = 0;
+            this.loadEffCount = 0;
         }
         ChooseWelfareView(type);
 
@@ -211,9 +211,9 @@ public class WelfareViewHandle : MonoBehaviour
                 Transform choosetr = m_welfarePanel.transform.FindChild("bg/choose");
                 choosetr.localPosition = new Vector3(0, 0);
                 choosetr.gameObject.SetActive(true);
-                TweenScale tpminus = choosetr.GetComponent<TweenScale>();
-                tpminus.from = new Vector3(1, 1, 1);
-                tpminus.to = new Vector3(2, 2, 2);
+                TweenScale scaleTween = choosetr.GetComponent<TweenScale>();
+                scaleTween.from = new Vector3(1, 1, 1);
+                scaleTween.to = new Vector3(2, 2, 2);
                 TweenScale.Begin(choosetr.gameObject, 1f, new Vector3(2, 2, 2));
 
                 if (m_id == 2)
@@ -267,7 +267,7 @@ public class WelfareViewHandle : MonoBehaviour
     /// </summary>
     public void CloseWelfarePanel()
     {
-        this.isLoadEffIdx = 0;
+        this.loadEffCount = 0;
         this.hasSevenDayQuest = false;
         this.hasFirstPayQuest = false;
         CancelInvoke("CloseWelfarePanel");
@@ -308,9 +308,9 @@ public class WelfareViewHandle : MonoBehaviour
     IEnumerator LoadEffect(string name, Vector3 pos)
     {
         yield return (StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle("Effect/Object/", name, Resource_Type.Resource_Effect)));
-        GameObject m_badgeObject = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject(name, GameObject.Find("WelfarePanel/bg/choose").transform, Resource_Type.Resource_Effect, true);
-        m_badgeObject.transform.localPosition = pos;
-        m_badgeObject.transform.localScale = new Vector3(1, 1, 1);
+        GameObject effect = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject(name, GameObject.Find("WelfarePanel/bg/choose").transform, Resource_Type.Resource_Effect, true);
+        effect.transform.localPosition = pos;
+        effect.transform.localScale = new Vector3(1, 1, 1);
 
     }
 
@@ -480,8 +480,8 @@ public class WelfareViewHandle : MonoBehaviour
     {
         if (this.m_welfarePanel != null)
         {
-            isLoadEffIdx++;
-            if (isLoadEffIdx < 2)
+            loadEffCount++;
+            if (loadEffCount < 2)
             {
                 yield return (StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle("Effect/Object/", "effect1083", Resource_Type.Resource_Effect)));
                 this.m_firstPayEff = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("effect1083", this.m_welfarePanel.transform.FindChild("bg/Welfare0/Items/Item01"), Resource_Type.Resource_Effect, true);
@@ -543,9 +543,9 @@ public class WelfareViewHandle : MonoBehaviour
         choosetr.localPosition = new Vector3(0, 0);
         choosetr.gameObject.SetActive(true);
 
-        TweenScale tpminus = choosetr.GetComponent<TweenScale>();
-        tpminus.from = new Vector3(1, 1, 1);
-        tpminus.to = new Vector3(2, 2, 2);
+        TweenScale scaleTween = choosetr.GetComponent<TweenScale>();
+        scaleTween.from = new Vector3(1, 1, 1);
+        scaleTween.to = new Vector3(2, 2, 2);
         TweenScale.Begin(choosetr.gameObject, 1f, new Vector3(2, 2, 2));
 
         choosetr.FindChild("bg").GetComponent<UISprite>().spriteName = "z_rw_cheng";
@@ -907,9 +907,9 @@ public class WelfareViewHandle : MonoBehaviour
         BaseStaffTemplate bst = MainScripts.GetDataBase.staff[baseId];
         Transform staffinfo = NewItem.transform;
         staffinfo.gameObject.SetActive(true);
-        TweenScale tpminus = staffinfo.GetComponent<TweenScale>();
-        tpminus.from = new Vector3(1, 1, 1);
-        tpminus.to = new Vector3(2, 2, 2);
+        TweenScale scaleTween = staffinfo.GetComponent<TweenScale>();
+        scaleTween.from = new Vector3(1, 1, 1);
+        scaleTween.to = new Vector3(2, 2, 2);
         TweenScale.Begin(staffinfo.gameObject, 1f, new Vector3(2, 2, 2));
 
         string colour = "z_rw_cheng";
@@ -962,9 +962,9 @@ public class WelfareViewHandle : MonoBehaviour
     IEnumerator LoadStaffEffect(string name, Vector3 pos, Transform parter)
     {
         yield return (StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle("Effect/Object/", name, Resource_Type.Resource_Effect)));
-        GameObject m_badgeObject = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject(name, parter, Resource_Type.Resource_Effect, true);
-        m_badgeObject.transform.localPosition = pos;
-        m_badgeObject.transform.localScale = new Vector3(1, 1, 1);
+        GameObject effect = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject(name, parter, Resource_Type.Resource_Effect, true);
+        effect.transform.localPosition = pos;
+        effect.transform.localScale = new Vector3(1, 1, 1);
     }
 
     void SendSiginInPanel()
