@@ -716,9 +716,9 @@ public class PvpMakeGamePane : MonoBehaviour
         {
             copyModel = Instantiate(pvpPlayerModel) as GameObject;
             copyModel.transform.parent = pvpPlayerModel.transform.parent;
-            if (pvpPlayerNum == 4)
+            if (pvpPlayerNum == MAX_PLAYER_NUM)
             {
-                pos = PVP_PLAYER_POS_4_ARR[4 + idx];
+                pos = PVP_PLAYER_POS_4_ARR[MAX_PLAYER_NUM + idx];
             }
             else if (pvpPlayerNum == 3)
             {
